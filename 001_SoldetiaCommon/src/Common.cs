@@ -1,0 +1,21 @@
+namespace Soldetia.Common
+{
+    using System;
+
+    public class Common
+    {
+        /// <summary>
+        /// Doubles single and double quotes; null or empty input is returned unchanged.
+        /// </summary>
+        public static string inSQL(string formatStr)
+        {
+            string str = formatStr;
+            if ((formatStr != null) && (formatStr != string.Empty))
+            {
+                str = str.Replace("'", "''");
+                str = str.Replace("\"", "\"\"");
+            }
+            return str;
+        }
+    }
+}
