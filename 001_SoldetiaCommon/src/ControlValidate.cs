@@ -12,7 +12,7 @@ namespace Soldetia.Common
         /// </summary>
         public static bool IsDateTime(string strText)
         {
-            if (PageValidate.IsDateTime(strText))
+            if (StringPlus.IsDateTime(strText))
             {
                 return false;
             }

@@ -9,7 +9,6 @@ using System.IO;
 using System.Diagnostics;
 using Soldetia.CommonEx;
 using System.Drawing;
-using ChnCharInfo;
 #pragma warning disable 162
 namespace Soldetia.Common
 {
@@ -387,7 +386,7 @@ namespace Soldetia.Common
             if (DialogResult.Cancel == rt) return;
             if (DialogResult.Yes == rt)
             {
-                new DataToExcel().ExportExcel(dgv);
+                new Soldetia.CommonEx.DataToExcel().ExportExcel(dgv);
             }
             else
             {
@@ -399,9 +398,9 @@ namespace Soldetia.Common
                 saveFileDialog1.Title = "保存为Excel文件";
                 saveFileDialog1.ShowDialog();
 
-                // A cancelled dialog leaves FileName without a drive colon, and that is taken as
-                // the signal to stop.
-                if (saveFileDialog1.FileName.IndexOf(":") < 0)
+                // A cancelled dialog leaves FileName without a directory separator (no full path),
+                // and that is taken as the signal to stop.
+                if (saveFileDialog1.FileName.IndexOf(Path.DirectorySeparatorChar) < 0)
                 { //被点了取消 
                     return;
                 }

@@ -37,7 +37,7 @@ namespace Soldetia.Calvitec.IM
 
         private const int PICTURECOUNT = 10;
 
-        public const string FACE = @"Face\";
+        public const string FACE = @"Face/";
 
         //键盘发送键
         private Keys _sendkeys = Keys.Control | Keys.Return;
@@ -1994,7 +1994,7 @@ namespace Soldetia.Calvitec.IM
                     continue;
 
                 string filename = transforBox.Name;
-                string localPath = LoginHelper.UserPath + @"UserPhoto\" + filename;
+                string localPath = LoginHelper.UserPath + @"UserPhoto/" + filename;
 
                 //保存临时文件到本地，并取得其大小
                 try
@@ -2259,7 +2259,7 @@ namespace Soldetia.Calvitec.IM
                     return;
                 else
                 {
-                    string path = LoginHelper.UserPath + @"UserPhoto\";
+                    string path = LoginHelper.UserPath + @"UserPhoto/";
                     if (!Directory.Exists(path))
                         Directory.CreateDirectory(path);
                     string saveName = Path.GetFileName(fileName);
@@ -2545,7 +2545,7 @@ namespace Soldetia.Calvitec.IM
 
                         this.ShowTransferControl(senderName, paths[i], names[i], long.Parse(sizes[i]), false);
 
-                        string localPath = LoginHelper.UserPath + @"UserPhoto\" + Path.GetFileName(names[i]);
+                        string localPath = LoginHelper.UserPath + @"UserPhoto/" + Path.GetFileName(names[i]);
 
                         PictureBox pictureBox1 = new PictureBox();
                         pictureBox1.SizeMode = PictureBoxSizeMode.AutoSize;

@@ -35,14 +35,14 @@ namespace Soldetia.Calvitec.IM
 
         /// <summary>
         /// These names are appended straight to LoginHelper.UserPath with nothing in between.
-        /// USERPHOTO ends in a backslash and names a directory; the rest name files.
+        /// USERPHOTO ends in a separator and names a directory; the rest name files.
         /// </summary>
         public const string GROUPXML = "GROUPXML";//xml:组织结构
         public const string USERXML = "USERXML";//xml:用户信息
         public const string SIMPLERECORD = "SIRD";//xml:单人聊天记录
         public const string MULTIRECORD = "MURD";//xml:多人聊天记录
         public const string MSGSTYLE = "MSGSTYLE";//xml:服务端有,此枚举值为完成聊天内容动态文字风格
-        public const string USERPHOTO = "UserPhoto\\";//Directory:用户头像
+        public const string USERPHOTO = "UserPhoto/";//Directory:用户头像
 
         public const string OFTENCONTACT = "OFTENCONTACT";//xml:常用联系人
         /// <summary>
@@ -1605,7 +1605,8 @@ namespace Soldetia.Calvitec.IM
         {
             frmUserChoose frm = new frmUserChoose();
             frm.Text = "添加到常用联系人";
-            frm.ShowDialog();
+            if (frm.ShowDialog() == DialogResult.OK)
+                foreach (IFriendItem friend in frm.SelectedList.Values) MoveToContact(friend);
         }
 
         private void mIManageSelfGroup_Click(object sender, EventArgs e)
@@ -2031,12 +2032,12 @@ namespace Soldetia.Calvitec.IM
         }
 
         /// <summary>
-        /// 添加常用联系人
+        /// 添加常用联系人(未指定时为组织结构中选中的用户)
         /// </summary>
-        private void MoveToContact()
+        private void MoveToContact(IFriendItem ti = null)
         {
             XmlHelper xml = new XmlHelper(LoginHelper.UserPath + OFTENCONTACT, "OftenContactUsers");
-            TreeViewItem ti = tvStruct.SelectedNode as TreeViewItem;
+            if (ti == null) ti = tvStruct.SelectedNode as TreeViewItem;
             // Names and values are paired by position; the eight entries must stay aligned.
             string[] tag = { "UserPID", "UserName", "UserSex", "OnLine", "UserPhone", "UserMobile", "UserPostName", "UserGroupName" };
             string[] value = { ti.FriendID, ti.FriendName, ti.FriendSex.ToString(), ti.Online.ToString(), ti.UserPhone, ti.UserMobile, ti.UserPosition, ti.UserDepartment };
@@ -2051,7 +2052,7 @@ namespace Soldetia.Calvitec.IM
                 }
             }
 
-            xml.InsertElement("user", tag, value, ti.Name);
+            xml.InsertElement("user", tag, value, ti.FriendID);
             xml.Save();
         }
 

@@ -544,7 +544,7 @@ namespace Soldetia.Calvitec.IM
                         else
                         {
                             //如果预览缓冲目录无文件，则判断便情缓冲目录是否存在文件
-                            string picpath = LoginHelper.UserPath + "UserPhoto\\" + picPath[i];
+                            string picpath = LoginHelper.UserPath + "UserPhoto/" + picPath[i];
                             if (System.IO.File.Exists(picpath))
                                 img = Image.FromFile(picpath);
                             if (img != null)
@@ -675,7 +675,7 @@ namespace Soldetia.Calvitec.IM
             // GetFullPath resolves ".." segments before the prefix check. For example, "..\x.gif"
             // ends up outside Face and yields null. A rooted facename replaces the base in Combine
             // and also yields null.
-            string baseDir = System.IO.Path.GetFullPath(FilePlus.ApplicationPath() + "Face\\");
+            string baseDir = System.IO.Path.GetFullPath(FilePlus.ApplicationPath() + "Face/");
             string fullPath = System.IO.Path.GetFullPath(System.IO.Path.Combine(baseDir, facename));
             return fullPath.StartsWith(baseDir, StringComparison.OrdinalIgnoreCase) ? fullPath : null;
         }

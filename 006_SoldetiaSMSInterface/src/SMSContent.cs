@@ -265,12 +265,12 @@ namespace Soldetia.SMSInterface
 			}
 			msgContent+=_membername+CUTCHAR;
 
-			tmpBool=!String.IsNullOrEmpty(_membername);
+			tmpBool=!String.IsNullOrEmpty(_receiver);
 			if(!tmpBool)
 			{
-				_membername="";
+				_receiver="";
 			}
-			msgContent+=_membername+CUTCHAR;
+			msgContent+=_receiver+CUTCHAR;
 			// With no send time set, the record says Immediate, a span of 0 and DateTime.MinValue,
 			// which formats as "0001-01-01 00:00:00".
 			tmpBool=!(_sendtime==null);

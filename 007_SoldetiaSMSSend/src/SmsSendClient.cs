@@ -46,7 +46,7 @@ namespace Soldetia.SMSSend {
         private SortedList<string, string> _smsList = new SortedList<string, string>();
         private int _port = 0;
         private bool _autosign = true;
-        private string LASTCONTEXT = Application.StartupPath +@"\lsms.ini";
+        private string LASTCONTEXT = Application.StartupPath +@"/lsms.ini";
         /// <summary>
         /// Maps each number to its 1-based row number, the value shown in column 0. Keys must be
         /// unique because SortedList.Add throws ArgumentException on a duplicate key.
@@ -283,16 +283,16 @@ namespace Soldetia.SMSSend {
                 // schedule.
                 SendTime newsendtime = new SendTime(infrom.DefaultType, infrom.AfterSpan, infrom.DefineTime);
                 switch (infrom.DefaultType) {
-                    case  SendTimeType.Now:
+                    case  SendTimeType.Immediate:
                         selitem.SubItems[3].Text = DEFAULTSENDTIME;
                         break;
-                    case SendTimeType.Mintue:
+                    case SendTimeType.AfterMinutes:
                         selitem.SubItems[3].Text = infrom.AfterSpan.ToString() + "分钟后";
                         break;
-                    case SendTimeType.Hour:
+                    case SendTimeType.AfterHours:
                         selitem.SubItems[3].Text = infrom.AfterSpan.ToString() + "小时后";
                         break;
-                    case SendTimeType.Time:
+                    case SendTimeType.DefineTime:
                         selitem.SubItems[3].Text = infrom.DefineTime.ToString("yyyy-MM-dd HH:mm");
                         break;
                 }
@@ -338,7 +338,7 @@ namespace Soldetia.SMSSend {
                 if (!lvi.Checked) continue;
                 selected++;
                 SendTime sendType = (SendTime)lvi.Tag;
-                if (sendType.Type == SendTimeType.Time) {
+                if (sendType.Type == SendTimeType.DefineTime) {
                     // Reads the scheduled time back from the column text written as "yyyy-MM-dd
                     // HH:mm" in the double-click handler, so that column format and this parse
                     // must stay in step. For example, at 10:00 a row set to 10:20 gives 20
@@ -418,7 +418,7 @@ namespace Soldetia.SMSSend {
             lvi.Checked = true;
             // Every row gets a SendTime tag here, which the double-click, send and worker code
             // cast without checking.
-            lvi.Tag = new SendTime(SendTimeType.Now, 0, DateTime.MinValue);
+            lvi.Tag = new SendTime(SendTimeType.Immediate, 0, DateTime.MinValue);
             this.lvNumberList.TopItem = lvi;
             _smscollection.Add(number, index);
         }

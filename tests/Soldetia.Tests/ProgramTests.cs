@@ -1,0 +1,410 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using Soldetia.Calvitec.IM;
+using Soldetia.Calvitec.IM.TreeViewExt;
+using Soldetia.Common;
+using Soldetia.Server;
+using Xunit;
+
+namespace Soldetia.Tests
+{
+    /// <summary>
+    /// 003 程序：登录(空字段、密码错误、已在线、保存密码自动登录、服务器设置)、组织结构树(在线优先、上下线、刷新)、
+    /// 重新连接和顶部自动隐藏，以及树的排序规则
+    /// </summary>
+    [Collection("LoginHelper")]
+    public class ProgramTests
+    {
+        private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+        private const string HANDSHAKE = "57e17422-0c74-4c1a-bc0c-a3e7885f9863";
+
+        /// <summary>
+        /// 本机空闲端口上运行的替身服务器(整个测试类共用，各测试用不同的用户)
+        /// </summary>
+        private static readonly ServerSettings Server = StartServer();
+
+        private static ServerSettings StartServer()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "SoldetiaProgramTests" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            ServerSettings settings = new ServerSettings();
+            settings.DataFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ServerData.xml");
+            settings.FileFolder = Path.Combine(dir, "Files");
+            settings.SMSLog = Path.Combine(dir, "SmsLog.txt");
+            new StandInServer(settings).Start();
+            return settings;
+        }
+
+        #region 辅助
+        /// <summary>
+        /// 让程序的配置(本测试程序的.config)指向替身服务器，不自动登录
+        /// </summary>
+        private static void Configure()
+        {
+            string file = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
+            XmlDocument doc = new XmlDocument();
+            doc.Load(file);
+            if (doc.SelectSingleNode("//appSettings") == null)
+            {
+                doc.DocumentElement.AppendChild(doc.CreateElement("appSettings"));
+                doc.Save(file);
+            }
+            AppSettings.SetValue("ConnectionType", "False");
+            AppSettings.SetValue("ConnectionAddress", Server.Host);
+            AppSettings.SetValue("ConnectionPort", Server.ConfigPort.ToString());
+            AppSettings.SetValue("AutoLogin", "False");
+        }
+
+        private static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, Any).GetValue(target);
+        }
+
+        private static object Call(object target, string method, params object[] args)
+        {
+            MethodInfo m = target.GetType().GetMethods(Any).First(x => x.Name == method && x.GetParameters().Length == args.Length);
+            return m.Invoke(target, args);
+        }
+
+        /// <summary>
+        /// 处理本线程消息循环直到条件成立或超时
+        /// </summary>
+        private static bool WaitFor(Func<bool> condition, int milliseconds = 10000)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (watch.ElapsedMilliseconds < milliseconds)
+            {
+                Application.DoEvents();
+                if (condition()) return true;
+                Thread.Sleep(20);
+            }
+            return condition();
+        }
+
+        /// <summary>
+        /// 本线程弹出的窗口:消息框(mono的MessageBoxForm)记下文字后关闭,其余窗口交给Handle
+        /// </summary>
+        private sealed class Dialogs : IDisposable
+        {
+            public readonly List<string> Messages = new List<string>();
+            public Action<Form> Handle;
+            private readonly HashSet<Form> _handled = new HashSet<Form>();
+            private readonly System.Windows.Forms.Timer _timer = new System.Windows.Forms.Timer { Interval = 50 };
+
+            public Dialogs()
+            {
+                _timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        if (f.InvokeRequired || !f.Visible) continue;
+                        if (f.GetType().Name == "MessageBoxForm")
+                        {
+                            Messages.Add((string)f.GetType().GetField("msgbox_text", Any).GetValue(f));
+                            f.Close();
+                        }
+                        else if (Handle != null && _handled.Add(f))
+                        {
+                            Handle(f);
+                        }
+                    }
+                };
+                _timer.Start();
+            }
+
+            public void Dispose()
+            {
+                _timer.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// 关闭登录窗口(未通过认证的登录窗口关闭时会结束进程,所以先标为通过)
+        /// </summary>
+        private static void CloseLogin(frmLogin login)
+        {
+            typeof(frmLogin).GetField("_isaccess", Any).SetValue(login, true);
+            login.Close();
+        }
+
+        /// <summary>
+        /// 在登录窗口填入帐号密码并提交
+        /// </summary>
+        private static void Submit(frmLogin login, string pid, string pwd)
+        {
+            Field<TextBox>(login, "txtUserName").Text = pid;
+            Field<TextBox>(login, "txtUserPassword").Text = pwd;
+            Call(login, "LoginSubmitClicked");
+        }
+
+        /// <summary>
+        /// 以pid登录(主窗体构造时弹出的登录窗口)并显示主窗体,等到组织结构树里有自己且在线
+        /// </summary>
+        private static frmMain LoggedInMain(Dialogs dialogs, string pid)
+        {
+            Configure();
+            dialogs.Handle = f => { if (f is frmLogin) Submit((frmLogin)f, pid, pid); };
+            frmMain main = new frmMain();
+            main.Show();
+            Assert.True(WaitFor(() => UserNode(main, pid) != null && UserNode(main, pid).Online));
+            return main;
+        }
+
+        private static TreeViewItem UserNode(frmMain main, string pid)
+        {
+            TreeNode[] found = Field<TreeView>(main, "tvStruct").Nodes.Find(pid, true);
+            return found.Length == 0 ? null : found[0] as TreeViewItem;
+        }
+
+        /// <summary>
+        /// 像另一个客户端那样以pid上线(登录后发送握手)
+        /// </summary>
+        private static AsySocket OtherClientOnline(string cid, string groupCode, string pid)
+        {
+            AsySocket socket = new AsySocket(Server.Host, 0);
+            socket.LinkObject.Connect(Server.Host, Server.OnLinePort);
+            socket.BeginAcceptData();
+            socket.ASend("001|" + pid + "|" + pid + "|" + AsySocket.EndChar);
+            socket.ASend(HANDSHAKE + "|" + cid + "|" + groupCode + "|" + pid + "|" + AsySocket.EndChar);
+            return socket;
+        }
+
+        /// <summary>
+        /// 不经登录构造的主窗体,只带组织结构树(测试树的规则)
+        /// </summary>
+        private static frmMain MainWithTree(out TreeView tvStruct)
+        {
+            frmMain main = (frmMain)FormatterServices.GetUninitializedObject(typeof(frmMain));
+            GC.SuppressFinalize(main);
+            tvStruct = new TreeView();
+            typeof(frmMain).GetField("tvStruct", Any).SetValue(main, tvStruct);
+            return main;
+        }
+
+        private static TreeViewItem User(string pid, bool online)
+        {
+            return new TreeViewItem { Name = pid, FriendID = pid, FriendName = pid, Online = online, ItemType = FriendItemdType.User };
+        }
+
+        private static string[] Names(TreeNode parent)
+        {
+            return parent.Nodes.Cast<TreeNode>().Select(n => n.Name).ToArray();
+        }
+        #endregion
+
+        #region 登录
+        [Fact]
+        public void LoginRefusesEmptyFieldsWrongPasswordAndUserAlreadyOnline()
+        {
+            Configure();
+            AsySocket other = OtherClientOnline("C02", "G0202", "2003");
+            using (Dialogs dialogs = new Dialogs())
+            {
+                frmLogin login = new frmLogin();
+                login.Show();
+                Submit(login, "", "");
+                Submit(login, "1001", "");
+                Submit(login, "1001", "wrong");
+                Assert.True(WaitFor(() => dialogs.Messages.Count == 3));
+                Assert.True(WaitFor(() => Field<Button>(login, "btnSubmit").Enabled));
+                Submit(login, "2003", "2003");
+                Assert.True(WaitFor(() => dialogs.Messages.Count == 4));
+
+                Assert.Equal(new[] { "用户名不能为空", "密码不能为空", "用户名或密码错误！" }, dialogs.Messages.Take(3));
+                Assert.StartsWith("该用户处于在线状态,登录IP:", dialogs.Messages[3]);
+                Assert.False(login.LoginAccess);
+                CloseLogin(login);
+            }
+            other.LinkObject.Close();
+        }
+
+        [Fact]
+        public void SavedPasswordLogsInByItselfOnTheNextStart()
+        {
+            Configure();
+            using (Dialogs dialogs = new Dialogs())
+            {
+                frmLogin first = new frmLogin();
+                first.Show();
+                Field<CheckBox>(first, "cbSavePassword").Checked = true;
+                Submit(first, "1002", "1002");
+                Assert.True(WaitFor(() => first.LoginAccess && !first.Visible));
+                Assert.Equal("李四", LoginHelper.UserName);
+                Assert.Equal("C01", LoginHelper.UserCid);
+                Assert.Equal("G0101", LoginHelper.UserGroupCode);
+
+                frmLogin next = new frmLogin();
+                next.Show();
+                Assert.True(WaitFor(() => next.LoginAccess));
+                Assert.Equal("1002", Field<TextBox>(next, "txtUserName").Text);
+                Assert.Contains("1002", Field<TextBox>(next, "txtUserName").AutoCompleteCustomSource.Cast<string>());
+                Assert.Empty(dialogs.Messages);
+            }
+            Assert.Equal("True", AppSettings.GetValue("AutoLogin"));
+            Assert.Equal("1002", AppSettings.GetValue("UserPid"));
+            Assert.Equal("1002", AppSettings.GetValue("UserPwd"));
+            AppSettings.SetValue("AutoLogin", "False");
+        }
+
+        [Fact]
+        public void ServerSettingsAreSavedFromTheLoginLink()
+        {
+            Configure();
+            using (Dialogs dialogs = new Dialogs())
+            {
+                frmLogin login = new frmLogin();
+                login.Show();
+                dialogs.Handle = f =>
+                {
+                    if (f.Text != "服务器设置") return;
+                    Assert.Equal(Server.ConfigPort.ToString(), Field<TextBox>(f, "txtServerPort").Text);
+                    Field<TextBox>(f, "txtServerAddress").Text = "127.0.0.1";
+                    Field<TextBox>(f, "txtServerPort").Text = "17999";
+                    Field<RadioButton>(f, "rbtnIntranet").Checked = true;
+                    Field<Button>(f, "btnServerSure").PerformClick();
+                };
+                Call(login, "LinkLabelClicked", "lkSetConfig");
+                CloseLogin(login);
+            }
+            Assert.Equal("17999", AppSettings.GetValue("ConnectionPort"));
+            Assert.Equal("True", AppSettings.GetValue("ConnectionType"));
+            Configure();
+        }
+        #endregion
+
+        #region 组织结构树
+        [Fact]
+        public void MainWindowShowsTheTreeOnlineFirstFollowsOnlineChangesAndRefreshes()
+        {
+            using (Dialogs dialogs = new Dialogs())
+            {
+                frmMain main = LoggedInMain(dialogs, "1003");
+                TreeView tv = Field<TreeView>(main, "tvStruct");
+
+                Assert.Equal("王五(1003)", Field<Label>(main, "lblUserName").Text);
+                Assert.Equal("星辰帐号：1003", frmMain.AppTray.TrayText);
+                Assert.Equal(new[] { "星辰科技", "星辰商贸" }, tv.Nodes.Cast<TreeNode>().Select(n => n.Text));
+                Assert.Equal(new[] { "研发部", "市场部" }, tv.Nodes["C01"].Nodes.Cast<TreeNode>().Select(n => n.Text));
+                Assert.Equal("1003", Names(tv.Nodes["C01"].Nodes["G0101"])[0]);
+
+                AsySocket other = OtherClientOnline("C01", "G0101", "1001");
+                Assert.True(WaitFor(() => UserNode(main, "1001").Online));
+                TreeNode group = tv.Nodes["C01"].Nodes["G0101"];
+                Assert.Equal(new[] { true, true, false }, group.Nodes.Cast<TreeViewItem>().Select(n => n.Online));
+
+                other.LinkObject.Close();
+                Assert.True(WaitFor(() => !UserNode(main, "1001").Online));
+
+                tv.Nodes["C02"].Remove();
+                Call(main, "ContextMenuClick", "mIRefreshStruct");
+                Assert.True(WaitFor(() => tv.Nodes.ContainsKey("C02")));
+                Assert.Empty(dialogs.Messages);
+            }
+        }
+
+        [Fact]
+        public void MainWindowReconnectsAfterTheConnectionDropsAndHidesAtTheTopEdge()
+        {
+            using (Dialogs dialogs = new Dialogs())
+            {
+                frmMain main = LoggedInMain(dialogs, "1004");
+                AsySocket first = Field<AsySocket>(main, "socket");
+
+                first.LinkObject.Close();
+                Assert.True(WaitFor(() => Field<AsySocket>(main, "socket") != first && UserNode(main, "1004").Online));
+                Assert.Equal(0, Field<int>(main, "connectTime"));
+
+                main.Top = 2;
+                Assert.True(WaitFor(() => main.Top == 5 - main.Height, 3000));
+                Assert.Empty(dialogs.Messages);
+            }
+        }
+        #endregion
+
+        #region 树的规则
+        [Fact]
+        public void BindGroupAndBindUserPutOnlineUsersFirst()
+        {
+            LoginHelper.UserPid = "u3";
+            TreeView tv;
+            frmMain main = MainWithTree(out tv);
+            DataTable groups = new DataTable();
+            foreach (string column in new[] { "CID", "GroupCode", "CompanyNameSI", "GroupName" })
+                groups.Columns.Add(column);
+            groups.Rows.Add("C1", "D1", "公司", "研发部");
+            groups.Rows.Add("C1", "D2", "公司新名", "市场部");
+            DataTable users = new DataTable();
+            foreach (string column in new[] { "UserCID", "UserGroupCode", "UserPID", "UserName", "UserSex", "UserTel", "UserMobile", "UserPostName", "UserGroupName", "OnLine" })
+                users.Columns.Add(column);
+            users.Rows.Add("C1", "D1", "u1", "张三", "1", "", "", "", "研发部", "False");
+            users.Rows.Add("C1", "D1", "u2", "李四", "0", "", "", "", "研发部", "True");
+            users.Rows.Add("C1", "D1", "u3", "王五", "1", "", "", "", "研发部", "False");
+            users.Rows.Add("C1", "D1", "u4", "赵六", "0", "", "", "", "研发部", "True");
+            users.Rows.Add("C9", "D9", "u5", "孙七", "1", "", "", "", "别处", "True");
+
+            Call(main, "BindGroup", groups);
+            Call(main, "BindUser", users);
+
+            Assert.Equal("公司新名", tv.Nodes["C1"].Text);
+            Assert.Equal(new[] { "D1", "D2" }, Names(tv.Nodes["C1"]));
+            TreeNode group = tv.Nodes["C1"].Nodes["D1"];
+            Assert.Equal(new[] { true, true, false, false }, group.Nodes.Cast<TreeViewItem>().Select(n => n.Online));
+            Assert.Equal(new[] { "u1", "u2", "u3", "u4" }, Names(group).OrderBy(n => n));
+            Assert.Empty(tv.Nodes.Find("u5", true));
+            Assert.Same(group.Nodes["u3"], main.Own);
+            Assert.Equal("1", LoginHelper.UserSex);
+        }
+
+        [Fact]
+        public void SetOnlineStateWritesTheOnLineOfThatUserOnly()
+        {
+            LoginHelper.UserPid = "t5" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Directory.CreateDirectory(LoginHelper.UserPath);
+            DataTable table = new DataTable("UserList");
+            foreach (string column in new[] { "UserCID", "UserGroupCode", "UserPID", "UserName", "UserSex", "UserTel", "UserMobile", "UserEmail",
+                "UserPostName", "UserGroupName", "UserCompanyName", "UserIP", "UserLoginTime", "OnLine" })
+                table.Columns.Add(column);
+            table.Rows.Add("C1", "D1", "u1", "张三", "1", "", "", "", "", "研发部", "公司", "", "", "False");
+            table.Rows.Add("C1", "D1", "u2", "李四", "0", "", "", "", "", "研发部", "公司", "", "", "False");
+            DataSet ds = new DataSet("NewDataSet");
+            ds.Tables.Add(table);
+            File.WriteAllText(LoginHelper.UserPath + frmMain.USERXML, ds.GetXml());
+            TreeView tv;
+            frmMain main = MainWithTree(out tv);
+
+            Call(main, "SetOnlineState", "u2", true);
+
+            DataSet read = new DataSet();
+            read.ReadXml(LoginHelper.UserPath + frmMain.USERXML);
+            Assert.Equal(new[] { "False", "True" }, read.Tables[0].Rows.Cast<DataRow>().Select(r => r["OnLine"].ToString()));
+            Directory.Delete(LoginHelper.UserPath, true);
+        }
+
+        [Fact]
+        public void InsertSomeoneKeepsOnlineUsersAboveOfflineOnes()
+        {
+            TreeView tv;
+            frmMain main = MainWithTree(out tv);
+            TreeNode mixed = new TreeNode();
+            TreeNode allOnline = new TreeNode();
+
+            foreach (TreeViewItem item in new[] { User("A", true), User("B", true), User("C", false), User("D", true), User("E", false) })
+                Call(main, "InsertSomeone", item, mixed);
+            foreach (TreeViewItem item in new[] { User("A", true), User("B", true), User("D", true) })
+                Call(main, "InsertSomeone", item, allOnline);
+
+            Assert.Equal(new[] { "B", "A", "D", "C", "E" }, Names(mixed));
+            Assert.Equal(new[] { "D", "B", "A" }, Names(allOnline));
+        }
+        #endregion
+    }
+}
