@@ -110,9 +110,19 @@ namespace Soldetia.Common
 
         #region 收发
         /// <summary>
-        /// 开始接收数据
+        /// 开始接收数据，未连接时抛出异常
         /// </summary>
         public void BeginAcceptData()
+        {
+            if (!_socket.Connected)
+                throw new SocketException((int)SocketError.NotConnected);
+            Receive();
+        }
+
+        /// <summary>
+        /// 接收下一块数据
+        /// </summary>
+        private void Receive()
         {
             try
             {
@@ -159,7 +169,7 @@ namespace Soldetia.Common
                     OnStringDataAccept(_id, message);
             }
             _received = new StringBuilder(text);
-            BeginAcceptData();
+            Receive();
         }
 
         /// <summary>

@@ -57,12 +57,12 @@ namespace Soldetia.Common
         }
 
         /// <summary>
-        /// Needs at least one separator; the result has no trailing backslash.
+        /// Needs at least one separator; the result has no trailing separator.
         /// </summary>
         public static string DirectoryPath(string fileName)
         {
-            string tempFileName = fileName.Replace("/", @"\");
-            return tempFileName.Substring(0, tempFileName.LastIndexOf(@"\"));
+            string tempFileName = fileName.Replace(@"\", "/");
+            return tempFileName.Substring(0, tempFileName.LastIndexOf("/"));
         }
 
         public static string CreateGuidDirectory(string path)

@@ -79,14 +79,14 @@ namespace Soldetia.Calvitec.IM
         }
 
         /// <summary>
-        /// 移除托盘图标并退出程序
+        /// 移除托盘图标并结束进程(消息接收线程随之结束)
         /// </summary>
         public void ExitApplication()
         {
             _cycletimer.Stop();
             _notifyicon.Visible = false;
             _notifyicon.Dispose();
-            Application.Exit();
+            Environment.Exit(0);
         }
 
         /// <summary>

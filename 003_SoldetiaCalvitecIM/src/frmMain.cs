@@ -452,7 +452,7 @@ namespace Soldetia.Calvitec.IM
                 new Thread(ts).Start();
 
                 //超过5次退出系统
-                if (connectTime == 5)
+                if (connectTime >= 5)
                 {
                     timer.Enabled = false;
                     MessageBox.Show("连接次数超过5次未能正常登录，请退出重新登录！");
@@ -801,7 +801,7 @@ namespace Soldetia.Calvitec.IM
             {
                 connectTime++;
                 //太多次尝试无用 退出系统
-                if (connectTime == 5)
+                if (connectTime >= 5)
                 {
                     timer.Enabled = false;
                     MessageBox.Show("服务器关闭或出现异常,连接次数超过5次未能正常登录，请退出重新登录！");

@@ -114,6 +114,8 @@ namespace Soldetia.Calvitec.IM
                     cmbType.SelectedIndex = 1;
                 }
             }
+            // Windows的TreeView获得焦点时会选中第一个节点并触发AfterSelect,mono不会,这里照样选中
+            if (tvMsgType.SelectedNode == null) tvMsgType.SelectedNode = tvMsgType.Nodes[0];
         }
 
         /// <summary>

@@ -180,3 +180,16 @@ void *LoadCursorFromFile(const char *fileName)
 {
     return NULL;
 }
+
+/* No window animation here: the caller shows the window itself afterwards; returns FALSE, as Windows
+ * does when it cannot animate. */
+BOOL AnimateWindow(void *hWnd, int time, UINT flags)
+{
+    return 0;
+}
+
+/* mono's windows are not Win32 windows: nothing is shown here; returns FALSE (was not visible). */
+BOOL ShowWindow(void *hWnd, int cmdShow)
+{
+    return 0;
+}

@@ -94,7 +94,7 @@ namespace Soldetia.Tests
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 {
-                    if (f.GetType().Name != "MessageBoxForm") continue;
+                    if (f.GetType().Name != "MessageBoxForm" || f.InvokeRequired) continue;
                     shown.Add((string)f.GetType().GetField("msgbox_text", Any).GetValue(f));
                     f.Close();
                 }
@@ -363,7 +363,6 @@ namespace Soldetia.Tests
             frmRecordManager manager = new frmRecordManager("u2");
             manager.Show();
             TreeView tvMsgType = Field<TreeView>(manager, "tvMsgType");
-            tvMsgType.SelectedNode = tvMsgType.Nodes[0];
 
             ListView list = Field<ListView>(manager, "lvChatList");
             Assert.Equal(new[] { "u2", "u3" }, list.Items.Cast<ListViewItem>().Select(i => i.Name));

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
@@ -133,7 +134,7 @@ namespace Soldetia.Tests
         private static void CloseLogin(frmLogin login)
         {
             typeof(frmLogin).GetField("_isaccess", Any).SetValue(login, true);
-            login.Close();
+            if (!login.IsDisposed) login.Close();
         }
 
         /// <summary>
@@ -147,16 +148,52 @@ namespace Soldetia.Tests
         }
 
         /// <summary>
-        /// 以pid登录(主窗体构造时弹出的登录窗口)并显示主窗体,等到组织结构树里有自己且在线
+        /// 以pid登录(主窗体构造时弹出的登录窗口),按Form_Load的顺序连上在线服务器,等到组织结构树里有自己且在线。
+        /// Form_Load还在线程池里开始顶部自动隐藏的无尽轮询、5秒检查和消息服务器的前台接收线程,mono卸载测试的
+        /// AppDomain时等不到这些线程结束,所以这里摘掉Load事件,照它的顺序调用其余各步(结束时Retire)
         /// </summary>
         private static frmMain LoggedInMain(Dialogs dialogs, string pid)
         {
             Configure();
             dialogs.Handle = f => { if (f is frmLogin) Submit((frmLogin)f, pid, pid); };
             frmMain main = new frmMain();
+            RemoveHandlers(main, "LoadEvent");
+            typeof(frmMain).GetField("isfirstConnectOnlineServer", Any).SetValue(main, false);
             main.Show();
-            Assert.True(WaitFor(() => UserNode(main, pid) != null && UserNode(main, pid).Online));
+            if (frmMain.AppTray == null)
+            {
+                frmMain.AppTray = new ApplicationTrayContext();
+                frmMain.AppTray.Show(main);
+            }
+            Call(main, "InitUserInfo");
+            Call(main, "ReadLocalStruct");
+            Call(main, "ConnectOnlineServer");
+            Call(main, "RefreshStruct");
+            Call(main, "InitLocalRecordFile");
+            WaitFor(() => UserNode(main, pid) != null && UserNode(main, pid).Online);
             return main;
+        }
+
+        /// <summary>
+        /// 摘掉窗体某个事件(Form的静态事件键)的全部处理程序
+        /// </summary>
+        private static void RemoveHandlers(Form form, string eventKey)
+        {
+            EventHandlerList events = (EventHandlerList)typeof(Component).GetProperty("Events", Any).GetValue(form, null);
+            object key = typeof(Form).GetField(eventKey, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            events.RemoveHandler(key, events[key]);
+        }
+
+        /// <summary>
+        /// 测试结束时让主窗体退场而不结束测试进程:关闭事件(会退出程序)和重连先摘掉
+        /// </summary>
+        private static void Retire(frmMain main)
+        {
+            RemoveHandlers(main, "FormClosingEvent");
+            AsySocket socket = Field<AsySocket>(main, "socket");
+            socket.OnClosed -= (AsySocketClosedEventHandler)Delegate.CreateDelegate(typeof(AsySocketClosedEventHandler), main, "socket_OnClosed");
+            socket.LinkObject.Close();
+            main.Dispose();
         }
 
         private static TreeViewItem UserNode(frmMain main, string pid)
@@ -210,19 +247,25 @@ namespace Soldetia.Tests
             using (Dialogs dialogs = new Dialogs())
             {
                 frmLogin login = new frmLogin();
-                login.Show();
-                Submit(login, "", "");
-                Submit(login, "1001", "");
-                Submit(login, "1001", "wrong");
-                Assert.True(WaitFor(() => dialogs.Messages.Count == 3));
-                Assert.True(WaitFor(() => Field<Button>(login, "btnSubmit").Enabled));
-                Submit(login, "2003", "2003");
-                Assert.True(WaitFor(() => dialogs.Messages.Count == 4));
+                try
+                {
+                    login.Show();
+                    Submit(login, "", "");
+                    Submit(login, "1001", "");
+                    Submit(login, "1001", "wrong");
+                    Assert.True(WaitFor(() => dialogs.Messages.Count == 3));
+                    Assert.True(WaitFor(() => Field<Button>(login, "btnSubmit").Enabled));
+                    Submit(login, "2003", "2003");
+                    Assert.True(WaitFor(() => dialogs.Messages.Count == 4));
 
-                Assert.Equal(new[] { "用户名不能为空", "密码不能为空", "用户名或密码错误！" }, dialogs.Messages.Take(3));
-                Assert.StartsWith("该用户处于在线状态,登录IP:", dialogs.Messages[3]);
-                Assert.False(login.LoginAccess);
-                CloseLogin(login);
+                    Assert.Equal(new[] { "用户名不能为空", "密码不能为空", "用户名或密码错误！" }, dialogs.Messages.Take(3));
+                    Assert.StartsWith("该用户处于在线状态,登录IP:", dialogs.Messages[3]);
+                    Assert.False(login.LoginAccess);
+                }
+                finally
+                {
+                    CloseLogin(login);
+                }
             }
             other.LinkObject.Close();
         }
@@ -234,20 +277,28 @@ namespace Soldetia.Tests
             using (Dialogs dialogs = new Dialogs())
             {
                 frmLogin first = new frmLogin();
-                first.Show();
-                Field<CheckBox>(first, "cbSavePassword").Checked = true;
-                Submit(first, "1002", "1002");
-                Assert.True(WaitFor(() => first.LoginAccess && !first.Visible));
-                Assert.Equal("李四", LoginHelper.UserName);
-                Assert.Equal("C01", LoginHelper.UserCid);
-                Assert.Equal("G0101", LoginHelper.UserGroupCode);
-
                 frmLogin next = new frmLogin();
-                next.Show();
-                Assert.True(WaitFor(() => next.LoginAccess));
-                Assert.Equal("1002", Field<TextBox>(next, "txtUserName").Text);
-                Assert.Contains("1002", Field<TextBox>(next, "txtUserName").AutoCompleteCustomSource.Cast<string>());
-                Assert.Empty(dialogs.Messages);
+                try
+                {
+                    first.Show();
+                    Field<CheckBox>(first, "cbSavePassword").Checked = true;
+                    Submit(first, "1002", "1002");
+                    Assert.True(WaitFor(() => first.LoginAccess && !first.Visible));
+                    Assert.Equal("李四", LoginHelper.UserName);
+                    Assert.Equal("C01", LoginHelper.UserCid);
+                    Assert.Equal("G0101", LoginHelper.UserGroupCode);
+
+                    next.Show();
+                    Assert.True(WaitFor(() => next.LoginAccess));
+                    Assert.Equal("1002", Field<TextBox>(next, "txtUserName").Text);
+                    Assert.Contains("1002", Field<TextBox>(next, "txtUserName").AutoCompleteCustomSource.Cast<string>());
+                    Assert.Empty(dialogs.Messages);
+                }
+                finally
+                {
+                    CloseLogin(first);
+                    CloseLogin(next);
+                }
             }
             Assert.Equal("True", AppSettings.GetValue("AutoLogin"));
             Assert.Equal("1002", AppSettings.GetValue("UserPid"));
@@ -259,22 +310,30 @@ namespace Soldetia.Tests
         public void ServerSettingsAreSavedFromTheLoginLink()
         {
             Configure();
+            string shownPort = null;
             using (Dialogs dialogs = new Dialogs())
             {
                 frmLogin login = new frmLogin();
-                login.Show();
-                dialogs.Handle = f =>
+                try
                 {
-                    if (f.Text != "服务器设置") return;
-                    Assert.Equal(Server.ConfigPort.ToString(), Field<TextBox>(f, "txtServerPort").Text);
-                    Field<TextBox>(f, "txtServerAddress").Text = "127.0.0.1";
-                    Field<TextBox>(f, "txtServerPort").Text = "17999";
-                    Field<RadioButton>(f, "rbtnIntranet").Checked = true;
-                    Field<Button>(f, "btnServerSure").PerformClick();
-                };
-                Call(login, "LinkLabelClicked", "lkSetConfig");
-                CloseLogin(login);
+                    login.Show();
+                    dialogs.Handle = f =>
+                    {
+                        if (f.Text != "服务器设置") return;
+                        shownPort = Field<TextBox>(f, "txtServerPort").Text;
+                        Field<TextBox>(f, "txtServerAddress").Text = "127.0.0.1";
+                        Field<TextBox>(f, "txtServerPort").Text = "17999";
+                        Field<RadioButton>(f, "rbtnIntranet").Checked = true;
+                        Field<Button>(f, "btnServerSure").PerformClick();
+                    };
+                    Call(login, "LinkLabelClicked", "lkSetConfig");
+                }
+                finally
+                {
+                    CloseLogin(login);
+                }
             }
+            Assert.Equal(Server.ConfigPort.ToString(), shownPort);
             Assert.Equal("17999", AppSettings.GetValue("ConnectionPort"));
             Assert.Equal("True", AppSettings.GetValue("ConnectionType"));
             Configure();
@@ -288,26 +347,34 @@ namespace Soldetia.Tests
             using (Dialogs dialogs = new Dialogs())
             {
                 frmMain main = LoggedInMain(dialogs, "1003");
-                TreeView tv = Field<TreeView>(main, "tvStruct");
+                try
+                {
+                    TreeView tv = Field<TreeView>(main, "tvStruct");
+                    Assert.True(UserNode(main, "1003").Online);
 
-                Assert.Equal("王五(1003)", Field<Label>(main, "lblUserName").Text);
-                Assert.Equal("星辰帐号：1003", frmMain.AppTray.TrayText);
-                Assert.Equal(new[] { "星辰科技", "星辰商贸" }, tv.Nodes.Cast<TreeNode>().Select(n => n.Text));
-                Assert.Equal(new[] { "研发部", "市场部" }, tv.Nodes["C01"].Nodes.Cast<TreeNode>().Select(n => n.Text));
-                Assert.Equal("1003", Names(tv.Nodes["C01"].Nodes["G0101"])[0]);
+                    Assert.Equal("王五(1003)", Field<Label>(main, "lblUserName").Text);
+                    Assert.Equal("星辰帐号：1003", frmMain.AppTray.TrayText);
+                    Assert.Equal(new[] { "星辰科技", "星辰商贸" }, tv.Nodes.Cast<TreeNode>().Select(n => n.Text));
+                    Assert.Equal(new[] { "研发部", "市场部" }, tv.Nodes["C01"].Nodes.Cast<TreeNode>().Select(n => n.Text));
+                    Assert.Equal("1003", Names(tv.Nodes["C01"].Nodes["G0101"])[0]);
 
-                AsySocket other = OtherClientOnline("C01", "G0101", "1001");
-                Assert.True(WaitFor(() => UserNode(main, "1001").Online));
-                TreeNode group = tv.Nodes["C01"].Nodes["G0101"];
-                Assert.Equal(new[] { true, true, false }, group.Nodes.Cast<TreeViewItem>().Select(n => n.Online));
+                    AsySocket other = OtherClientOnline("C01", "G0101", "1001");
+                    Assert.True(WaitFor(() => UserNode(main, "1001").Online));
+                    TreeNode group = tv.Nodes["C01"].Nodes["G0101"];
+                    Assert.Equal(new[] { true, true, false }, group.Nodes.Cast<TreeViewItem>().Select(n => n.Online));
 
-                other.LinkObject.Close();
-                Assert.True(WaitFor(() => !UserNode(main, "1001").Online));
+                    other.LinkObject.Close();
+                    Assert.True(WaitFor(() => !UserNode(main, "1001").Online));
 
-                tv.Nodes["C02"].Remove();
-                Call(main, "ContextMenuClick", "mIRefreshStruct");
-                Assert.True(WaitFor(() => tv.Nodes.ContainsKey("C02")));
-                Assert.Empty(dialogs.Messages);
+                    tv.Nodes["C02"].Remove();
+                    Call(main, "ContextMenuClick", "mIRefreshStruct");
+                    Assert.True(WaitFor(() => tv.Nodes.ContainsKey("C02")));
+                    Assert.Empty(dialogs.Messages);
+                }
+                finally
+                {
+                    Retire(main);
+                }
             }
         }
 
@@ -317,15 +384,27 @@ namespace Soldetia.Tests
             using (Dialogs dialogs = new Dialogs())
             {
                 frmMain main = LoggedInMain(dialogs, "1004");
-                AsySocket first = Field<AsySocket>(main, "socket");
+                try
+                {
+                    Assert.True(UserNode(main, "1004").Online);
+                    AsySocket first = Field<AsySocket>(main, "socket");
 
-                first.LinkObject.Close();
-                Assert.True(WaitFor(() => Field<AsySocket>(main, "socket") != first && UserNode(main, "1004").Online));
-                Assert.Equal(0, Field<int>(main, "connectTime"));
+                    first.LinkObject.Close();
+                    Assert.True(WaitFor(() => Field<AsySocket>(main, "socket") != first && UserNode(main, "1004").Online));
+                    Assert.Equal(0, Field<int>(main, "connectTime"));
 
-                main.Top = 2;
-                Assert.True(WaitFor(() => main.Top == 5 - main.Height, 3000));
-                Assert.Empty(dialogs.Messages);
+                    main.Top = 2;
+                    Thread hide = new Thread(() => Call(main, "frmHideCallback", (object)null)) { IsBackground = true };
+                    hide.Start();
+                    bool hidden = WaitFor(() => main.Top == 5 - main.Height, 3000);
+                    hide.Abort();
+                    Assert.True(hidden);
+                    Assert.Empty(dialogs.Messages);
+                }
+                finally
+                {
+                    Retire(main);
+                }
             }
         }
         #endregion

@@ -8,22 +8,18 @@ namespace Soldetia.Calvitec.IM.RichTextBoxExt
     public class ChatFace
     {
         private string _facename;
-        private bool _isface;
-        private PictureBox _picturebox;
         private int _selectindex;
 
         /// <summary>
         /// 构造表情
         /// </summary>
         /// <param name="faceName">表情文件名(Face目录内)</param>
-        /// <param name="isFace">是否为表情</param>
-        /// <param name="pictureBox">显示表情的图片框</param>
+        /// <param name="isFace">是否为表情(本类不用)</param>
+        /// <param name="pictureBox">显示表情的图片框(本类不用)</param>
         /// <param name="selectIndex">在消息文字中的位置</param>
         public ChatFace(string faceName, bool isFace, PictureBox pictureBox, int selectIndex)
         {
             _facename = faceName;
-            _isface = isFace;
-            _picturebox = pictureBox;
             _selectindex = selectIndex;
         }
 

@@ -7,8 +7,10 @@ namespace Soldetia.Calvitec.IM.RichTextBoxExt
 {
     /// <summary>
     /// 消息框:按字体和颜色追加文字,在文字中插入控件(表情、图片)。
-    /// 插入的控件是文本框的子控件,在文字中占一个全角空格,其字号按控件大小设置,使该行为控件留出位置;
+    /// 插入的控件是文本框的子控件,在文字中占一个全角空格(占位字符),显示在该字符处;
     /// 占位字符被删除时控件随之移除。GetRichEditOleInterface 按位置顺序列出这些控件。
+    /// (占位字符不按控件大小放大:mono 的 RichTextBox 对单个字符改字号后的排版不可靠;
+    /// 比占位字符宽或比行高的控件会盖住旁边或下面的文字)
     /// </summary>
     public class RichTextBoxExt : RichTextBox, IRichEditOle
     {
@@ -124,7 +126,6 @@ namespace Soldetia.Calvitec.IM.RichTextBoxExt
         {
             Select(charIndex, 0);
             int index = SelectionStart;
-            Font font = SelectionFont ?? Font;
             _inserting = true;
             SelectedText = OBJECTCHAR.ToString();
             _inserting = false;
@@ -140,10 +141,7 @@ namespace Soldetia.Calvitec.IM.RichTextBoxExt
             _positions.Insert(k, index);
             _lasttext = Text;
             Controls.Add(control);
-            SizePlaceholder(index, control);
-            // 之后输入的文字仍用插入前的字体
             Select(index + 1, 0);
-            SelectionFont = font;
             PlaceObjects();
         }
 
@@ -164,15 +162,6 @@ namespace Soldetia.Calvitec.IM.RichTextBoxExt
         {
             object tag = _objects[iob].Tag;
             lpreobject.dwUser = tag is int ? (int)tag : 0;
-        }
-
-        /// <summary>
-        /// 占位字符的字号取控件宽高中较大者(像素),使它占的宽度和行高容得下控件
-        /// </summary>
-        private void SizePlaceholder(int index, Control control)
-        {
-            Select(index, 1);
-            SelectionFont = new Font(Font.FontFamily, Math.Max(1, Math.Max(control.Width, control.Height)), GraphicsUnit.Pixel);
         }
 
         /// <summary>
@@ -218,17 +207,6 @@ namespace Soldetia.Calvitec.IM.RichTextBoxExt
                 PlaceObjects();
             }
             base.OnTextChanged(e);
-        }
-
-        protected override void OnFontChanged(EventArgs e)
-        {
-            // 改整体字体会把占位字符也改掉,重新设置它们的字号
-            base.OnFontChanged(e);
-            int start = SelectionStart;
-            for (int i = 0; i < _objects.Count; i++)
-                SizePlaceholder(_positions[i], _objects[i]);
-            Select(start, 0);
-            PlaceObjects();
         }
 
         protected override void OnSizeChanged(EventArgs e)

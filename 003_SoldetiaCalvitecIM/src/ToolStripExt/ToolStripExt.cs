@@ -52,6 +52,18 @@ namespace Soldetia.Calvitec.IM.ToolStripExt
 
         #endregion
 
+        /// <summary>
+        /// 背景用 BackColor 平涂;透明时用父控件的背景色
+        /// </summary>
+        protected override void OnPaintBackground(PaintEventArgs e)
+        {
+            Color back = BackColor.A == 255 || Parent == null ? BackColor : Parent.BackColor;
+            using (SolidBrush brush = new SolidBrush(back))
+            {
+                e.Graphics.FillRectangle(brush, ClientRectangle);
+            }
+        }
+
         #region IImageProvider
 
         /// <summary>
