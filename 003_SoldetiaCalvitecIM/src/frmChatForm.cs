@@ -1763,7 +1763,7 @@ namespace Soldetia.Calvitec.IM
             {
                 //分批次数
                 int len = sendString.Length / 200;
-                for (int i = 0; i <= len; i++)
+                for (int i = 0; i <= len || sendString != string.Empty; i++)
                 {
                     if (sendString == string.Empty)
                         continue;

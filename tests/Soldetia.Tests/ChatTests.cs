@@ -188,17 +188,18 @@ namespace Soldetia.Tests
         public void LongTextIsSentIn200CharacterPartsWithoutSplittingAFaceTag()
         {
             frmChatForm form = Chat("u2");
-            Field<RichTextBoxExt>(form, "txtMsgSend").Text = new string('a', 190) + new string('b', 20);
+            Field<RichTextBoxExt>(form, "txtMsgSend").Text = new string('a', 190) + new string('b', 197);
             Field<FaceList>(form, "_sendfaces").Add(new ChatFace("1.gif", true, null, 190));
 
             Call(form, "SendContext", LoginHelper.UserPid + ",u2", "甲,名u2");
 
-            List<string[]> messages = Received(2);
+            List<string[]> messages = Received(3);
             Assert.Equal(new string('a', 190), messages[0][5]);
-            Assert.Equal("<face?1.gif>" + new string('b', 20), messages[1][5]);
+            Assert.Equal("<face?1.gif>" + new string('b', 188), messages[1][5]);
+            Assert.Equal(new string('b', 9), messages[2][5]);
             Assert.Equal("u2", messages[1][4]);
             Assert.Equal(form.Name, messages[1][10]);
-            Assert.Equal(2, Records(frmMain.SIMPLERECORD).Count);
+            Assert.Equal(3, Records(frmMain.SIMPLERECORD).Count);
         }
 
         [Fact]
