@@ -397,7 +397,7 @@ namespace Soldetia.SMSSend {
         private void PositionItem(int index) {
             if (this.lvNumberList.Items.Count < index) return;
             this.lvNumberList.Items[index - 1].Selected = true;
-            this.lvNumberList.TopItem = lvNumberList.Items[index - 1];
+            lvNumberList.Items[index - 1].EnsureVisible();
         }
         #endregion
 
@@ -419,7 +419,7 @@ namespace Soldetia.SMSSend {
             // Every row gets a SendTime tag here, which the double-click, send and worker code
             // cast without checking.
             lvi.Tag = new SendTime(SendTimeType.Immediate, 0, DateTime.MinValue);
-            this.lvNumberList.TopItem = lvi;
+            lvi.EnsureVisible();
             _smscollection.Add(number, index);
         }
 
