@@ -88,21 +88,11 @@ namespace Soldetia.Tests
         /// </summary>
         private static List<string> CloseMessageBoxes(Action action)
         {
-            List<string> shown = new List<string>();
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
+            using (ProgramTests.Dialogs dialogs = new ProgramTests.Dialogs())
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                {
-                    if (f.GetType().Name != "MessageBoxForm" || f.InvokeRequired) continue;
-                    shown.Add((string)f.GetType().GetField("msgbox_text", Any).GetValue(f));
-                    f.Close();
-                }
-            };
-            timer.Start();
-            try { action(); }
-            finally { timer.Dispose(); }
-            return shown;
+                action();
+                return dialogs.Messages;
+            }
         }
 
         private static TreeViewItem Item(FriendItemdType type, string id, string name, bool online)

@@ -31,19 +31,7 @@ namespace Soldetia.Tests
         /// <summary>
         /// 本机空闲端口上运行的替身服务器(整个测试类共用，各测试用不同的用户)
         /// </summary>
-        private static readonly ServerSettings Server = StartServer();
-
-        private static ServerSettings StartServer()
-        {
-            string dir = Path.Combine(Path.GetTempPath(), "SoldetiaProgramTests" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            ServerSettings settings = new ServerSettings();
-            settings.DataFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ServerData.xml");
-            settings.FileFolder = Path.Combine(dir, "Files");
-            settings.SMSLog = Path.Combine(dir, "SmsLog.txt");
-            new StandInServer(settings).Start();
-            return settings;
-        }
+        private static readonly ServerSettings Server = ServerTests.StartServer();
 
         #region 辅助
         /// <summary>
@@ -94,7 +82,7 @@ namespace Soldetia.Tests
         /// <summary>
         /// 本线程弹出的窗口:消息框(mono的MessageBoxForm)记下文字后关闭,其余窗口交给Handle
         /// </summary>
-        private sealed class Dialogs : IDisposable
+        internal sealed class Dialogs : IDisposable
         {
             public readonly List<string> Messages = new List<string>();
             public Action<Form> Handle;

@@ -28,7 +28,7 @@ namespace Soldetia.Tests
         /// </summary>
         private static readonly ServerSettings Server = StartServer();
 
-        private static ServerSettings StartServer()
+        internal static ServerSettings StartServer()
         {
             string dir = Path.Combine(Path.GetTempPath(), "SoldetiaServerTests" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
