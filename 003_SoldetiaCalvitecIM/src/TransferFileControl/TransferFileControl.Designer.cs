@@ -27,7 +27,6 @@ namespace Soldetia.Calvitec.IM
             this.lblFileName = new System.Windows.Forms.Label();
             this.lblFileSize = new System.Windows.Forms.Label();
             this.lblComment = new System.Windows.Forms.Label();
-            this.pbProgress = new System.Windows.Forms.ProgressBar();
             this.lnkSubmit = new System.Windows.Forms.LinkLabel();
             this.lnkCancel = new System.Windows.Forms.LinkLabel();
             ((System.ComponentModel.ISupportInitialize)(this.picIcon)).BeginInit();
@@ -72,17 +71,6 @@ namespace Soldetia.Calvitec.IM
             this.lblComment.Size = new System.Drawing.Size(115, 15);
             this.lblComment.TabIndex = 3;
             // 
-            // pbProgress
-            // 
-            this.pbProgress.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
-            this.pbProgress.Location = new System.Drawing.Point(3, 56);
-            this.pbProgress.Name = "pbProgress";
-            this.pbProgress.Size = new System.Drawing.Size(115, 8);
-            this.pbProgress.Style = System.Windows.Forms.ProgressBarStyle.Marquee;
-            this.pbProgress.TabIndex = 4;
-            this.pbProgress.Visible = false;
-            // 
             // lnkSubmit
             // 
             this.lnkSubmit.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
@@ -112,7 +100,6 @@ namespace Soldetia.Calvitec.IM
             this.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.Controls.Add(this.lnkCancel);
             this.Controls.Add(this.lnkSubmit);
-            this.Controls.Add(this.pbProgress);
             this.Controls.Add(this.lblComment);
             this.Controls.Add(this.lblFileSize);
             this.Controls.Add(this.lblFileName);
@@ -130,7 +117,6 @@ namespace Soldetia.Calvitec.IM
         private System.Windows.Forms.Label lblFileName;
         private System.Windows.Forms.Label lblFileSize;
         private System.Windows.Forms.Label lblComment;
-        private System.Windows.Forms.ProgressBar pbProgress;
         private System.Windows.Forms.LinkLabel lnkSubmit;
         private System.Windows.Forms.LinkLabel lnkCancel;
     }

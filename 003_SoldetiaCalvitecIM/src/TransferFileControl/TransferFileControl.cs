@@ -168,7 +168,6 @@ namespace Soldetia.Calvitec.IM
             fileClient.Port = _port;
             this.lnkSubmit.Enabled = false;
             this.lnkCancel.Enabled = false;
-            this.pbProgress.Visible = true;
             try
             {
                 fileClient.Connect();
@@ -191,7 +190,6 @@ namespace Soldetia.Calvitec.IM
             finally
             {
                 fileClient.Close();
-                this.pbProgress.Visible = false;
             }
 
             if (!_sendorreceive && fileClient.DataCode == SynchronousSocket.ERRORCODE)
