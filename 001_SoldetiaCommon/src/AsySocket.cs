@@ -30,10 +30,6 @@ namespace Soldetia.Common
         /// </summary>
         public event StringDataAcceptHandler OnStringDataAccept;
         /// <summary>
-        /// 收到数据块
-        /// </summary>
-        public event StreamDataAcceptHandler OnStreamDataAccept;
-        /// <summary>
         /// 连接关闭
         /// </summary>
         public event AsySocketClosedEventHandler OnClosed;
@@ -61,14 +57,6 @@ namespace Soldetia.Common
         private AsySocket(Socket socket)
         {
             _socket = socket;
-        }
-
-        /// <summary>
-        /// 标识
-        /// </summary>
-        public string ID
-        {
-            get { return _id; }
         }
 
         /// <summary>
@@ -151,13 +139,8 @@ namespace Soldetia.Common
                 Closed("连接已关闭");
                 return;
             }
-            byte[] data = new byte[count];
-            Array.Copy(_buffer, data, count);
-            if (OnStreamDataAccept != null)
-                OnStreamDataAccept(_id, data);
-
-            char[] chars = new char[_decoder.GetCharCount(data, 0, count)];
-            _decoder.GetChars(data, 0, count, chars, 0);
+            char[] chars = new char[_decoder.GetCharCount(_buffer, 0, count)];
+            _decoder.GetChars(_buffer, 0, count, chars, 0);
             _received.Append(chars);
             string text = _received.ToString();
             int end;

@@ -68,7 +68,7 @@ namespace Soldetia.Common
         public static string CreateGuidDirectory(string path)
         {
             // Path must end with a separator; the result ends with one.
-            path = path.Replace("/", @"\") + Guid.NewGuid().ToString() + "\\";
+            path = path.Replace(@"\", "/") + Guid.NewGuid().ToString() + "/";
             if (!Directory.Exists(path))
             {
                 Directory.CreateDirectory(path);
@@ -168,7 +168,7 @@ namespace Soldetia.Common
             {
                 string directoryPath = DirectoryPath(fileName);
                 // Drops the folder, the separator and the 14-character stamp that must open the
-                // name. E.g. "docs\" + stamp + "a.txt" removes 4 + 14 + 1 = 19 characters, leaving
+                // name. E.g. "docs/" + stamp + "a.txt" removes 4 + 14 + 1 = 19 characters, leaving
                 // "a.txt".
                 string _fileName = fileName.Remove(0, directoryPath.Length + "yyyyMMddHHmmss".Length + 1);
                 string newFileName = DateTime.Now.ToString("yyyyMMddHHmmss") + _fileName;
@@ -176,9 +176,9 @@ namespace Soldetia.Common
                 {
                     // Copy does not overwrite, so a second backup within the same second fails and
                     // returns null.
-                    File.Copy(realFileName, realPath + directoryPath + @"\" + newFileName);
-                    // The returned path is relative to realPath and uses backslashes.
-                    return (directoryPath + @"\" + newFileName);
+                    File.Copy(realFileName, realPath + directoryPath + "/" + newFileName);
+                    // The returned path is relative to realPath and uses slashes.
+                    return (directoryPath + "/" + newFileName);
                 }
                 catch
                 {

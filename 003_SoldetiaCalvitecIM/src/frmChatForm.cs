@@ -2142,7 +2142,7 @@ namespace Soldetia.Calvitec.IM
                     _fontcolor.ToString());
             }
 
-            AppendSendMsgToList(LoginHelper.UserName + "(" + LoginHelper.UserPid + ")", time);
+            AppendSendMsgToList(LoginHelper.UserPid + "(" + LoginHelper.UserName + ")", time);
             AppendSendMsgToList(msgContext);
         }
 
@@ -2501,6 +2501,8 @@ namespace Soldetia.Calvitec.IM
             Font font = FontHelper.GetFont(fontName, bool.Parse(italic), bool.Parse(bold), bool.Parse(underline), bool.Parse(strikeout), float.Parse(fontsize));
             Color color = new ColorHelper().RGB(int.Parse(fontcolor));
 
+            //记录中存姓名本身(读出时再加上编号),消息框显示 "编号(姓名)"
+            string name = senderName;
             senderName = sender + "(" + senderName + ")";
 
             switch (msgType)
@@ -2510,7 +2512,7 @@ namespace Soldetia.Calvitec.IM
                     this.AppendMsgToList(senderName, time, "  " + context, font, color);
 
                     new MessageLocalOperation(LoginHelper.UserPath + "SIRD", LoginHelper.UserPath + "MURD")
-                        .SaveReceivedMessage(pidCollection, nameCollection, sender, senderName, msgType, time, context, "",
+                        .SaveReceivedMessage(pidCollection, nameCollection, sender, name, msgType, time, context, "",
                         fontName, italic, bold, underline, strikeout, fontsize, fontcolor);
 
                     break;
@@ -2520,7 +2522,7 @@ namespace Soldetia.Calvitec.IM
                     this.ShowTransferControl(senderName, attachFile, fileName, long.Parse(attachSize), true);
 
                     new MessageLocalOperation(LoginHelper.UserPath + "SIRD", LoginHelper.UserPath + "MURD")
-                        .SaveReceivedMessage(pidCollection, nameCollection, sender, senderName, "1", time, "", fileName,
+                        .SaveReceivedMessage(pidCollection, nameCollection, sender, name, "1", time, "", fileName,
                         fontName, italic, bold, underline, strikeout, fontsize, fontcolor);
 
                     break;
@@ -2575,7 +2577,7 @@ namespace Soldetia.Calvitec.IM
                     }
 
                     new MessageLocalOperation(LoginHelper.UserPath + "SIRD", LoginHelper.UserPath + "MURD")
-                    .SaveReceivedMessage(pidCollection, nameCollection, sender, senderName, msgType, time, context, 
+                    .SaveReceivedMessage(pidCollection, nameCollection, sender, name, msgType, time, context, 
                     fileName,fontName, italic, bold, underline, strikeout, fontsize, fontcolor);
 
                     break;

@@ -1,6 +1,7 @@
 // Stand-in for Microsoft.International.Converters.PinYinConverter.ChineseChar (used by Soldetia.Common.StringPlus).
 // The readings come at run time from Debian's unicode-data package (/usr/share/unicode/Unihan_Readings.txt.bz2,
-// field kMandarin); tone marks become a trailing tone digit (neutral tone 5), upper case, e.g. "HAN4".
+// fields kMandarin, kHanyuPinyin, kXHC1983 and kTGHZ2013: every distinct reading, the kMandarin ones first);
+// tone marks become a trailing tone digit (neutral tone 5), upper case, e.g. "HAN4".
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -21,7 +22,7 @@ namespace Microsoft.International.Converters.PinYinConverter
         /// </summary>
         private static readonly string _unihanFile = Path.Combine(Path.Combine(Path.Combine(Path.DirectorySeparatorChar + "usr", "share"), "unicode"), "Unihan_Readings.txt.bz2");
 
-        private static Dictionary<char, string[]> _readings;
+        private static Dictionary<char, List<string>> _readings;
         private static readonly object _lock = new object();
 
         private ReadOnlyCollection<string> _pinyins;
@@ -32,7 +33,7 @@ namespace Microsoft.International.Converters.PinYinConverter
         /// <param name="ch">汉字</param>
         public ChineseChar(char ch)
         {
-            string[] r;
+            List<string> r;
             if (!Readings.TryGetValue(ch, out r))
             {
                 throw new NotSupportedException("不是有效的汉字: " + ch);
@@ -64,7 +65,7 @@ namespace Microsoft.International.Converters.PinYinConverter
             return Readings.ContainsKey(ch);
         }
 
-        private static Dictionary<char, string[]> Readings
+        private static Dictionary<char, List<string>> Readings
         {
             get
             {
@@ -80,11 +81,12 @@ namespace Microsoft.International.Converters.PinYinConverter
         }
 
         /// <summary>
-        /// 读入 kMandarin 行: "U+4E2D\tkMandarin\tzhōng"
+        /// 读入读音行: "U+4E2D\tkMandarin\tzhōng", "U+91CD\tkHanyuPinyin\t63680.020:zhòng,chóng,tóng",
+        /// "U+957F\tkTGHZ2013\t038.110:cháng 466.110:zhǎng" (kXHC1983 同此)
         /// </summary>
-        private static Dictionary<char, string[]> Load()
+        private static Dictionary<char, List<string>> Load()
         {
-            Dictionary<char, string[]> d = new Dictionary<char, string[]>();
+            Dictionary<char, List<string>> d = new Dictionary<char, List<string>>();
             using (Stream s = new BZip2InputStream(File.OpenRead(_unihanFile)))
             using (StreamReader sr = new StreamReader(s, Encoding.UTF8))
             {
@@ -92,7 +94,7 @@ namespace Microsoft.International.Converters.PinYinConverter
                 while ((line = sr.ReadLine()) != null)
                 {
                     string[] f = line.Split('\t');
-                    if (f.Length < 3 || f[1] != "kMandarin")
+                    if (f.Length < 3 || (f[1] != "kMandarin" && f[1] != "kHanyuPinyin" && f[1] != "kXHC1983" && f[1] != "kTGHZ2013"))
                     {
                         continue;
                     }
@@ -101,12 +103,30 @@ namespace Microsoft.International.Converters.PinYinConverter
                     {
                         continue;
                     }
-                    string[] words = f[2].Split(' ');
-                    for (int i = 0; i < words.Length; i++)
+                    List<string> words;
+                    if (!d.TryGetValue((char)code, out words))
                     {
-                        words[i] = ToneDigit(words[i]);
+                        words = new List<string>();
+                        d[(char)code] = words;
                     }
-                    d[(char)code] = words;
+                    // kMandarin 的读音排在最前 (StringPlus 取 Pinyins[0] 的首字母), 其余读音不重复地排在后面
+                    int at = 0;
+                    foreach (string entry in f[2].Split(' '))
+                    {
+                        foreach (string word in entry.Substring(entry.IndexOf(':') + 1).Split(','))
+                        {
+                            string py = ToneDigit(word);
+                            if (f[1] == "kMandarin")
+                            {
+                                words.Remove(py);
+                                words.Insert(at++, py);
+                            }
+                            else if (!words.Contains(py))
+                            {
+                                words.Add(py);
+                            }
+                        }
+                    }
                 }
             }
             return d;

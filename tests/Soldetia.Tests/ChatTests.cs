@@ -140,6 +140,7 @@ namespace Soldetia.Tests
 
             XmlNode record = Records(frmMain.SIMPLERECORD)[0];
             Assert.Equal("u2", record.Attributes["UserPID"].Value);
+            Assert.Equal("乙", record.Attributes["UserName"].Value);
             Assert.Equal("1", record.Attributes["Direction"].Value);
             Assert.Equal("你好", record.InnerText);
             Assert.Empty(Records(frmMain.MULTIRECORD));
@@ -188,7 +189,10 @@ namespace Soldetia.Tests
         public void LongTextIsSentIn200CharacterPartsWithoutSplittingAFaceTag()
         {
             frmChatForm form = Chat("u2");
-            Field<RichTextBoxExt>(form, "txtMsgSend").Text = new string('a', 190) + new string('b', 197);
+            RichTextBoxExt send = Field<RichTextBoxExt>(form, "txtMsgSend");
+            send.Font = new Font(send.Font, FontStyle.Bold);
+            send.ForeColor = Color.Red;
+            send.Text = new string('a', 190) + new string('b', 197);
             Field<FaceList>(form, "_sendfaces").Add(new ChatFace("1.gif", true, null, 190));
 
             Call(form, "SendContext", LoginHelper.UserPid + ",u2", "甲,名u2");
@@ -197,8 +201,9 @@ namespace Soldetia.Tests
             Assert.Equal(new string('a', 190), messages[0][5]);
             Assert.Equal("<face?1.gif>" + new string('b', 188), messages[1][5]);
             Assert.Equal(new string('b', 9), messages[2][5]);
-            Assert.Equal("u2", messages[1][4]);
-            Assert.Equal(form.Name, messages[1][10]);
+            string[] m = messages[1];
+            Assert.Equal(new[] { MsgMarkDefine.CHATMESSAGE, LoginHelper.UserPid, "甲", "u2", "0", "0" }, new[] { m[0], m[1], m[2], m[4], m[6], m[7] });
+            Assert.Equal(new[] { form.Name, send.Font.FontFamily.Name, "True", "255" }, new[] { m[10], m[14], m[16], m[20] });
             Assert.Equal(3, Records(frmMain.SIMPLERECORD).Count);
         }
 
@@ -278,6 +283,10 @@ namespace Soldetia.Tests
             string[] m = Received(1)[0];
             Assert.Equal("2", m[7]);
             Assert.Equal(picture.Name, m[12]);
+            // 自己发出的消息头为 "编号(姓名)"，绿色
+            RichTextBoxExt own = Field<RichTextBoxExt>(sender, "txtMsgList");
+            own.Select(own.Text.IndexOf(LoginHelper.UserPid + "(甲) "), 1);
+            Assert.Equal(Color.Green.ToArgb(), own.SelectionColor.ToArgb());
             frmChatForm receiver = Chat("u2");
             receiver.AppendMsgToList(m[8], m[9], "u2", "乙", m[5], m[7], TIME, m[11], m[12], m[13], m[21], "宋体", "False", "False", "False", "False", "10", "0");
             Assert.True(File.Exists(LoginHelper.UserPath + frmMain.USERPHOTO + picture.Name));
@@ -307,6 +316,7 @@ namespace Soldetia.Tests
             MessageLocalOperation records = new MessageLocalOperation(LoginHelper.UserPath + frmMain.SIMPLERECORD, LoginHelper.UserPath + frmMain.MULTIRECORD);
             records.SaveSendMessage("u2", "名u2", "0", TIME, "吃饭<face?2.gif>", "", false, "宋体", "False", "False", "False", "False", "10", "0");
             records.SaveReceivedMessage(LoginHelper.UserPid + ",u3", "", "u3", "名u3", "0", TIME, "别的", "", "宋体", "False", "False", "False", "False", "10", "0");
+            ReceiveText(Chat("u2"), LoginHelper.UserPid + ",u2", "u2", "回来", "0");
             Form host = new Form();
             _forms.Add(host);
             RecordList list = new RecordList(LoginHelper.UserPath + frmMain.SIMPLERECORD, "u2");
@@ -316,6 +326,7 @@ namespace Soldetia.Tests
 
             RichTextBoxExt text = Field<RichTextBoxExt>(list, "txtRecord");
             Assert.Contains(LoginHelper.UserPid + "(甲) " + TIME, text.Text);
+            Assert.Contains("u2(乙) " + TIME + "\n  回来", text.Text);
             Assert.Contains("吃饭", text.Text);
             Assert.DoesNotContain("别的", text.Text);
             Assert.Equal(1, text.GetRichEditOleInterface().GetObjectCount());

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.IO;
 using System.Net;
 using System.Threading;
@@ -10,7 +9,7 @@ using Xunit;
 namespace Soldetia.Tests
 {
     /// <summary>
-    /// 001 Common：AsySocket、XmlHelper/AppSettings、FilePlus、拼音、本机信息和文件图标
+    /// 001 Common：AsySocket、XmlHelper/AppSettings、FilePlus/FileUtil、拼音
     /// </summary>
     public class CommonTests
     {
@@ -98,7 +97,7 @@ namespace Soldetia.Tests
         }
 
         [Fact]
-        public void FilePlusLinesRoundTrip()
+        public void FilePlusLinesRoundTripAndFileUtilMakesFoldersInsideTheGivenOne()
         {
             string file = TempFile("lsms.ini");
             FilePlus.UpdateTextContent(file, new[] { "13800000000", "短信内容", "" });
@@ -106,7 +105,15 @@ namespace Soldetia.Tests
 
             FilePlus.UpdateTextContent(file, "第一行" + Environment.NewLine + "第二行");
             Assert.Equal(new object[] { "第一行", "第二行" }, FilePlus.GetLinesFromTextFile(file));
-            Assert.EndsWith(Path.DirectorySeparatorChar.ToString(), FilePlus.ApplicationPath());
+
+            // 新目录和备份文件都在给出的目录之内
+            string dir = Path.GetDirectoryName(file);
+            string made = FileUtil.CreateGuidDirectory(dir + "/");
+            Assert.Equal(new[] { made.TrimEnd('/') }, Directory.GetDirectories(dir));
+            File.WriteAllText(Path.Combine(made, "20260101000000a.txt"), "x");
+            string backup = FileUtil.BackupFile(dir + "/", Path.GetFileName(made.TrimEnd('/')) + "/20260101000000a.txt");
+            Assert.True(File.Exists(dir + "/" + backup));
+            Assert.Equal(2, Directory.GetFiles(made).Length);
         }
 
         [Fact]
@@ -115,21 +122,10 @@ namespace Soldetia.Tests
             Assert.Equal("ZG", StringPlus.GetChinesePinyinFirstLetter("中国"));
             // 非汉字原样保留
             Assert.Equal("ZGa1", StringPlus.GetChinesePinyinFirstLetter("中国a1"));
-            // 卜 bo/bǔ，地 de/dì：每种读音组合各一项，声调去掉，按字母排序
-            Assert.Equal(new[] { "bode", "bodi", "bude", "budi" }, StringPlus.GetChinesePinyin("卜地"));
-        }
-
-        [Fact]
-        public void LocalHostInfoAndFileIconWorkThroughWin32StandIn()
-        {
-            LocalHostInfo info = new LocalHostInfo();
-            Assert.NotEmpty(info.IPs);
-            Assert.Equal((uint)Environment.ProcessorCount, info.DwNumberOfProcessors);
-
-            Icon icon = ShowExeIcon.SetIcon("a.txt");
-            Assert.NotNull(icon);
-            // frmChatForm 用 ToBitmap() 显示文件图标
-            Assert.Equal(32, icon.ToBitmap().Width);
+            // 卜 bo/bǔ/pū，地 de/dì：每种读音组合各一项，声调去掉，按字母排序
+            Assert.Equal(new[] { "bode", "bodi", "bude", "budi", "pude", "pudi" }, StringPlus.GetChinesePinyin("卜地"));
+            // 长：常用读音 zhǎng 在前(首字母取第一个读音)，另一读音 cháng 也在
+            Assert.Equal(new[] { "zhang", "chang" }, StringPlus.GetChinesePinyin('长'));
         }
     }
 }

@@ -269,17 +269,6 @@ namespace Soldetia.Tests
             Assert.Equal(3, Field<ListView>(find, "lvResult").Items.Count);
             find.Close();
         }
-
-        [Fact]
-        public void MiniPerInfomationDetailLinkCarriesThePid()
-        {
-            MiniPerInfomation card = new MiniPerInfomation { UserPID = "u2", UserMobile = "13800000002", CurrentState = true };
-            string clicked = null;
-            card.DetailClick += (s, e) => { clicked = e.PID; };
-            LinkLabel link = Field<LinkLabel>(card, "lnkDetail");
-            Call(link, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(link.Links[0]));
-            Assert.Equal("u2", clicked);
-        }
         #endregion
 
         #region 个人资料和设置

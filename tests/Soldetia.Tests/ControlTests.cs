@@ -29,8 +29,12 @@ namespace Soldetia.Tests
         [Fact]
         public void OleObjectsAreTheInsertedControlsInTextOrderWithTheirTagAsDwUser()
         {
+            // 在显示的窗口中(有句柄时才排版)
             RichTextBoxExt box = new RichTextBoxExt();
-            box.Text = "abc";
+            Form form = new Form();
+            form.Controls.Add(box);
+            form.Show();
+            box.Text = "abc\nd";
             PictureBox face = new PictureBox { Size = new Size(24, 24) };
             MyPictureBox picture = new MyPictureBox { Size = new Size(40, 30), Tag = 123456 };
             box.Select(3, 0);
@@ -39,7 +43,11 @@ namespace Soldetia.Tests
 
             Assert.Equal(new[] { "123456", "0" }, ReadDwUsers(box));
             Assert.Same(box, picture.Parent);
-            Assert.Equal(5, box.TextLength);
+            Assert.Equal(7, box.TextLength);
+            // 占位字符给控件留出地方：其后的文字在控件右边，下一行在控件下面
+            Assert.True(box.GetPositionFromCharIndex(2).X >= picture.Right);
+            Assert.True(box.GetPositionFromCharIndex(6).Y >= picture.Bottom);
+            form.Dispose();
         }
 
         [Fact]

@@ -31,7 +31,19 @@ namespace Soldetia.Tests
         /// <summary>
         /// 本机空闲端口上运行的替身服务器(整个测试类共用，各测试用不同的用户)
         /// </summary>
-        private static readonly ServerSettings Server = ServerTests.StartServer();
+        private static readonly ServerSettings Server = StartServer();
+
+        internal static ServerSettings StartServer()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "SoldetiaProgramTests" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            ServerSettings settings = new ServerSettings();
+            settings.DataFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ServerData.xml");
+            settings.FileFolder = Path.Combine(dir, "Files");
+            settings.SMSLog = Path.Combine(dir, "SmsLog.txt");
+            new StandInServer(settings).Start();
+            return settings;
+        }
 
         #region 辅助
         /// <summary>

@@ -120,7 +120,8 @@ namespace Soldetia.Tests
             Assert.Equal("明天开会[王五]", fields[1]);
             Assert.Equal("张三", fields[3]);
             Assert.Equal("1001", fields[5]);
-            Assert.Equal("0", fields[8]);
+            // 收信人姓名，即时发送
+            Assert.Equal(new[] { "李四", "0", "0", "0001-01-01 00:00:00" }, new[] { fields[7], fields[8], fields[9], fields[10] });
             Assert.Equal("发送成功", List(client).Items[0].SubItems[4].Text);
             Assert.False(Get<Button>(client, "btnSend").Enabled);
 

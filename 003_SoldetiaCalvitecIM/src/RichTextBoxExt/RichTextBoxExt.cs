@@ -1,6 +1,8 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace Soldetia.Calvitec.IM.RichTextBoxExt
@@ -9,8 +11,7 @@ namespace Soldetia.Calvitec.IM.RichTextBoxExt
     /// 消息框:按字体和颜色追加文字,在文字中插入控件(表情、图片)。
     /// 插入的控件是文本框的子控件,在文字中占一个全角空格(占位字符),显示在该字符处;
     /// 占位字符被删除时控件随之移除。GetRichEditOleInterface 按位置顺序列出这些控件。
-    /// (占位字符不按控件大小放大:mono 的 RichTextBox 对单个字符改字号后的排版不可靠;
-    /// 比占位字符宽或比行高的控件会盖住旁边或下面的文字)
+    /// 占位字符的字号随控件放大,行随之增高,其后的文字排在控件之后和之下。
     /// </summary>
     public class RichTextBoxExt : RichTextBox, IRichEditOle
     {
@@ -42,6 +43,27 @@ namespace Soldetia.Calvitec.IM.RichTextBoxExt
         private bool _inserting;
 
         #endregion
+
+        /// <summary>
+        /// mono 的 RichTextBox 把字号不一的行的首个字体记为"字距调整"字体,此后这种字体的行按行首起的整段文字量宽,
+        /// 不计放大的占位字符,其后的文字和控件就排到了控件上;这里让它不作记录(Windows 没有这个字段)
+        /// </summary>
+        static RichTextBoxExt()
+        {
+            FieldInfo kerning = typeof(RichTextBox).Assembly.GetType("System.Windows.Forms.Line")?.GetField("kerning_fonts", BindingFlags.NonPublic | BindingFlags.Static);
+            if (kerning != null)
+                kerning.SetValue(null, new NoKerningFonts());
+        }
+
+        /// <summary>
+        /// 不记录任何字体的表
+        /// </summary>
+        private class NoKerningFonts : Hashtable
+        {
+            public override void Add(object key, object value)
+            {
+            }
+        }
 
         public RichTextBoxExt()
         {
@@ -128,6 +150,9 @@ namespace Soldetia.Calvitec.IM.RichTextBoxExt
             int index = SelectionStart;
             _inserting = true;
             SelectedText = OBJECTCHAR.ToString();
+            // 全角空格宽等于字号、行高大于字号:字号取控件的宽和高中较大者(像素)
+            Select(index, 1);
+            SelectionFont = new Font(Font.FontFamily, Math.Max(control.Width, control.Height), GraphicsUnit.Pixel);
             _inserting = false;
             int k = 0;
             for (int i = 0; i < _positions.Count; i++)
