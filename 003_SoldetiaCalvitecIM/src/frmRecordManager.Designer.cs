@@ -486,11 +486,13 @@ namespace Soldetia.Calvitec.IM
             this.txtRecord.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
             | System.Windows.Forms.AnchorStyles.Left)
             | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtRecord.BackColor = System.Drawing.SystemColors.Window;
             this.txtRecord.BorderColor = System.Drawing.SystemColors.ControlText;
             this.txtRecord.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.txtRecord.HiglightColor = Soldetia.Calvitec.IM.RichTextBoxExt.RtfColor.White;
             this.txtRecord.Location = new System.Drawing.Point(0, 0);
             this.txtRecord.Name = "txtRecord";
+            this.txtRecord.ReadOnly = true;
             this.txtRecord.Size = new System.Drawing.Size(631, 222);
             this.txtRecord.TabIndex = 0;
             this.txtRecord.Text = "";

@@ -29,23 +29,25 @@ namespace Soldetia.Tests
         [Fact]
         public void OleObjectsAreTheInsertedControlsInTextOrderWithTheirTagAsDwUser()
         {
-            // 在显示的窗口中(有句柄时才排版)
-            RichTextBoxExt box = new RichTextBoxExt();
+            // 只读的消息框,在显示的窗口中(有句柄时才排版)
+            RichTextBoxExt box = new RichTextBoxExt { ReadOnly = true };
             Form form = new Form();
             form.Controls.Add(box);
             form.Show();
-            box.Text = "abc\nd";
+            box.Text = "abc";
             PictureBox face = new PictureBox { Size = new Size(24, 24) };
             MyPictureBox picture = new MyPictureBox { Size = new Size(40, 30), Tag = 123456 };
             box.Select(3, 0);
             box.InsertControl(face);
+            box.AppendText("\nd", box.Font, Color.Black, Color.White);
             box.InsertControl(picture, 1);
 
             Assert.Equal(new[] { "123456", "0" }, ReadDwUsers(box));
             Assert.Same(box, picture.Parent);
             Assert.Equal(7, box.TextLength);
-            // 占位字符给控件留出地方：其后的文字在控件右边，下一行在控件下面
+            // 占位字符给控件留出地方：其后的文字在控件右边(行末的表情其后追加文字后也是)，下一行在控件下面
             Assert.True(box.GetPositionFromCharIndex(2).X >= picture.Right);
+            Assert.True(box.GetPositionFromCharIndex(5).X >= face.Right);
             Assert.True(box.GetPositionFromCharIndex(6).Y >= picture.Bottom);
             form.Dispose();
         }

@@ -11,7 +11,8 @@ namespace Soldetia.Calvitec.IM.RichTextBoxExt
     /// 消息框:按字体和颜色追加文字,在文字中插入控件(表情、图片)。
     /// 插入的控件是文本框的子控件,在文字中占一个全角空格(占位字符),显示在该字符处;
     /// 占位字符被删除时控件随之移除。GetRichEditOleInterface 按位置顺序列出这些控件。
-    /// 占位字符的字号随控件放大,行随之增高,其后的文字排在控件之后和之下。
+    /// 只读的消息框里占位字符的字号随控件放大,行随之增高,其后的文字排在控件之后和之下
+    /// (输入框不放大:mono 把紧接其后输入的文字也排成占位字符的字号)。
     /// </summary>
     public class RichTextBoxExt : RichTextBox, IRichEditOle
     {
@@ -124,6 +125,7 @@ namespace Soldetia.Calvitec.IM.RichTextBoxExt
             SelectionFont = font;
             SelectionColor = foreColor;
             SelectionBackColor = backColor;
+            EnlargeObject(start - 1);
             Select(TextLength, 0);
             if (!keepScroll)
                 ScrollToCaret();
@@ -148,11 +150,10 @@ namespace Soldetia.Calvitec.IM.RichTextBoxExt
         {
             Select(charIndex, 0);
             int index = SelectionStart;
+            // 加入后 AutoSize 的控件才有它的大小
+            Controls.Add(control);
             _inserting = true;
             SelectedText = OBJECTCHAR.ToString();
-            // 全角空格宽等于字号、行高大于字号:字号取控件的宽和高中较大者(像素)
-            Select(index, 1);
-            SelectionFont = new Font(Font.FontFamily, Math.Max(control.Width, control.Height), GraphicsUnit.Pixel);
             _inserting = false;
             int k = 0;
             for (int i = 0; i < _positions.Count; i++)
@@ -165,9 +166,24 @@ namespace Soldetia.Calvitec.IM.RichTextBoxExt
             _objects.Insert(k, control);
             _positions.Insert(k, index);
             _lasttext = Text;
-            Controls.Add(control);
+            EnlargeObject(index - 1);
+            EnlargeObject(index);
             Select(index + 1, 0);
             PlaceObjects();
+        }
+
+        /// <summary>
+        /// 只读的消息框里放大 index 处控件的占位字符:全角空格宽等于字号、行高大于字号,字号取控件的宽和高中较大者(像素)。
+        /// 紧接行末占位字符插入的文字会被 mono 并入它前面的字,占位字符失去字号,插入后也由此重新放大
+        /// </summary>
+        private void EnlargeObject(int index)
+        {
+            int i = _positions.IndexOf(index);
+            if (ReadOnly && i >= 0)
+            {
+                Select(index, 1);
+                SelectionFont = new Font(Font.FontFamily, Math.Max(_objects[i].Width, _objects[i].Height), GraphicsUnit.Pixel);
+            }
         }
 
         /// <summary>
