@@ -33,7 +33,7 @@ namespace Soldetia.Tests
         /// </summary>
         private static readonly ServerSettings Server = StartServer();
 
-        internal static ServerSettings StartServer()
+        private static ServerSettings StartServer()
         {
             string dir = Path.Combine(Path.GetTempPath(), "SoldetiaProgramTests" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
