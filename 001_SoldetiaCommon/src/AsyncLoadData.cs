@@ -23,9 +23,9 @@ namespace Soldetia.Common
             builder.Append("<script type=\"text/javascript\" defer>");
             builder.Append(@"
 ");
-            // One shared request object serves every generated function. A new call replaces it,
-            // and a pending handler then reads the replacement, so only one request should be in
-            // flight at a time.
+            // One shared request object serves every generated function and a new call replaces
+            // it; the asynchronous handlers keep their own request in a local, so a pending
+            // handler does not read the replacement.
             builder.Append("var xmlhttp;");
             builder.Append(@"
 ");
@@ -199,6 +199,9 @@ namespace Soldetia.Common
             builder.Append("CreateXmlHttpRequest();");
             builder.Append(@"
 ");
+            builder.Append("var request = xmlhttp;");
+            builder.Append(@"
+");
             builder.Append("xmlhttp.open(\"POST\",urlAddress,true);");
             builder.Append(@"
 ");
@@ -211,11 +214,11 @@ namespace Soldetia.Common
             builder.Append("{");
             builder.Append(@"
 ");
-            builder.Append("if (xmlhttp.readyState == 4 && xmlhttp.status == 200)");
+            builder.Append("if (request.readyState == 4 && request.status == 200)");
             builder.Append("{");
             builder.Append(@"
 ");
-            builder.Append("var result = xmlhttp.responseText;");
+            builder.Append("var result = request.responseText;");
             builder.Append(@"
 ");
             // Clearing happens before the empty check, so an empty response leaves the list with
@@ -293,6 +296,9 @@ namespace Soldetia.Common
             builder.Append("CreateXmlHttpRequest();");
             builder.Append(@"
 ");
+            builder.Append("var request = xmlhttp;");
+            builder.Append(@"
+");
             builder.Append("xmlhttp.open(\"POST\",urlAddress,true);");
             builder.Append(@"
 ");
@@ -305,11 +311,11 @@ namespace Soldetia.Common
             builder.Append("{");
             builder.Append(@"
 ");
-            builder.Append("if (xmlhttp.readyState == 4 && xmlhttp.status == 200)");
+            builder.Append("if (request.readyState == 4 && request.status == 200)");
             builder.Append("{");
             builder.Append(@"
 ");
-            builder.Append("var result = xmlhttp.responseText;");
+            builder.Append("var result = request.responseText;");
             builder.Append(@"
 ");
             // Unlike Linkage, an empty response leaves the area list and both selections
@@ -398,6 +404,9 @@ namespace Soldetia.Common
             builder.Append("CreateXmlHttpRequest();");
             builder.Append(@"
 ");
+            builder.Append("var request = xmlhttp;");
+            builder.Append(@"
+");
             builder.Append("xmlhttp.open(\"POST\",urlAddress,true);");
             builder.Append(@"
 ");
@@ -410,11 +419,11 @@ namespace Soldetia.Common
             builder.Append("{");
             builder.Append(@"
 ");
-            builder.Append("if (xmlhttp.readyState == 4 && xmlhttp.status == 200)");
+            builder.Append("if (request.readyState == 4 && request.status == 200)");
             builder.Append("{");
             builder.Append(@"
 ");
-            builder.Append("var result = xmlhttp.responseText;");
+            builder.Append("var result = request.responseText;");
             builder.Append(@"
 ");
             builder.Append("if(result!=\"\")");

@@ -86,7 +86,7 @@ public class ChangeMoney
         }
         else
         {
-            if (_money.Length > 5 || _money.Length == 0)
+            if (_money.Length > 5 || _money.Length == 0 || _money.Trim("0123456789".ToCharArray()).Length > 0)
             {
                 _isRight = true;
             }

@@ -5,7 +5,7 @@ namespace Soldetia.Common
     public class Common
     {
         /// <summary>
-        /// Doubles single and double quotes; null or empty input is returned unchanged.
+        /// Doubles single quotes for a single-quoted SQL literal; null or empty input is returned unchanged.
         /// </summary>
         public static string inSQL(string formatStr)
         {
@@ -13,7 +13,6 @@ namespace Soldetia.Common
             if ((formatStr != null) && (formatStr != string.Empty))
             {
                 str = str.Replace("'", "''");
-                str = str.Replace("\"", "\"\"");
             }
             return str;
         }

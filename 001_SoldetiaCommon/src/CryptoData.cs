@@ -80,7 +80,11 @@ namespace Soldetia.Common
             }
             finally
             {
-                cs.Close();
+                //解密失败时最后一块无法处理，关闭cs会再处理一次而抛出异常
+                if (decryptResult != null)
+                {
+                    cs.Close();
+                }
                 ms.Close();
             }
 

@@ -16,7 +16,7 @@ namespace Soldetia.Common
             //计算周几，作为第一周的周长
             int firstDayWeek = Convert.ToInt32(firstDay.DayOfWeek);
 
-            return (today.DayOfYear + 7 - firstDayWeek) / 7 + 1;
+            return (today.DayOfYear - 1 + firstDayWeek) / 7 + 1;
         }
 
         /// <summary>

@@ -55,7 +55,7 @@ namespace Soldetia.Common
                     return false;
                 }
                 FileUtil.CreateDirectory(destFileName);
-                destFile = new FileStream(destFileName, FileMode.OpenOrCreate, FileAccess.Write);
+                destFile = new FileStream(destFileName, FileMode.Create, FileAccess.Write);
                 // leaveOpen is true, so destFile must still be closed separately, which the
                 // finally block does.
                 compStream = new GZipStream(destFile, CompressionMode.Compress, true);
@@ -209,8 +209,8 @@ namespace Soldetia.Common
                     info.FileName = path;
                     info.Arguments = cmdLine;//这儿是参数
                     info.WindowStyle = ProcessWindowStyle.Hidden;//这儿定义运行类型是隐藏的
-                    // A relative rarName resolves against the extraction folder.
-                    info.WorkingDirectory = unfileName;
+                    // A relative rarName resolves against the archive folder.
+                    info.WorkingDirectory = rarPatch;
                     Process execute = new Process();
                     execute.StartInfo = info;
                     execute.Start();

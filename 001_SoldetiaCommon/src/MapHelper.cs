@@ -50,7 +50,7 @@ namespace Soldetia.Common
             this._currentBeginPoint = beginPoint;
             this._currentEndPoint = endPoint;
             this._currentLength = length;
-            // mh may be null, but ChildCount on the owning MapHelper then throws when this is its
+            // mh may be null; ChildCount on the owning MapHelper then gives 0 when this is its
             // last entry.
             this._childMapHelper = mh;
         }
@@ -150,9 +150,9 @@ namespace Soldetia.Common
         public int ChildCount
         {
             get { 
-                // Reads Count from the last entry's child map, so this throws
-                // NullReferenceException when that entry's ChildMapHelper is null.
-                if (_childPoint.Count>0)
+                // Reads Count from the last entry's child map; 0 when that entry's ChildMapHelper
+                // is null.
+                if (_childPoint.Count>0 && _childPoint[_childPoint.Count-1].ChildMapHelper != null)
                     return _childPoint[_childPoint.Count-1].ChildMapHelper.Count;
                 else
                     return 0; }

@@ -55,6 +55,7 @@ namespace Soldetia.Common
             if (location != Point.Empty)
                 mc.Location = location;
             mc.ShowDialog();
+            mc.Dispose();
 
             return MonthCalendar.Result;
         }

@@ -205,6 +205,11 @@ namespace Soldetia.Common
             foreach (DictionaryEntry de in ht)
             {
                 strSql.Append(de.Key);
+                if (de.Value == null)
+                {
+                    strSql.Append("=NULL,");
+                    continue;
+                }
                 strSql.Append("='");
                 strSql.Append(de.Value.ToString().Replace("'", "''"));
                 strSql.Append("'");
@@ -265,6 +270,11 @@ namespace Soldetia.Common
             {
                 strSql.Append(de.Key);
                 strSql.Append(",");
+                if (de.Value == null)
+                {
+                    sbValue.Append("NULL,");
+                    continue;
+                }
                 sbValue.Append("'");
                 sbValue.Append(de.Value.ToString().Replace("'", "''"));
                 sbValue.Append("'");

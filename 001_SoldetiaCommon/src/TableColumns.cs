@@ -17,7 +17,7 @@ namespace Soldetia.Common
             _filename =  fileName;
 
             _columncollection = new DataTable("TableColumnsSet");
-            _columncollection.Columns.AddRange(new DataColumn[] { new DataColumn("TableName"), new DataColumn("ColumnName"), new DataColumn("HeaderName"), new DataColumn("IsShow"), new DataColumn("Sort") });
+            _columncollection.Columns.AddRange(new DataColumn[] { new DataColumn("TableName"), new DataColumn("ColumnName"), new DataColumn("HeaderName"), new DataColumn("IsShow"), new DataColumn("Sort", typeof(int)) });
             _columncollection.ReadXml(fileName);
         }
 

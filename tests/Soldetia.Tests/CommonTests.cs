@@ -127,5 +127,111 @@ namespace Soldetia.Tests
             // 长：常用读音 zhǎng 在前(首字母取第一个读音)，另一读音 cháng 也在
             Assert.Equal(new[] { "zhang", "chang" }, StringPlus.GetChinesePinyin('长'));
         }
+
+        #region 规则(001 Common 第一部分)
+
+        /// <summary>
+        /// CryptoData：损坏的密文解密失败时按说明返回 null，不抛异常
+        /// </summary>
+        [Fact]
+        public void CryptoDataDecryptOfDamagedTextGivesNull()
+        {
+            Assert.Null(new CryptoData().Decrypt(Convert.ToBase64String(new byte[16])));
+        }
+
+        /// <summary>
+        /// DefinedCodes：流水号、年/月/日流水号接着上一个代码加一，带标志字符的上一个代码也一样
+        /// </summary>
+        [Fact]
+        public void DefinedCodesNextBillCodeFollowsThePreviousOne()
+        {
+            DateTime day = new DateTime(2024, 5, 6);
+            Assert.Equal("BX0008", Soldetia.Common.BaseFunction.DefinedCodes.CreateBillCode("BX", "BX0007", day, 4, 3, null));
+            Assert.Equal("BX20240008", Soldetia.Common.BaseFunction.DefinedCodes.CreateBillCode("BX", "BX20240007", day, 4, 4, null));
+            Assert.Equal("BX2024050008", Soldetia.Common.BaseFunction.DefinedCodes.CreateBillCode("BX", "BX2024050007", day, 4, 5, null));
+            Assert.Equal("BX202405060008", Soldetia.Common.BaseFunction.DefinedCodes.CreateBillCode("BX", "BX202405060007", day, 4, 6, null));
+            Assert.Equal("BXF202405060008", Soldetia.Common.BaseFunction.DefinedCodes.CreateBillCode("BX", "BXF202405060007", day, 4, 6, "F"));
+        }
+
+        /// <summary>
+        /// DateTimeString：一周从周日开始，1月1日总在第1周，其后的周日开始下一周
+        /// </summary>
+        [Fact]
+        public void DateTimeStringWeekOfYearStartsAtWeekOne()
+        {
+            // 2023-01-01 是周日，2022-01-01 是周六
+            Assert.Equal(1, DateTimeString.CalcWeekOfYear(new DateTime(2023, 1, 1)));
+            Assert.Equal(2, DateTimeString.CalcWeekOfYear(new DateTime(2022, 1, 2)));
+        }
+
+        /// <summary>
+        /// FileCompression：压缩到已有的更长文件时，旧内容不留在压缩包之后
+        /// </summary>
+        [Fact]
+        public void FileCompressionCompressReplacesALongerDestination()
+        {
+            string source = TempFile("a.txt");
+            File.WriteAllText(source, "聊天记录");
+            string fresh = source + ".gz";
+            string old = source + ".old.gz";
+            File.WriteAllBytes(old, new byte[10000]);
+            FileCompression compression = new FileCompression();
+            Assert.True(compression.Compress(source, fresh));
+            Assert.True(compression.Compress(source, old));
+            Assert.Equal(File.ReadAllBytes(fresh), File.ReadAllBytes(old));
+        }
+
+        /// <summary>
+        /// TableColumns：列按 Sort 的数值排序，10 在 2 之后
+        /// </summary>
+        [Fact]
+        public void TableColumnsSortsColumnsByNumber()
+        {
+            string file = TempFile("TableColumns.xml");
+            File.WriteAllText(file, "<DocumentElement>"
+                + "<TableColumnsSet><TableName>User</TableName><ColumnName>Tel</ColumnName><Sort>10</Sort></TableColumnsSet>"
+                + "<TableColumnsSet><TableName>User</TableName><ColumnName>Name</ColumnName><Sort>2</Sort></TableColumnsSet>"
+                + "</DocumentElement>");
+            System.Data.DataView view = new TableColumns(file).GetTableColumnsSet("User");
+            Assert.Equal("Name", view[0]["ColumnName"]);
+            Assert.Equal("Tel", view[1]["ColumnName"]);
+        }
+
+        /// <summary>
+        /// Common.inSQL：单引号字符串里的双引号原样保留，单引号成对
+        /// </summary>
+        [Fact]
+        public void CommonInSqlKeepsDoubleQuotes()
+        {
+            Assert.Equal("5\" 屏 ''A''", Soldetia.Common.Common.inSQL("5\" 屏 'A'"));
+        }
+
+        /// <summary>
+        /// ChangeMoney：含字母或负号的金额设错误标志，不抛异常
+        /// </summary>
+        [Fact]
+        public void ChangeMoneyFlagsTextThatIsNotDigits()
+        {
+            ChangeMoney money = new ChangeMoney();
+            money.Money = "12a";
+            money.Run();
+            Assert.True(money.IsRight);
+            money.Money = "-12";
+            money.Run();
+            Assert.True(money.IsRight);
+        }
+
+        /// <summary>
+        /// MapHelper：最后一个映射没有子映射时子映射个数为 0
+        /// </summary>
+        [Fact]
+        public void MapHelperChildCountOfLastPointWithoutChildIsZero()
+        {
+            MapHelper map = new MapHelper();
+            map.AddPoint(System.Drawing.Point.Empty, new System.Drawing.Point(10, 0), 10, null);
+            Assert.Equal(0, map.ChildCount);
+        }
+
+        #endregion
     }
 }

@@ -64,6 +64,11 @@ namespace Soldetia.Common.BaseFunction
             string year = dateTimes.Substring(0, 4);
             string month = dateTimes.Substring(4, 2);
             string day = dateTimes.Substring(6, 2);
+            //上一个代码在头代码后带有标志字符时，先去掉标志字符再取日期和流水号
+            if (topCode != null && flagCode != null && flagCode != string.Empty && topCode.Substring(topCode.IndexOf(headCode) + headCode.Length).StartsWith(flagCode, StringComparison.Ordinal))
+            {
+                topCode = topCode.Remove(topCode.IndexOf(headCode) + headCode.Length, flagCode.Length);
+            }
             try
             {
                 switch (codeType)
@@ -76,7 +81,7 @@ namespace Soldetia.Common.BaseFunction
                         else
                         {
                             fillCodeStr = topCode.Substring(topCode.IndexOf(headCode) + headCode.Length);
-                            fillCodeStr = FillZero(int.Parse(fillCodeStr).ToString(), '0', len);
+                            fillCodeStr = FillZero((int.Parse(fillCodeStr) + 1).ToString(), '0', len);
 
                             createdCode = headCode + fillCodeStr;
                         }
@@ -91,7 +96,7 @@ namespace Soldetia.Common.BaseFunction
                             if (year == topCode.Substring(topCode.IndexOf(headCode) + headCode.Length, 4))
                             {
                                 fillCodeStr = topCode.Substring(topCode.IndexOf(headCode) + headCode.Length + 4);
-                                fillCodeStr = FillZero(int.Parse(fillCodeStr).ToString(), '0', len);
+                                fillCodeStr = FillZero((int.Parse(fillCodeStr) + 1).ToString(), '0', len);
 
                                 createdCode = headCode + year + fillCodeStr;
                             }
@@ -111,7 +116,7 @@ namespace Soldetia.Common.BaseFunction
                             if (year + month == topCode.Substring(topCode.IndexOf(headCode) + headCode.Length, 6))
                             {
                                 fillCodeStr = topCode.Substring(topCode.IndexOf(headCode) + headCode.Length + 6);
-                                fillCodeStr = FillZero(int.Parse(fillCodeStr).ToString(), '0', len);
+                                fillCodeStr = FillZero((int.Parse(fillCodeStr) + 1).ToString(), '0', len);
 
                                 createdCode = headCode + year + month + fillCodeStr;
                             }
@@ -131,7 +136,7 @@ namespace Soldetia.Common.BaseFunction
                             if (year + month + day == topCode.Substring(topCode.IndexOf(headCode) + headCode.Length, 8))
                             {
                                 fillCodeStr = topCode.Substring(topCode.IndexOf(headCode) + headCode.Length + 8);
-                                fillCodeStr = FillZero(int.Parse(fillCodeStr).ToString(), '0', len);
+                                fillCodeStr = FillZero((int.Parse(fillCodeStr) + 1).ToString(), '0', len);
 
 
                                 createdCode = headCode + year + month + day + fillCodeStr;
