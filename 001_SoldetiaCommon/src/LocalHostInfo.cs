@@ -215,18 +215,19 @@ namespace Soldetia.Common
         {
             /// <summary>
             /// Field order and sizes must follow the native SYSTEM_INFO layout, because the API
-            /// writes into this struct by position.
+            /// writes into this struct by position: the two addresses and the processor mask are
+            /// pointer-sized, the processor level and revision are 16-bit.
             /// </summary>
             public uint dwOemId;
             public uint dwPageSize;
-            public uint lpMinimumApplicationAddress;
-            public uint lpMaximumApplicationAddress;
-            public uint dwActiveProcessorMask;
+            public UIntPtr lpMinimumApplicationAddress;
+            public UIntPtr lpMaximumApplicationAddress;
+            public UIntPtr dwActiveProcessorMask;
             public uint dwNumberOfProcessors;//-------处理器个数
             public uint dwProcessorType;
             public uint dwAllocationGranularity;
-            public uint dwProcessorLevel;
-            public uint dwProcessorRevision;
+            public ushort dwProcessorLevel;
+            public ushort dwProcessorRevision;
         }
 
     }

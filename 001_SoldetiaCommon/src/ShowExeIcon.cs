@@ -57,6 +57,8 @@ namespace Soldetia.Common
          uint uFlags); 
          [DllImport("User32.DLL")]
         public static extern int SendMessage(IntPtr hWnd, uint Msg, IntPtr wParam, IntPtr lParam);
+        [DllImport("User32.DLL")]
+        public static extern bool DestroyIcon(IntPtr hIcon);
          public void ListViewSysImages(ListView AListView)
          {
              SHFILEINFO str = new SHFILEINFO();
@@ -112,11 +114,14 @@ namespace Soldetia.Common
             SHFILEINFO shinfo= new SHFILEINFO();
             uint flag = SHGFI_LARGEICON | SHGFI_ICON|SHGFI_USEFILEATTRIBUTES;
             Icon icon = null;
-            // Passes 0 as the struct size and 100 as the attributes. A null Icon is returned when
-            // the result is not positive.
-            int i= (int)SHGetFileInfo(FileName, 100,ref shinfo,0, flag);//函数调用
+            // Passes 100 as the attributes. A null Icon is returned when the result is not
+            // positive; otherwise the icon is copied and the handle the call made is destroyed.
+            int i= (int)SHGetFileInfo(FileName, 100,ref shinfo,Marshal.SizeOf(shinfo), flag);//函数调用
             if (i>0)//成功提取图标
-            icon = Icon.FromHandle(shinfo.hIcon);
+            {
+                icon = (Icon)Icon.FromHandle(shinfo.hIcon).Clone();
+                DestroyIcon(shinfo.hIcon);
+            }
             return icon;            
         }
     }

@@ -16,31 +16,33 @@ typedef uint32_t UINT;
 
 /* ---------------- kernel32 ---------------- */
 
-/* SYSTEM_INFO as Soldetia.Common.LocalHostInfo.CPU_INFO declares it: ten 32-bit fields. */
+/* SYSTEM_INFO in the Windows layout: the two addresses and the processor mask are pointer-sized,
+ * the processor level and revision 16-bit (36 bytes in a 32-bit process, 48 in a 64-bit one). */
 typedef struct
 {
     uint32_t dwOemId;
     uint32_t dwPageSize;
-    uint32_t lpMinimumApplicationAddress;
-    uint32_t lpMaximumApplicationAddress;
-    uint32_t dwActiveProcessorMask;
+    void *lpMinimumApplicationAddress;
+    void *lpMaximumApplicationAddress;
+    uintptr_t dwActiveProcessorMask;
     uint32_t dwNumberOfProcessors;
     uint32_t dwProcessorType;
     uint32_t dwAllocationGranularity;
-    uint32_t dwProcessorLevel;
-    uint32_t dwProcessorRevision;
-} CPU_INFO;
+    uint16_t wProcessorLevel;
+    uint16_t wProcessorRevision;
+} SYSTEM_INFO;
 
 /* Page size and processor count of this machine. */
-void GetSystemInfo(CPU_INFO *info)
+void GetSystemInfo(SYSTEM_INFO *info)
 {
     long n = sysconf(_SC_NPROCESSORS_ONLN);
     long page = sysconf(_SC_PAGESIZE);
-    memset(info, 0, sizeof(CPU_INFO));
+    memset(info, 0, sizeof(SYSTEM_INFO));
     info->dwPageSize = (uint32_t)page;
     info->dwAllocationGranularity = (uint32_t)page;
     info->dwNumberOfProcessors = (uint32_t)(n > 0 ? n : 1);
-    info->dwActiveProcessorMask = n >= 32 ? 0xFFFFFFFFu : ((1u << info->dwNumberOfProcessors) - 1);
+    info->dwActiveProcessorMask = info->dwNumberOfProcessors >= 8 * sizeof(uintptr_t)
+        ? ~(uintptr_t)0 : (((uintptr_t)1 << info->dwNumberOfProcessors) - 1);
 }
 
 /* Serial number of the volume holding the root file system (a drive root such as "C:\" has no
@@ -75,6 +77,7 @@ typedef struct
 } SHFILEINFO;
 
 typedef int (*GdipCreateBitmapFromScan0Fn)(int width, int height, int stride, int format, void *scan0, void **bitmap);
+typedef int (*GdipDisposeImageFn)(void *image);
 
 typedef struct
 {
@@ -192,4 +195,12 @@ BOOL AnimateWindow(void *hWnd, int time, UINT flags)
 BOOL ShowWindow(void *hWnd, int cmdShow)
 {
     return 0;
+}
+
+/* An icon from SHGetFileInfo is a libgdiplus bitmap: it is disposed. TRUE when it was. */
+BOOL DestroyIcon(void *hIcon)
+{
+    void *gdiplus = dlopen("libgdiplus.so.0", RTLD_LAZY);
+    GdipDisposeImageFn dispose = gdiplus == NULL ? NULL : (GdipDisposeImageFn)dlsym(gdiplus, "GdipDisposeImage");
+    return dispose != NULL && hIcon != NULL && dispose(hIcon) == 0;
 }
