@@ -40,9 +40,9 @@ namespace Soldetia.Common
                 xmlDoc.Load(appFile);
                 XmlNode node = xmlDoc.SelectSingleNode("//appSettings");
                 // The key sits inside a single-quoted XPath literal, so a key containing ' gives
-                // an invalid expression. The leading // searches the whole document, not just
-                // under node.
-                XmlElement element = (XmlElement)node.SelectSingleNode("//add[@key='" + appKey + "']");
+                // an invalid expression. Only the add elements directly under appSettings are
+                // searched.
+                XmlElement element = (XmlElement)node.SelectSingleNode("add[@key='" + appKey + "']");
                 if (element != null)
                     return element.GetAttribute("value");
                 else
@@ -78,7 +78,7 @@ namespace Soldetia.Common
             xmlDoc.XmlResolver = null;
             xmlDoc.Load(appFile);
             XmlNode node = xmlDoc.SelectSingleNode("//appSettings");
-            XmlElement element = (XmlElement)node.SelectSingleNode("//add[@key='" + AppKey + "']");
+            XmlElement element = (XmlElement)node.SelectSingleNode("add[@key='" + AppKey + "']");
             if (element != null)
             {
                 element.SetAttribute("value", AppValue);
@@ -105,7 +105,7 @@ namespace Soldetia.Common
             xmlDoc.XmlResolver = null;
             xmlDoc.Load(appFile);
             XmlNode node = xmlDoc.SelectSingleNode("//appSettings");
-            XmlElement element = (XmlElement)node.SelectSingleNode("//add[@key='" + AppKey + "']");
+            XmlElement element = (XmlElement)node.SelectSingleNode("add[@key='" + AppKey + "']");
             if (element != null)
             {
                 element.SetAttribute("value", AppValue);

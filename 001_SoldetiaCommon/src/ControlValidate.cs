@@ -5,6 +5,10 @@ namespace Soldetia.Common
     public sealed class ControlValidate
     {
 
+        /// <summary>
+        /// Each thread has its own, so one check cannot replace the pattern of another's.
+        /// </summary>
+        [System.ThreadStatic]
         private static Regex _regex;
 
         /// <summary>
@@ -24,7 +28,7 @@ namespace Soldetia.Common
         /// </summary>
         public static bool IsMoney(string strText)
         {
-            _regex = new Regex(@"^(-)?(0|[1-9][0-9]*)((.)?[0-9]+)?$", RegexOptions.Compiled);
+            _regex = new Regex(@"^(-)?(0|[1-9][0-9]*)((\.)?[0-9]+)?$", RegexOptions.Compiled);
             if (_regex.IsMatch(strText))
             {
                 return false;
@@ -63,7 +67,7 @@ namespace Soldetia.Common
         /// </summary>
         public static bool IsDecimal(string strText)
         {
-            _regex = new Regex(@"^(0|[1-9][0-9]*)((.)?[0-9]+)?$", RegexOptions.Compiled);
+            _regex = new Regex(@"^(0|[1-9][0-9]*)((\.)?[0-9]+)?$", RegexOptions.Compiled);
             if (_regex.IsMatch(strText))
             {
                 return false;
@@ -76,7 +80,7 @@ namespace Soldetia.Common
         /// </summary>
         public static bool IsNeDecimal(string strText)
         {
-            _regex = new Regex(@"^(-)?(0|[1-9][0-9]*)?((.)?[0-9]+)?$", RegexOptions.Compiled);
+            _regex = new Regex(@"^(-)?(0|[1-9][0-9]*)?((\.)?[0-9]+)?$", RegexOptions.Compiled);
             if (_regex.IsMatch(strText))
             {
                 return false;
@@ -115,7 +119,7 @@ namespace Soldetia.Common
         /// </summary>
         public static bool IsIdentity(string strText)
         {
-            _regex = new Regex(@"^(\d{16}|(\d{15}x)|(\d{17}x)|\d{18})$", RegexOptions.Compiled);
+            _regex = new Regex(@"^(\d{15}|(\d{17}x)|\d{18})$", RegexOptions.Compiled);
             if (_regex.IsMatch(strText))
             {
                 return false;

@@ -42,8 +42,9 @@ namespace Soldetia.Common
 
         public static string FileExtend(string fileName)
         {
-            // The result keeps the dot, so "A.TXT" gives ".txt".
+            // The result keeps the dot, so "A.TXT" gives ".txt"; a name without a dot gives "".
             int fileExtendLocation = fileName.LastIndexOf(".");
+            if (fileExtendLocation < 0) return "";
             return fileName.Substring(fileExtendLocation, fileName.Length - fileExtendLocation).ToLower();
         }
 

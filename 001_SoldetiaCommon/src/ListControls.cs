@@ -232,7 +232,7 @@ namespace Soldetia.Common
                         ((HtmlInputCheckBox)de.Key).Checked = (de.Value.ToString() == "1" ? true : false);
                         break;
                     case "HtmlSelect":
-                        ((HtmlSelect)de.Key).Items[((HtmlSelect)de.Key).SelectedIndex].Value = de.Value.ToString();
+                        ((HtmlSelect)de.Key).Value = de.Value.ToString();
                         break;
                 }
             }
@@ -275,7 +275,7 @@ namespace Soldetia.Common
                 {
                     hc = v;
                     hc.Disabled = !state;
-                    if (!state)
+                    if (state)
                     {
                         hc.Style.Value = "CURSOR: hand;";
                     }
@@ -301,7 +301,7 @@ namespace Soldetia.Common
                 {
                     hc = v;
                     hc.Disabled = state;
-                    if (state)
+                    if (!state)
                     {
                         hc.Style.Value = "CURSOR: hand;";
                     }

@@ -157,10 +157,10 @@ namespace Soldetia.Common
             Regex reg = new Regex(@"^[a-zA-Z0-9]{1,30}$", RegexOptions.Compiled);
             if (reg.IsMatch(strText))
             {
-                return false;
+                return true;
             }
             else
-                return true;
+                return false;
         }
 
 
@@ -548,9 +548,9 @@ namespace Soldetia.Common
                                     // not by a tab alone.
                                     tempStr += "\t" + (char)(30);
                                 }
-                                // Value is written raw, not the formatted text, and any exception
-                                // goes to the message box below.
-                                tempStr += dgv[k].Rows[i].Cells[j].Value.ToString();
+                                // Value is written raw, not the formatted text; an empty cell gives
+                                // "", and any exception goes to the message box below.
+                                tempStr += Convert.ToString(dgv[k].Rows[i].Cells[j].Value);
                             }
                         }
                         myWrite.WriteLine(tempStr);
@@ -714,10 +714,11 @@ namespace Soldetia.Common
                 i = 0;
                 foreach (DataGridViewCell cell in row.Cells)
                 {
-                    if (printColumns.Contains(cell.OwningColumn.DataPropertyName))
+                    // Hidden columns are skipped here too, so each value stays under its header.
+                    if (cell.OwningColumn.Visible && printColumns.Contains(cell.OwningColumn.DataPropertyName))
                     {
-                        // A null cell Value throws here.
-                        g.DrawString(cell.Value.ToString(), f, Brushes.Black, GetPoint(basePoint, x, y, i, j));
+                        // A null cell Value is drawn as "".
+                        g.DrawString(Convert.ToString(cell.Value), f, Brushes.Black, GetPoint(basePoint, x, y, i, j));
                         i++;
                     }
                 }
@@ -770,6 +771,10 @@ namespace Soldetia.Common
             p.StartInfo.RedirectStandardError = true;
             p.StartInfo.CreateNoWindow = true;
             p.Start();
+            // Standard input is closed and standard error drained in the background, so the
+            // command neither waits for input nor blocks on a full error pipe.
+            p.StandardInput.Close();
+            p.BeginErrorReadLine();
             // ReadToEnd blocks until cmd closes its output, and only standard output is returned.
             return p.StandardOutput.ReadToEnd();
 

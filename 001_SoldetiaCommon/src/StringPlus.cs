@@ -477,55 +477,55 @@ namespace Soldetia.Common
             switch (type)
             {
                 case System.Data.DbType.Binary:
-                    // Time, Date and DateTime all map through the DateTime GUID. Unlisted DbType
-                    // values map as Object.
-                    return System.Type.GetTypeFromCLSID(DotNetTypeGUID.ARRAY);
+                    // Time, Date and DateTime all map to DateTime. Unlisted DbType values map to
+                    // Object.
+                    return typeof(System.Array);
                 case System.Data.DbType.Boolean:
-                    return System.Type.GetTypeFromCLSID(DotNetTypeGUID.BOOLEAN);
+                    return typeof(System.Boolean);
                 case System.Data.DbType.Byte:
-                    return System.Type.GetTypeFromCLSID(DotNetTypeGUID.BYTE);
+                    return typeof(System.Byte);
                 case System.Data.DbType.Currency:
-                    return System.Type.GetTypeFromCLSID(DotNetTypeGUID.DECIMAL);
+                    return typeof(System.Decimal);
                 case System.Data.DbType.Date:
-                    return System.Type.GetTypeFromCLSID(DotNetTypeGUID.DATETIME);
+                    return typeof(System.DateTime);
                 case System.Data.DbType.DateTime:
-                    return System.Type.GetTypeFromCLSID(DotNetTypeGUID.DATETIME);
+                    return typeof(System.DateTime);
                 case System.Data.DbType.Decimal:
-                    return System.Type.GetTypeFromCLSID(DotNetTypeGUID.DECIMAL);
+                    return typeof(System.Decimal);
                 case System.Data.DbType.Double:
-                    return System.Type.GetTypeFromCLSID(DotNetTypeGUID.DOUBLE);
+                    return typeof(System.Double);
                 case System.Data.DbType.Guid:
-                    return System.Type.GetTypeFromCLSID(DotNetTypeGUID.GUID);
+                    return typeof(System.Guid);
                 case System.Data.DbType.Int16:
-                    return System.Type.GetTypeFromCLSID(DotNetTypeGUID.INT16);
+                    return typeof(System.Int16);
                 case System.Data.DbType.Int32:
-                    return System.Type.GetTypeFromCLSID(DotNetTypeGUID.INT32);
+                    return typeof(System.Int32);
                 case System.Data.DbType.Int64:
-                    return System.Type.GetTypeFromCLSID(DotNetTypeGUID.INT64);
+                    return typeof(System.Int64);
                 case System.Data.DbType.Object:
-                    return System.Type.GetTypeFromCLSID(DotNetTypeGUID.OBJECT);
+                    return typeof(System.Object);
                 case System.Data.DbType.SByte:
-                    return System.Type.GetTypeFromCLSID(DotNetTypeGUID.SBYTE);
+                    return typeof(System.SByte);
                 case System.Data.DbType.Single:
-                    return System.Type.GetTypeFromCLSID(DotNetTypeGUID.SINGLE);
+                    return typeof(System.Single);
                 case System.Data.DbType.String:
-                    return System.Type.GetTypeFromCLSID(DotNetTypeGUID.STRING);
+                    return typeof(System.String);
                 case System.Data.DbType.Time:
-                    return System.Type.GetTypeFromCLSID(DotNetTypeGUID.DATETIME);
+                    return typeof(System.DateTime);
                 case System.Data.DbType.UInt16:
-                    return System.Type.GetTypeFromCLSID(DotNetTypeGUID.UINT16);
+                    return typeof(System.UInt16);
                 case System.Data.DbType.UInt32:
-                    return System.Type.GetTypeFromCLSID(DotNetTypeGUID.UINT32);
+                    return typeof(System.UInt32);
                 case System.Data.DbType.UInt64:
-                    return System.Type.GetTypeFromCLSID(DotNetTypeGUID.UINT64);
+                    return typeof(System.UInt64);
                 case System.Data.DbType.AnsiString:
-                    return System.Type.GetTypeFromCLSID(DotNetTypeGUID.STRING);
+                    return typeof(System.String);
                 case System.Data.DbType.AnsiStringFixedLength:
-                    return System.Type.GetTypeFromCLSID(DotNetTypeGUID.STRING);
+                    return typeof(System.String);
                 case System.Data.DbType.StringFixedLength:
-                    return System.Type.GetTypeFromCLSID(DotNetTypeGUID.STRING);
+                    return typeof(System.String);
                 default:
-                    return System.Type.GetTypeFromCLSID(DotNetTypeGUID.OBJECT);
+                    return typeof(System.Object);
             }
         }
         /// <summary>
@@ -626,9 +626,8 @@ namespace Soldetia.Common
         /// <returns></returns>
         public static bool isNNumber(string number)
         {
-            // Only the start is anchored, so any text that begins with a digit matches. For
-            // example, "12ab" matches.
-            Regex text = new Regex(@"^\d{1,}", RegexOptions.Compiled);
+            // Both ends are anchored, so only digits match. For example, "12ab" does not.
+            Regex text = new Regex(@"^\d{1,}$", RegexOptions.Compiled);
             return text.IsMatch(number);
         }
         /// <summary>
@@ -661,8 +660,8 @@ namespace Soldetia.Common
             if (card.Length == 18)
             {
                 // In an 18-character number, positions 10 to 11 hold the month (1 to 12) and 12 to
-                // 13 the day (1 to 31). These parts must be digits or Convert.ToInt32 throws.
-                if ((Convert.ToInt32(card.Substring(10, 2)) > 12) || (Convert.ToInt32(card.Substring(12, 2)) > 31) || Convert.ToInt32(card.Substring(10, 2)) == 0 || Convert.ToInt32(card.Substring(12, 2)) == 0)
+                // 13 the day (1 to 31). These parts must be digits.
+                if (!IsNumber(card.Substring(10, 4)) || (Convert.ToInt32(card.Substring(10, 2)) > 12) || (Convert.ToInt32(card.Substring(12, 2)) > 31) || Convert.ToInt32(card.Substring(10, 2)) == 0 || Convert.ToInt32(card.Substring(12, 2)) == 0)
                 {
                     return false;
                 }
@@ -672,7 +671,7 @@ namespace Soldetia.Common
             {
                 // In a 15-character number the month and day start two places earlier, at 8 and
                 // 10.
-                if ((Convert.ToInt32(card.Substring(8, 2)) > 12) || (Convert.ToInt32(card.Substring(10, 2)) > 31) || Convert.ToInt32(card.Substring(8, 2)) == 0 || Convert.ToInt32(card.Substring(10, 2)) == 0)
+                if (!IsNumber(card.Substring(8, 4)) || (Convert.ToInt32(card.Substring(8, 2)) > 12) || (Convert.ToInt32(card.Substring(10, 2)) > 31) || Convert.ToInt32(card.Substring(8, 2)) == 0 || Convert.ToInt32(card.Substring(10, 2)) == 0)
                 {
                     return false;
                 }
@@ -760,8 +759,8 @@ namespace Soldetia.Common
         /// <returns>bool</returns>
         public static bool isIdentity(string IsIdentity)
         {
-            // Accepts 16 or 18 digits, or 15 or 17 digits followed by a lower-case x.
-            Regex text = new Regex(@"^(\d{16}|(\d{15}x)|(\d{17}x)|\d{18})$", RegexOptions.Compiled);
+            // Accepts 15 or 18 digits, or 17 digits followed by a lower-case x.
+            Regex text = new Regex(@"^(\d{15}|(\d{17}x)|\d{18})$", RegexOptions.Compiled);
             return text.IsMatch(IsIdentity);
         }
 
@@ -913,7 +912,8 @@ namespace Soldetia.Common
         public static bool IsChineseChar(char key)
         {
             int AscKey = Convert.ToInt32(key);
-            if (AscKey < 0 && AscKey > 255)
+            // Chinese characters lie in the range \u0391 to \uFFE5, as in the string overload.
+            if (AscKey < 0x0391 || AscKey > 0xFFE5)
             {
                 return false;
             }
@@ -931,9 +931,10 @@ namespace Soldetia.Common
             if (text == null || text.Length == 0) return false;
             ASCIIEncoding akey = new ASCIIEncoding();
             Byte[] b = akey.GetBytes(text);
-            foreach (byte v in b)
+            // Each character is checked itself: ASCII bytes are always within 0 to 255.
+            foreach (char v in text)
             {
-                if (v < 0 || v > 255)
+                if (v < '\u0391' || v > '\uFFE5')
                 {
                     return false;
                 }

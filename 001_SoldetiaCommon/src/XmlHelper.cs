@@ -43,34 +43,42 @@ namespace Soldetia.Common
             rw.AcquireReaderLock(100);
             // AcquireReaderLock(100) waits at most 100 ms and throws ApplicationException on
             // timeout, so nothing below runs in that case.
-            if (File.Exists(_xmlFilePath))
+            try
             {
-                try
+                if (File.Exists(_xmlFilePath))
                 {
+                    try
+                    {
+                        document.Load(_xmlFilePath);
+                    }
+                    catch
+                    {
+                        // Any load failure, including malformed XML, becomes this generic exception,
+                        // and the original exception is discarded.
+                        throw new Exception("读取xml文件失败！");
+                    }
+                }
+                else
+                {
+                    XmlDeclaration xmldecl;
+                    // Save writes the file in the encoding named by this declaration, so new files are
+                    // written as gb2312.
+                    xmldecl = document.CreateXmlDeclaration("1.0", "gb2312", null);
+                    document.AppendChild(xmldecl);
+                    XmlElement root = document.CreateElement("", rootName, "");
+                    document.AppendChild(root);
+                    // The new document is written first so that the file exists; the reload then makes
+                    // memory match what was written. Both run under the writer lock.
+                    LockCookie lockCookie = rw.UpgradeToWriterLock(100);
+                    Save();
                     document.Load(_xmlFilePath);
-                }
-                catch
-                {
-                    // Any load failure, including malformed XML, becomes this generic exception,
-                    // and the original exception is discarded.
-                    throw new Exception("读取xml文件失败！");
+                    rw.DowngradeFromWriterLock(ref lockCookie);
                 }
             }
-            else
+            finally
             {
-                XmlDeclaration xmldecl;
-                // Save writes the file in the encoding named by this declaration, so new files are
-                // written as gb2312.
-                xmldecl = document.CreateXmlDeclaration("1.0", "gb2312", null);
-                document.AppendChild(xmldecl);
-                XmlElement root = document.CreateElement("", rootName, "");
-                document.AppendChild(root);
-                // The new document is written first so that the file exists; the reload then makes
-                // memory match what was written.
-                Save();
-                document.Load(_xmlFilePath);
+                rw.ReleaseReaderLock();//释放读锁
             }
-            rw.ReleaseReaderLock();//释放读锁
         }		
         #endregion
 
@@ -225,9 +233,8 @@ namespace Soldetia.Common
             XmlNodeList childnodes = root.ChildNodes;
             foreach (XmlNode childnode in childnodes)
             {
-                // Every child before the match must carry attrib. A child without it, or a text or
-                // comment node, throws NullReferenceException.
-                if (childnode.Attributes[attrib].Value.Equals(attribContent))//属性名字,属性值
+                // A child without attrib, or a text or comment node, is passed over.
+                if (childnode.Attributes != null && childnode.Attributes[attrib] != null && childnode.Attributes[attrib].Value.Equals(attribContent))//属性名字,属性值
                 {
                     root.RemoveChild(childnode);
                     // Only the first match is removed, and the loop stops at once so the changed

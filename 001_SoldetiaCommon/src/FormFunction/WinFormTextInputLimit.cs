@@ -308,44 +308,54 @@ namespace Soldetia.Common.FormFunction
             return TextFileLimit(textBox,intLen,decLen,dataType);
         }
         /// <summary>
-        /// Value.ToString() is called for every listed type, so a cell whose Value is null throws
-        /// instead of returning false. Decimal and PositiveDecimal have no check, and Money or
-        /// PositiveMoney have no case, so all of these always return true.
+        /// The cell's Value is read with Convert.ToString, so a cell whose Value is null is checked
+        /// as empty text. The rules are those of the text box overload.
         /// </summary>
         public static bool TextFileLimit(DataGridViewCell textBox, int intLen, int decLen, DataType dataType)
         {
             switch (dataType)
             {
                 case DataType.KeyBoard:         //键盘符
-                    if (!StringPlus.IsChineseChar(textBox.Value.ToString().Trim()))
+                    if (!StringPlus.IsChineseChar(Convert.ToString(textBox.Value).Trim()))
                         return false;
                     break;
                 case DataType.NumberAndLetter:  //数字和字母
-                    if (!StringPlus.IsNumString(textBox.Value.ToString().Trim()))
+                    if (!StringPlus.IsNumString(Convert.ToString(textBox.Value).Trim()))
                         return false;
                     break;
                 case DataType.Integer:          //整数
-                    if (!StringPlus.IsNegativeInt(textBox.Value.ToString().Trim()))
+                    if (!StringPlus.IsNegativeInt(Convert.ToString(textBox.Value).Trim()))
                         return false;
                     break;
                 case DataType.PositiveInteger:  //正整数
-                    if (!StringPlus.IsInteger(textBox.Value.ToString().Trim()))
+                    if (!StringPlus.IsInteger(Convert.ToString(textBox.Value).Trim()))
                         return false;
                     break;
                 case DataType.Decimal:  //小数
+                    if (!StringPlus.IsDec(Convert.ToString(textBox.Value), null, intLen, decLen))
+                        return false;
                     break;
                 case DataType.PositiveDecimal:  //正小数
+                    if (!StringPlus.IsDec(Convert.ToString(textBox.Value), null, intLen, decLen) || Convert.ToString(textBox.Value).IndexOf('-') >= 0)
+                        return false;
                     break;
                 case DataType.Date: //时间
-                    if (!StringPlus.IsDateTime(textBox.Value.ToString()))
+                    if (!StringPlus.IsDateTime(Convert.ToString(textBox.Value)))
+                        return false;
+                    break;
+                case DataType.Money:    //金钱
+                    if (!StringPlus.IsDec(Convert.ToString(textBox.Value), null, intLen, decLen))
+                        return false;
+                    break;
+                case DataType.PositiveMoney:    //正数金钱
+                    if (!StringPlus.IsDec(Convert.ToString(textBox.Value), null, intLen, decLen) || Convert.ToString(textBox.Value).IndexOf('-') >= 0)
                         return false;
                     break;
             }
             return true;
         }
         /// <summary>
-        /// Same code table again. Codes 5, 6, 8 to 12 lead to types that this cell overload always
-        /// accepts.
+        /// Same code table again, for a grid cell.
         /// </summary>
         public static bool TextFileLimit(DataGridViewCell textBox, int intLen, int decLen, int textDataType)
         {
