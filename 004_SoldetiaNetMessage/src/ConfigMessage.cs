@@ -66,9 +66,9 @@ namespace Soldetia.NetMessage
                     }
                     foreach (string s in Configs)
                     {
-                        // Entries without exactly one "=" are skipped, including values that
-                        // contain "=".
-                        string[] configvalue = s.Split('=');
+                        // Split at the first "=" only, so a value may itself contain "="; entries
+                        // without "=" are skipped.
+                        string[] configvalue = s.Split(new char[] { '=' }, 2);
                         if (configvalue.Length != 2)
                         {
                             continue;

@@ -30,8 +30,8 @@ namespace Soldetia.NetMessage
             Boolean result = false;
             try
             {
-                // A new socket is made on every Connect, which replaces the earlier reference
-                // without closing it.
+                // A new socket is made on every Connect; the earlier one is closed first.
+                Close();
                 _socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 
                 IPAddress ipAd;
@@ -46,9 +46,10 @@ namespace Soldetia.NetMessage
             }
             catch
             {
-                // Any failure, including DNS errors, is rethrown as a plain Exception that carries
-                // the host and drops the original error. This means result is never false when the
-                // method returns.
+                // Any failure, including DNS errors, closes the socket and is rethrown as a plain
+                // Exception that carries the host and drops the original error. This means result
+                // is never false when the method returns.
+                Close();
                 throw new Exception(string.Format("连接服务器：{0}失败", this.Host));
             }
             return result;

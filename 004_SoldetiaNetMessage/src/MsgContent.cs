@@ -356,8 +356,8 @@ namespace Soldetia.NetMessage
         public void SendMessage(String MessageServer, int MessagePort)
         {
 
-            // Each call opens a new connection. Connect throws before the try, so a connect
-            // failure never reaches Close.
+            // Each call opens a new connection. Connect throws before the try, and a connect
+            // failure closes its socket there.
             IMsgClient client = new MsgClient();
 
             client.Host = MessageServer;
@@ -399,9 +399,8 @@ namespace Soldetia.NetMessage
         {
             // Receivers are comma-separated codes. One connection is opened per code.
             string[] ReceiverCodes = ReceiveCode.Split(',');
-            // Both arrays split ReceiveCode, so every code is also used as its own name, and
-            // ReceiveName is never read.
-            string[] ReceiverNames = ReceiveCode.Split(',');
+            // Names are comma-separated in the same order as the codes.
+            string[] ReceiverNames = ReceiveName.Split(',');
 
             String Fmessage = "";
             Fmessage += SendTime + MsgMarkDefine.CUTCHAR3;
@@ -437,8 +436,9 @@ namespace Soldetia.NetMessage
                 {
                     client.SendString(client.SendSocket, this.MessageContent);
                 }
-                catch (System.Net.Sockets.SocketException)
+                catch (System.Net.Sockets.SocketException exp)
                 {
+                    throw new Exception("消息服务 数据 发送失败"+exp.Message);
                 }
                 finally
                 {

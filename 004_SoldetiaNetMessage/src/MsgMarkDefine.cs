@@ -289,16 +289,16 @@ String attachsize)
         }
 
         /// <summary>
-        /// Builds the HTML header line that shows sender, name and time in blue. The values are
-        /// inserted without HTML escaping.
+        /// Builds the HTML header line that shows sender, name and time in blue. Sender and name
+        /// are HTML-encoded, so markup in them shows as text.
         /// </summary>
         public static String MsgSendHtml(String sender, String sendername, DateTime sendtime)
         {
             System.Text.StringBuilder html = new System.Text.StringBuilder();
             html.Append ("<FONT FAMILY:@宋体; SIZE=2px; COLOR=#0000FF>");
-            html.Append (sender);
+            html.Append (System.Net.WebUtility.HtmlEncode(sender));
             html.Append ("(");
-            html.Append (sendername);
+            html.Append (System.Net.WebUtility.HtmlEncode(sendername));
             html.Append (") ");
             // Uses a fixed 24-hour format, so the displayed time does not depend on culture.
             html.Append (sendtime.ToString("yyyy-MM-dd HH:mm:ss"));
@@ -314,9 +314,9 @@ String attachsize)
         {
             System.Text.StringBuilder html = new System.Text.StringBuilder();
             html.Append("<FONT FAMILY:@宋体; SIZE=2px; COLOR=#00820a>");
-            html.Append(sender);
+            html.Append(System.Net.WebUtility.HtmlEncode(sender));
             html.Append("(");
-            html.Append(sendername);
+            html.Append(System.Net.WebUtility.HtmlEncode(sendername));
             html.Append(") ");
             html.Append(sendtime.ToString("yyyy-MM-dd HH:mm:ss"));
             html.Append("</FONT><BR>");

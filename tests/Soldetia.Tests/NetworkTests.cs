@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -63,17 +64,58 @@ namespace Soldetia.Tests
         public void ConfigMessageReadsSettingsFromField3()
         {
             string c = MsgMarkDefine.CUTCHAR.ToString();
-            string settings = "OnLineServerIP=127.0.0.1" + MsgMarkDefine.CUTCHAR2 + "OnLineServerPort=7001" + MsgMarkDefine.CUTCHAR2 + "bad";
+            string settings = "OnLineServerIP=127.0.0.1" + MsgMarkDefine.CUTCHAR2 + "OnLineServerPort=7001" + MsgMarkDefine.CUTCHAR2 + "bad"
+                + MsgMarkDefine.CUTCHAR2 + "Db=Server=db1;Database=im";
             MsgServer server = AnswerOnce("a" + c + "b" + c + "c" + c + settings + c + c + c + c + c + c + c);
             ConfigMessage config = new ConfigMessage(MsgMarkDefine.REQUESTFORCONFIG, server.Host, server.Port);
-            Assert.Equal(2, config.ConfigCollection.Count);
+            Assert.Equal(3, config.ConfigCollection.Count);
             Assert.Equal("7001", config.ConfigCollection["OnLineServerPort"]);
+            // 值里含"="的设置也保留
+            Assert.Equal("Server=db1;Database=im", config.ConfigCollection["Db"]);
             server.Close();
 
             server = AnswerOnce("only" + c + "three" + c + "fields");
             Exception error = Assert.Throws<NullReferenceException>(() => new ConfigMessage(MsgMarkDefine.REQUESTFORCONFIG, server.Host, server.Port));
             Assert.Contains("空数据1", error.Message);
             server.Close();
+        }
+
+        /// <summary>
+        /// SendMission逐个接收者发送，接收者字段为"编号,名字"
+        /// </summary>
+        [Fact]
+        public void SendMissionSendsEachReceiverWithItsOwnName()
+        {
+            MsgServer server = StartMsgServer();
+            List<string> receivers = new List<string>();
+            Thread reader = new Thread(() =>
+            {
+                for (int i = 0; i < 2; i++)
+                {
+                    Socket accepted = server.ServerSocket.Accept();
+                    receivers.Add(MsgMarkDefine.GetReceiveString(server.CommonReceiveString(accepted))[4]);
+                    accepted.Close();
+                }
+            });
+            reader.Start();
+            new MsgContent { MessageMark = MsgMarkDefine.SYSMESSAGE, Sender = "1001" }
+                .SendMission("1002,1003", "李四,王五", "{0}开会", "明天", "B1", "C1", "0", "2026-01-01 08:00:00", server.Host, server.Port);
+            reader.Join(5000);
+            Assert.Equal(new[] { "1002,李四", "1003,王五" }, receivers);
+            server.Close();
+        }
+
+        /// <summary>
+        /// 消息头里的发送者和名字按HTML转义，标记只作文字显示
+        /// </summary>
+        [Fact]
+        public void MsgSendHtmlEncodesSenderAndName()
+        {
+            DateTime time = new DateTime(2026, 1, 1, 8, 0, 0);
+            string blue = MsgMarkDefine.MsgSendHtml("1002", "<b>Li</b>", time);
+            string green = MsgMarkDefine.MsgSendHtml1("<i>1001</i>", "Zhang", time);
+            Assert.Contains("1002(&lt;b&gt;Li&lt;/b&gt;) 2026-01-01 08:00:00</FONT>", blue);
+            Assert.Contains("&lt;i&gt;1001&lt;/i&gt;(Zhang)", green);
         }
     }
 }
