@@ -45,7 +45,8 @@ namespace Soldetia.SMSInterface
 			bool blnvalue = false;
 			try
 			{
-				// Each call creates a new socket, replacing any earlier one without closing it.
+				// Each call creates a new socket; any earlier one is closed first.
+				Close();
 				_socket=new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                 // An IP literal connects directly; anything else is resolved as a host name by
                 // Socket.Connect.
@@ -61,6 +62,7 @@ namespace Soldetia.SMSInterface
 			}
 			catch
 			{
+				Close();
 				throw new Exception(string.Format("连接服务器：{0}失败", Host));
 			}
 			return blnvalue;

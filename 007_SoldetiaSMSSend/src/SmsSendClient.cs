@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
@@ -149,11 +150,6 @@ namespace Soldetia.SMSSend {
         #region 构造区
         public SmsSendClient() {
             InitializeComponent();
-            // Turns off the cross-thread check for every control in the process, not just this
-            // one. backgroundWorker_DoWork sets Enabled and status text on controls from a
-            // thread-pool thread, and with the check on, that raises InvalidOperationException
-            // under the debugger.
-            Control.CheckForIllegalCrossThreadCalls = false;
             //
             Load += new EventHandler(SmsSendClient_Load);
         }
@@ -357,34 +353,37 @@ namespace Soldetia.SMSSend {
             if (selected == 0) {
                 MessageBox.Show("短信接收号码至少要有一个！", "短信发送", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
-            else
+            else {
+                // Disabled here so Send cannot be clicked again while the worker is busy, since
+                // RunWorkerAsync throws InvalidOperationException on a busy worker.
+                btnSend.Enabled = false;
                 backgroundWorker.RunWorkerAsync();
+            }
         }
 
         private void backgroundWorker_DoWork(object sender, DoWorkEventArgs e) {
-            // Disabled here so Send cannot be clicked again while the worker is busy, since
-            // RunWorkerAsync throws InvalidOperationException on a busy worker.
-            btnSend.Enabled = false;
-            foreach (ListViewItem lvi in lvNumberList.Items) {
-                if (!lvi.Checked) continue;
+            // Runs on a thread-pool thread, so the list, its rows and the controls are read and
+            // changed on the UI thread through Invoke; only the sending itself runs here.
+            foreach (ListViewItem lvi in (ArrayList)Invoke(new Func<ArrayList>(() => new ArrayList(lvNumberList.Items)))) {
+                if (!(bool)Invoke(new Func<bool>(() => lvi.Checked))) continue;
                 string telephonenumber = lvi.SubItems[1].Text;
                 string receivername = lvi.SubItems[2].Text;
                 SendTime type = (SendTime)lvi.Tag;
                 string text = lvi.SubItems[3].Text;
-                int id = lvi.Index;
-                SetResult(id, SEND_ING);
+                int id = (int)Invoke(new Func<int>(() => lvi.Index));
+                Invoke(new Action<int, string>(SetResult), id, SEND_ING);
                 // SendSms returns 1 when SendMessage returns normally and 0 on any exception, so
                 // each row shows only success or failure.
                 if (SendSms(type, _membercode, _defaultsign, receivername, telephonenumber)==1)
-                    SetResult(id, SEND_SUCCESS);
+                    Invoke(new Action<int, string>(SetResult), id, SEND_SUCCESS);
                 else
-                    SetResult(id, SEND_FALSE);
+                    Invoke(new Action<int, string>(SetResult), id, SEND_FALSE);
             }
             // Enabling Continue raises EnabledChanged, which disables Send, the toolbar and the
             // list and makes the text read-only until Continue is clicked.
-            this.btnContinue.Enabled = true;
+            Invoke(new MethodInvoker(() => this.btnContinue.Enabled = true));
             // Saves the trimmed message to lsms.ini, which Load reads back on the next start.
-            Soldetia.Common.FilePlus.UpdateTextContent(LASTCONTEXT, txtSMSContext.Text.Trim());
+            Soldetia.Common.FilePlus.UpdateTextContent(LASTCONTEXT, (string)Invoke(new Func<string>(() => txtSMSContext.Text.Trim())));
             backgroundWorker.CancelAsync();
         }
 
@@ -445,7 +444,7 @@ namespace Soldetia.SMSSend {
              // The signature passed in comes from _defaultsign (the MemberName property), not from
              // the edited txtSign text, which only appears in the message body.
              content.Sender = memberName;
-             content.SMSContents = this.SmsContext;
+             content.SMSContents = (string)Invoke(new Func<string>(() => this.SmsContext));
              content.SMSReceived = number;
              content.OrderCode = "";
              content.OrderType = "个人短信";

@@ -111,9 +111,18 @@ namespace Soldetia.Tests
             Get<TextBox>(client, "txtSMSContext").Text = "明天开会";
             Get<TextBox>(client, "txtSign").Text = "王五";
 
-            Get<Button>(client, "btnSend").PerformClick();
-            WaitFor(() => Get<Button>(client, "btnContinue").Enabled);
-            reader.Join(5000);
+            // 发送线程只经Invoke读写控件，打开跨线程检查也照常发送
+            Control.CheckForIllegalCrossThreadCalls = true;
+            try
+            {
+                Get<Button>(client, "btnSend").PerformClick();
+                WaitFor(() => Get<Button>(client, "btnContinue").Enabled);
+                reader.Join(5000);
+            }
+            finally
+            {
+                Control.CheckForIllegalCrossThreadCalls = false;
+            }
 
             string[] fields = SMSContent.GetReceiveString(received);
             Assert.Equal("13800000001", fields[0]);
