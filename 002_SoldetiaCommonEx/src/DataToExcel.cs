@@ -86,12 +86,17 @@ namespace Soldetia.CommonEx
                     }
                 }
                 //从第2行开始写
-                range = ws.get_Range("A2", oMissiong);
-                // The block is resized to every grid row and column; for example, 10 rows and 4
-                // columns give A2:D11. A new-row placeholder in the grid is counted in RowCount
-                // and yields an empty line.
-                range = range.get_Resize(rowI, columnI);
-                range.set_Value(oMissiong, datavalue);
+                // A grid without rows writes the header only, since a block of 0 rows cannot be
+                // made.
+                if (rowI > 0)
+                {
+                    range = ws.get_Range("A2", oMissiong);
+                    // The block is resized to every grid row and column; for example, 10 rows and 4
+                    // columns give A2:D11. A new-row placeholder in the grid is counted in RowCount
+                    // and yields an empty line.
+                    range = range.get_Resize(rowI, columnI);
+                    range.set_Value(oMissiong, datavalue);
+                }
 
                 // SaveAs runs with no overwrite prompt handled here, so an existing file is
                 // removed first; a file locked elsewhere throws and reaches the message box.
@@ -101,20 +106,27 @@ namespace Soldetia.CommonEx
                 }
 
                 //保存
-                wb.SaveAs(filePath, oMissiong, oMissiong, oMissiong, oMissiong, oMissiong, Excel.XlSaveAsAccessMode.xlNoChange, oMissiong, oMissiong, oMissiong, oMissiong, oMissiong);
-                // Closing without saving again is fine because SaveAs has already written the
-                // file.
-                wb.Close(false, oMissiong, oMissiong);
-                excel.Quit();
+                // A .txt name, as the dialog's text type gives, is saved as tab-separated Unicode
+                // text; any other name as a workbook.
+                wb.SaveAs(filePath, filePath.EndsWith(".txt", StringComparison.OrdinalIgnoreCase) ? (object)Excel.XlFileFormat.xlUnicodeText : oMissiong, oMissiong, oMissiong, oMissiong, oMissiong, Excel.XlSaveAsAccessMode.xlNoChange, oMissiong, oMissiong, oMissiong, oMissiong, oMissiong);
             }
             catch (Exception e)
             {
-                // Any failure in dialog follow-up, COM calls or file deletion is only reported;
-                // Quit is skipped on this path.
+                // Any failure in dialog follow-up, COM calls or file deletion is only reported.
                 MessageBox.Show(e.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
             {
+                // Closing without saving again is fine because SaveAs has already written the
+                // file; on a failure the workbook is dropped. Excel is quit on either path.
+                if (wb != null)
+                {
+                    wb.Close(false, oMissiong, oMissiong);
+                }
+                if (excel != null)
+                {
+                    excel.Quit();
+                }
                 wb = null;
                 excel = null;
             }

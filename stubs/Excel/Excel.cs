@@ -17,6 +17,14 @@ namespace Excel
     }
 
     /// <summary>
+    /// 保存的文件格式 (替身写出的都是同样的文本)
+    /// </summary>
+    public enum XlFileFormat
+    {
+        xlUnicodeText = 42
+    }
+
+    /// <summary>
     /// Excel 应用程序
     /// </summary>
     public class Application
