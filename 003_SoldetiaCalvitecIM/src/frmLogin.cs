@@ -154,11 +154,11 @@ namespace Soldetia.Calvitec.IM
                 }
                 catch (Exception ex)
                 {
-                    if (ex.Message.IndexOf("空数据") > 0)
+                    if (ex.Message.IndexOf("空数据") >= 0)
                     {
                         MessageBox.Show("配置服务器错误!\n" + ex.Message);
                     }
-                    else if (ex.Message.IndexOf("强迫关闭") > 0)
+                    else if (ex.Message.IndexOf("强迫关闭") >= 0)
                     {
                         MessageBox.Show("服务器错误!\n" + ex.Message);
                     }
@@ -367,6 +367,7 @@ namespace Soldetia.Calvitec.IM
                 {
                     picLogo.Image = imgFrame;
                     picLogo.Size = imgFrame.Size;
+                    imgFrame = null;//图片框在用,finally里不释放
                 }
                 else
                 { 

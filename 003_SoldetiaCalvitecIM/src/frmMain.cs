@@ -138,7 +138,7 @@ namespace Soldetia.Calvitec.IM
         /// <summary>
         /// Empty on purpose. MethodInvoker.BeginInvoke runs it on a thread-pool thread and then
         /// calls the AsyncCallback on that thread, which is where the real work happens
-        /// (frmHideCallback, SomeBodyOnlineState).
+        /// (frmHideCallback; SomeBodyOnlineState hands its work on to the UI thread).
         /// </summary>
         private void MyEvents() { }
         private void InitEvents()
@@ -744,9 +744,9 @@ namespace Soldetia.Calvitec.IM
                 socket.OnClosed += new AsySocketClosedEventHandler(socket_OnClosed);
 
                 AsyncCallback pCallback = new AsyncCallback(this.RequestCallBack);
-                // BeginConnect returns at once and has no callback. The 100 ms and 50 ms pauses
-                // are all that separate it from starting the receive loop and the first send.
-                socket.LinkObject.BeginConnect(LoginHelper.OnlineServer, LoginHelper.OnlinePort, null, socket.LinkObject);
+                // Connect returns once the connection is made (or throws), so the receive loop and
+                // the first send below start on a connected socket.
+                socket.LinkObject.Connect(LoginHelper.OnlineServer, LoginHelper.OnlinePort);
                 Thread.Sleep(100);
                 socket.BeginAcceptData();
 
@@ -806,6 +806,7 @@ namespace Soldetia.Calvitec.IM
                     timer.Enabled = false;
                     MessageBox.Show("服务器关闭或出现异常,连接次数超过5次未能正常登录，请退出重新登录！");
                     this.Close();
+                    return;
                 }
 
                 ConnectOnlineServer();
@@ -837,6 +838,8 @@ namespace Soldetia.Calvitec.IM
             msgClient = new MsgClient();
             msgClient.Host = LoginHelper.MessageServer;
             msgClient.Port = LoginHelper.MessagePort;
+            //本线程只关闭自己建立的连接:重连线程会把msgClient换成它的新连接
+            IMsgClient client = msgClient;
             try
             {
                 msgClient.Connect();
@@ -853,12 +856,15 @@ namespace Soldetia.Calvitec.IM
             }
             catch
             {
-                // Retries on a new thread; this thread then closes the client in finally and ends.
-                ReConnectionMessageServer();
+                // Waits one online-check interval (5 s), then retries on a new thread unless the
+                // online check has started a newer connection meanwhile; this thread then closes
+                // its own client in finally and ends.
+                Thread.Sleep(timer.Interval);
+                if (client == msgClient) ReConnectionMessageServer();
             }
             finally
             {
-                msgClient.Close();
+                client.Close();
             }
         }
 
@@ -1198,9 +1204,10 @@ namespace Soldetia.Calvitec.IM
                 instance_CID = rows[0]["UserCID"].ToString();
                 instance_GroupCode = rows[0]["UserGroupCode"].ToString();
 
-                // Online state from the live tree overrides the file value. The user's company and
-                // group nodes have to be present in tvStruct for this lookup.
-                if (this.tvStruct.Nodes[instance_CID].Nodes[instance_GroupCode].Nodes[block] != null)
+                // Online state from the live tree overrides the file value. When the user's company
+                // or group is not in tvStruct, the file value stays.
+                if (this.tvStruct.Nodes.ContainsKey(instance_CID) && this.tvStruct.Nodes[instance_CID].Nodes.ContainsKey(instance_GroupCode)
+                    && this.tvStruct.Nodes[instance_CID].Nodes[instance_GroupCode].Nodes[block] != null)
                     child.Online = (this.tvStruct.Nodes[instance_CID].Nodes[instance_GroupCode].Nodes[block] as TreeViewItem).Online;
 
                 users.Add(block, child);
@@ -1333,11 +1340,18 @@ namespace Soldetia.Calvitec.IM
         private void SomeBodyOnlineState(TreeView treeView, string CID, string groupId, string PID, bool online)
         {
             // The five arguments travel as the AsyncState array, and their order must match the
-            // unpacking in the callback overload below. The callback runs on a thread-pool thread.
+            // unpacking in the callback overload below. The callback runs on a thread-pool thread
+            // and passes itself on to the UI thread.
             new System.Windows.Forms.MethodInvoker(this.MyEvents).BeginInvoke(new System.AsyncCallback(this.SomeBodyOnlineState), new object[] { treeView, CID, groupId, PID, online });
         }
         private void SomeBodyOnlineState(System.IAsyncResult ir)
         {
+            //树节点和用户XML只在UI线程上改
+            if (InvokeRequired)
+            {
+                BeginInvoke(new System.AsyncCallback(this.SomeBodyOnlineState), ir);
+                return;
+            }
             object[] inputs = ir.AsyncState as object[];
             TreeView tvw = inputs[0] as TreeView;
             string CID = inputs[1].ToString();

@@ -3,8 +3,11 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Threading;
@@ -13,6 +16,7 @@ using System.Xml;
 using Soldetia.Calvitec.IM;
 using Soldetia.Calvitec.IM.TreeViewExt;
 using Soldetia.Common;
+using Soldetia.NetMessage;
 using Soldetia.Server;
 using Xunit;
 
@@ -338,6 +342,27 @@ namespace Soldetia.Tests
             Assert.Equal("True", AppSettings.GetValue("ConnectionType"));
             Configure();
         }
+
+        [Fact]
+        public void LoginLogoNotSmallerThanItsFrameShowsTheFrame()
+        {
+            Configure();
+            FieldInfo theme = typeof(BasicForm).GetField("_theme", BindingFlags.Static | BindingFlags.NonPublic);
+            object saved = theme.GetValue(null);
+            XmlDocument doc = new XmlDocument();
+            doc.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Theme", "Theme.xml"));
+            ((XmlElement)doc.DocumentElement.SelectSingleNode("login")).SetAttribute("LogoName", "LogoFrame.png");
+            theme.SetValue(null, doc);
+            try
+            {
+                using (frmLogin login = new frmLogin())
+                    Assert.Equal(new Size(103, 104), Field<PictureBox>(login, "picLogo").Image.Size);
+            }
+            finally
+            {
+                theme.SetValue(null, saved);
+            }
+        }
         #endregion
 
         #region 组织结构树
@@ -365,6 +390,12 @@ namespace Soldetia.Tests
 
                     other.LinkObject.Close();
                     Assert.True(WaitFor(() => !UserNode(main, "1001").Online));
+
+                    // 上线通知在UI线程忙时到达:树等UI线程空下来才改
+                    Call(main, "SomeBodyOnlineState", tv, "C01", "G0101", "1001", true);
+                    Thread.Sleep(300);
+                    Assert.False(UserNode(main, "1001").Online);
+                    Assert.True(WaitFor(() => UserNode(main, "1001").Online));
 
                     tv.Nodes["C02"].Remove();
                     Call(main, "ContextMenuClick", "mIRefreshStruct");
@@ -400,11 +431,98 @@ namespace Soldetia.Tests
                     hide.Abort();
                     Assert.True(hidden);
                     Assert.Empty(dialogs.Messages);
+
+                    // 第5次重连时提示并关闭窗口,不再去连接
+                    typeof(frmMain).GetField("connectTime", Any).SetValue(main, 4);
+                    RemoveHandlers(main, "FormClosingEvent");
+                    AsySocket last = Field<AsySocket>(main, "socket");
+                    Call(main, "ReConnectOnlineServer");
+                    Assert.Same(last, Field<AsySocket>(main, "socket"));
+                    Assert.Equal(new[] { "服务器关闭或出现异常,连接次数超过5次未能正常登录，请退出重新登录！" }, dialogs.Messages);
                 }
                 finally
                 {
                     Retire(main);
                 }
+            }
+        }
+
+        [Fact]
+        public void OnlineConnectionWaitsForAConnectThatTakesLonger()
+        {
+            // 接受队列已满的服务器丢掉新的连接请求,约一秒后重发时才连上
+            TcpListener slow = new TcpListener(IPAddress.Loopback, 0);
+            slow.Start(1);
+            List<Socket> waiting = new List<Socket>(), accepted = new List<Socket>();
+            while (true)
+            {
+                Socket s = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                waiting.Add(s);
+                if (!s.BeginConnect(slow.LocalEndpoint, null, null).AsyncWaitHandle.WaitOne(200)) break;
+            }
+            new Thread(() => { Thread.Sleep(300); try { while (true) accepted.Add(slow.AcceptSocket()); } catch { } }) { IsBackground = true }.Start();
+            LoginHelper.OnlineServer = "127.0.0.1";
+            LoginHelper.OnlinePort = ((IPEndPoint)slow.LocalEndpoint).Port;
+            TreeView tv;
+            frmMain main = MainWithTree(out tv);
+            try
+            {
+                Call(main, "ConnectOnlineServer");
+                Assert.True(Field<AsySocket>(main, "socket").LinkObject.Connected);
+            }
+            finally
+            {
+                AsySocket socket = Field<AsySocket>(main, "socket");
+                if (socket != null)
+                {
+                    socket.OnClosed -= (AsySocketClosedEventHandler)Delegate.CreateDelegate(typeof(AsySocketClosedEventHandler), main, "socket_OnClosed");
+                    socket.LinkObject.Close();
+                }
+                slow.Stop();
+                foreach (Socket s in waiting.Concat(accepted.ToArray())) s.Close();
+            }
+        }
+
+        [Fact]
+        public void MessageConnectionRetriesAfterACheckIntervalAndKeepsTheNewestConnection()
+        {
+            TreeView tv;
+            frmMain main = MainWithTree(out tv);
+            typeof(frmMain).GetField("timer", Any).SetValue(main, new System.Windows.Forms.Timer { Interval = 300 });
+            TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+            server.Start();
+            LoginHelper.MessageServer = "127.0.0.1";
+            LoginHelper.MessagePort = ((IPEndPoint)server.LocalEndpoint).Port;
+            int workers, ports, minWorkers, minPorts;
+            ThreadPool.GetMaxThreads(out workers, out ports);
+            ThreadPool.GetMinThreads(out minWorkers, out minPorts);
+            Socket newest = null;
+            try
+            {
+                // 服务器断开:过一个检查间隔才重连
+                new Thread(() => Call(main, "ConnectMessageServer")).Start();
+                server.AcceptSocket().Close();
+                Thread.Sleep(150);
+                Assert.False(server.Pending());
+                Socket second = server.AcceptSocket();
+
+                // 在线检查同时另开了连接:旧线程不再重连,也不关掉新连接
+                new Thread(() => Call(main, "ConnectMessageServer")).Start();
+                newest = server.AcceptSocket();
+                newest.Receive(new byte[1024]);
+                Thread.Sleep(1000);
+                Assert.False(server.Pending());
+                Assert.False(newest.Poll(0, SelectMode.SelectRead));
+                second.Close();
+            }
+            finally
+            {
+                // 换掉msgClient,重连线程就此停下
+                typeof(frmMain).GetField("msgClient", Any).SetValue(main, new MsgClient());
+                if (newest != null) newest.Close();
+                server.Stop();
+                ThreadPool.SetMaxThreads(workers, ports);
+                ThreadPool.SetMinThreads(minWorkers, minPorts);
             }
         }
         #endregion
