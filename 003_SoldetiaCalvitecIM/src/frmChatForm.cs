@@ -1105,7 +1105,7 @@ namespace Soldetia.Calvitec.IM
             this.fontDialog.Font = font;
             this.fontDialog.Color = color;
 
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer(this.components);
             timer.Enabled = true;
             timer.Interval = 30 * 1000;
             timer.Tick += new EventHandler(timer_Tick);
@@ -1741,16 +1741,15 @@ namespace Soldetia.Calvitec.IM
                     DSendMsg send = SendImage;
                     send.DynamicInvoke(new object[] { sUserPIDs, sUserNames });
                 }
-            }
-            catch (Exception ex)
-            {
-                this.ShowRegionTip(ex.Message, this.btnSendMsg);
-            }
-            finally
-            {
+
+                //发出后才清空,未发出的文字、图片和表情留在输入框里
                 this.txtMsgSend.Clear();
                 this._sendgifs.Clear();
                 this._sendfaces.Clear();
+            }
+            catch (Exception ex)
+            {
+                this.ShowRegionTip((ex.InnerException ?? ex).Message, this.btnSendMsg);
             }
         }
 
@@ -1780,7 +1779,8 @@ namespace Soldetia.Calvitec.IM
                     if (sendString.Length > 200)
                     {
                         sendstr = sendString.Substring(0, 200);
-                        if (sendstr.LastIndexOf("<face?") > sendstr.LastIndexOf('>'))
+                        //段首的未闭合"<face?"不是被截断的表情,在它前面截断发不出任何字
+                        if (sendstr.LastIndexOf("<face?") > Math.Max(sendstr.LastIndexOf('>'), 0))
                         {
                             int index = sendstr.LastIndexOf("<face?");
                             sendstr = sendString.Substring(0, index);
@@ -1827,8 +1827,8 @@ namespace Soldetia.Calvitec.IM
                         }
                         catch
                         {
-                            this.ShowRegionTip("您已经离线，无法发送消息。", this.btnSendMsg);
-                            return;
+                            //交给SendMsg提示,输入框里的消息留着重发
+                            throw new Exception("您已经离线，无法发送消息。");
                         }
                     }
 
@@ -1902,8 +1902,8 @@ namespace Soldetia.Calvitec.IM
                     }
                     catch
                     {
-                        this.ShowRegionTip("您已经离线，无法发送消息。", this.btnSendMsg);
-                        return;
+                        //交给SendMsg提示,输入框里的消息留着重发
+                        throw new Exception("您已经离线，无法发送消息。");
                     }
                 }
 
@@ -2112,8 +2112,8 @@ namespace Soldetia.Calvitec.IM
                 }
                 catch
                 {
-                    this.ShowRegionTip("您已经离线，无法发送消息。", this.btnSendMsg);
-                    return;
+                    //交给SendMsg提示,输入框里的消息留着重发
+                    throw new Exception("您已经离线，无法发送消息。");
                 }
             }
 
@@ -2435,7 +2435,7 @@ namespace Soldetia.Calvitec.IM
                 pictureBox1.SizeMode = PictureBoxSizeMode.AutoSize;
                 pictureBox1.BackColor = this.txtMsgList.BackColor;
                 
-                Image img = Image.FromFile(FilePlus.ApplicationPath() + FACE + after);
+                Image img = File.Exists(FilePlus.ApplicationPath() + FACE + after) ? Image.FromFile(FilePlus.ApplicationPath() + FACE + after) : null;
                 if (img != null)
                     pictureBox1.Image = img;
                 else

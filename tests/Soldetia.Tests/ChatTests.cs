@@ -3,8 +3,10 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.IO;
+using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Windows.Forms;
 using System.Xml;
 using Soldetia.Calvitec.IM;
@@ -205,6 +207,58 @@ namespace Soldetia.Tests
             Assert.Equal(new[] { MsgMarkDefine.CHATMESSAGE, LoginHelper.UserPid, "甲", "u2", "0", "0" }, new[] { m[0], m[1], m[2], m[4], m[6], m[7] });
             Assert.Equal(new[] { form.Name, send.Font.FontFamily.Name, "True", "255" }, new[] { m[10], m[14], m[16], m[20] });
             Assert.Equal(3, Records(frmMain.SIMPLERECORD).Count);
+        }
+
+        [Fact]
+        public void UnsentMessageStaysInTheInputBox()
+        {
+            frmChatForm form = Chat("u2");
+            RichTextBoxExt send = Field<RichTextBoxExt>(form, "txtMsgSend");
+            send.Text = "没发出去";
+            ApplicationTrayContext tray = frmMain.AppTray;
+            frmMain.AppTray = new ApplicationTrayContext { Online = false };
+            try
+            {
+                Call(form, "SendMsg");
+                Assert.Equal("没发出去", send.Text);
+
+                // 在线,但消息服务器连不上
+                frmMain.AppTray.Online = true;
+                TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
+                closed.Start();
+                LoginHelper.MessagePort = ((IPEndPoint)closed.LocalEndpoint).Port;
+                closed.Stop();
+                Call(form, "SendMsg");
+                Assert.Equal("没发出去", send.Text);
+                Assert.Empty(Records(frmMain.SIMPLERECORD));
+            }
+            finally
+            {
+                frmMain.AppTray = tray;
+            }
+        }
+
+        [Fact]
+        public void MessageFromSomeoneOutsideTheTreeOpensAChatWindow()
+        {
+            DataTable table = new DataTable("UserList");
+            foreach (string column in new string[] { "UserCID", "UserGroupCode", "UserPID", "UserName", "UserSex", "UserTel", "UserMobile", "UserPostName", "UserGroupName", "OnLine" })
+                table.Columns.Add(column);
+            table.Rows.Add("C9", "D9", "u2", "乙", "0", "", "", "", "别处", "True");
+            DataSet ds = new DataSet("NewDataSet");
+            ds.Tables.Add(table);
+            File.WriteAllText(LoginHelper.UserPath + frmMain.USERXML, ds.GetXml());
+            // 组织结构树里没有u2的公司和部门
+            frmMain main = (frmMain)FormatterServices.GetUninitializedObject(typeof(frmMain));
+            GC.SuppressFinalize(main);
+            typeof(frmMain).GetField("tvStruct", Any).SetValue(main, new TreeView());
+            string name = "chat" + Guid.NewGuid().ToString("N");
+
+            Call(main, "ShowNewChatMsgForm", name, LoginHelper.UserPid + ",u2", "u2", "乙", "你好", "0", TIME, "", "", "", "", "宋体", "False", "False", "False", "False", "10", "0");
+
+            frmChatForm form = (frmChatForm)Application.OpenForms[name];
+            _forms.Add(form);
+            Assert.Contains("你好", Field<RichTextBoxExt>(form, "txtMsgList").Text);
         }
 
         [Fact]
