@@ -170,9 +170,12 @@ namespace Soldetia.Calvitec.IM
                         item.FriendName = userName;
                         item.ItemType = FriendItemdType.Converse;
                         item.Tag = "Multi";
-                        // Without a user table, this continue skips adding the group node itself,
-                        // so group conversations do not appear at all.
-                        if (ds.Tables.Count == 0) continue;
+                        // Without a user table the group node is added with no member nodes.
+                        if (ds.Tables.Count == 0)
+                        {
+                            rootNode.Nodes.Add(item);
+                            continue;
+                        }
                         // The group key is the comma-separated member list, and each member found
                         // in the user table becomes a child node; unknown IDs are skipped.
                         string[] childrenNode = pid.Split(',');
@@ -312,6 +315,7 @@ namespace Soldetia.Calvitec.IM
                 item.ItemType = FriendItemdType.User;
                 node.Nodes.Add(item);
             }
+            helper.Dispose();
             xmlDocument = null;
         }
         #endregion
@@ -410,13 +414,13 @@ namespace Soldetia.Calvitec.IM
                 treeNode.Nodes.Add(item);
                 str = node.Attributes["IdCln"].Value.ToString().Split(',');
                 string tempLocal = LoginHelper.UserPath + "USERXML";
-                // A missing or empty user file returns at the first group, so later groups are
-                // never added to the tree.
-                if (!FileUtil.IsExistFile(tempLocal)) return;
+                // A missing or empty user file leaves the group without member nodes and goes on
+                // to the next group.
+                if (!FileUtil.IsExistFile(tempLocal)) continue;
                 DataSet ds = new DataSet();
                 // The user file is read again for every group.
                 ds.ReadXml(tempLocal);
-                if (ds.Tables.Count == 0) return;
+                if (ds.Tables.Count == 0) continue;
                 DataTable tempData = ds.Tables[0];
                 List<TreeViewItem> onlinelist = new List<TreeViewItem>();
                 for (int i = 0; i < str.Length; i++)

@@ -148,6 +148,7 @@ namespace Soldetia.Calvitec.IM
                     pnlSvrBasicSet.Visible = false;
                     pnlUpdatePwd.Visible = false;
                     /*******加载用户基本资料******/
+                    if (dr == null) break;//用户文件没有或没有这个用户,资料空着
                     txtUserId.Text = dr["UserPID"].ToString().Trim();
                     txtUserName.Text = dr["UserName"].ToString().Trim();
                     this.txtUserSex.Text = dr["UserSex"].ToString() == "1" ? "男" : "女";
@@ -156,6 +157,7 @@ namespace Soldetia.Calvitec.IM
                     this.txtBusiness.Text = "TestNull";
                     if (System.IO.File.Exists(Application.StartupPath + "\\Images\\CustomerLogo.bmp"))
                     {
+                        if (this.picBoxPhoto.Image != null) this.picBoxPhoto.Image.Dispose();
                         this.picBoxPhoto.Image = Image.FromFile(Application.StartupPath + "\\Images\\CustomerLogo.bmp");
                     }
                     break;
@@ -169,6 +171,7 @@ namespace Soldetia.Calvitec.IM
                     pnlSvrBasicSet.Visible = false;
                     pnlUpdatePwd.Visible = false;
                     /******联系方式******/
+                    if (dr == null) break;
                     txtMobile.Text = dr["UserMobile"].ToString();
                     txtPhone.Text = dr["UserTel"].ToString();
                     txtEmail.Text = dr["UserEmail"].ToString();
@@ -311,9 +314,9 @@ namespace Soldetia.Calvitec.IM
                 IMsgClient _msgClient = new MsgClient();
                 _msgClient.Host = LoginHelper.MessageServer;
                 _msgClient.Port = LoginHelper.MessagePort;
-                _msgClient.Connect();
                 try
                 {
+                    _msgClient.Connect();
                     _msgClient.SendString(_msgClient.SendSocket, _str);
                 }
                 catch

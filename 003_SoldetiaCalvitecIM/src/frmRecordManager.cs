@@ -58,6 +58,7 @@ namespace Soldetia.Calvitec.IM
             // This fires on every selection change, including the deselect caused by Items.Clear.
             // cmbType.Text decides which record file is read.
             lvChatList.SelectedIndexChanged += (sender, e) => { ChatItemSelected(cmbType.Text); };
+            this.FormClosed += (sender, e) => { ReleaseImages(); };
         }
 
         /// <summary>
@@ -420,6 +421,7 @@ namespace Soldetia.Calvitec.IM
         /// <param name="type">类型</param>
         private void ChatItemSelected(string type)
         {
+            ReleaseImages();
             this.txtRecord.Clear();
             switch (type)
             {
@@ -521,10 +523,7 @@ namespace Soldetia.Calvitec.IM
                     Image imgHelper = pic.Image;
                     // Each frame change of an animated image repaints the box so the emoticon
                     // animates in place.
-                    System.Drawing.ImageAnimator.Animate(imgHelper, (s, e) =>
-                    {
-                        txtRecord.Invalidate(true);
-                    });
+                    System.Drawing.ImageAnimator.Animate(imgHelper, ImageFrameChanged);
                     message = message.Substring(message.IndexOf('>') + 1);
                 }
                 if (type == "2")
@@ -556,10 +555,7 @@ namespace Soldetia.Calvitec.IM
                         }
                         this.txtRecord.InsertControl(pic);
                         Image imgHelper = pic.Image;
-                        System.Drawing.ImageAnimator.Animate(imgHelper, (s, e) =>
-                        {
-                            txtRecord.Invalidate(true);
-                        });
+                        System.Drawing.ImageAnimator.Animate(imgHelper, ImageFrameChanged);
                     }
                 }
                 else if (type == "3")
@@ -633,10 +629,7 @@ namespace Soldetia.Calvitec.IM
                         pic.Image = Resources.ImageError;
                     this.txtRecord.InsertControl(pic);
                     Image imgHelper = pic.Image;
-                    System.Drawing.ImageAnimator.Animate(imgHelper, (s, e) =>
-                    {
-                        txtRecord.Invalidate(true);
-                    });
+                    System.Drawing.ImageAnimator.Animate(imgHelper, ImageFrameChanged);
                     message = message.Substring(message.IndexOf('>') + 1);
                 }
                 if (type == "2")
@@ -654,10 +647,7 @@ namespace Soldetia.Calvitec.IM
                         pic.Image = Resources.ImageError;
                     this.txtRecord.InsertControl(pic);
                     Image imgHelper = pic.Image;
-                    System.Drawing.ImageAnimator.Animate(imgHelper, (s, e) =>
-                    {
-                        txtRecord.Invalidate(true);
-                    });
+                    System.Drawing.ImageAnimator.Animate(imgHelper, ImageFrameChanged);
                 }
                 else if (type == "3")
                 {
@@ -666,6 +656,27 @@ namespace Soldetia.Calvitec.IM
                 this.txtRecord.AppendText("  " + message + '\n', txtfont, Color.Black, Color.White);
             }
             xmlReq.Dispose();
+        }
+
+        /// <summary>
+        /// 动画表情或图片换帧时重绘记录框
+        /// </summary>
+        private void ImageFrameChanged(object sender, EventArgs e)
+        {
+            txtRecord.Invalidate(true);
+        }
+
+        /// <summary>
+        /// 停止记录框中表情和图片的动画并释放它们(换显示另一会话和关闭窗体时)
+        /// </summary>
+        private void ReleaseImages()
+        {
+            foreach (PictureBox pic in txtRecord.Controls.OfType<PictureBox>().ToList())
+            {
+                System.Drawing.ImageAnimator.StopAnimate(pic.Image, ImageFrameChanged);
+                pic.Image.Dispose();
+                pic.Dispose();
+            }
         }
 
         /// <summary>

@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
@@ -285,10 +288,22 @@ namespace Soldetia.Tests
             Assert.Equal("13800000002", Field<TextBox>(detail, "txtMobile").Text);
             Assert.Equal("u2@x", Field<TextBox>(detail, "txtEmail").Text);
             detail.Close();
+
+            // 用户文件里没有这个人:资料空着
+            frmPersonDetail nobody = new frmPersonDetail { UserPID = "u9" };
+            nobody.Show();
+            tv = Field<TreeView>(nobody, "tvDetail");
+            tv.SelectedNode = tv.Nodes[0];
+            Call(nobody, "tvDetail_KeyPress", tv, new KeyPressEventArgs(' '));
+            tv.SelectedNode = tv.Nodes[1];
+            Call(nobody, "tvDetail_KeyPress", tv, new KeyPressEventArgs(' '));
+            Assert.Equal("", Field<TextBox>(nobody, "txtUserName").Text);
+            Assert.Equal("", Field<TextBox>(nobody, "txtMobile").Text);
+            nobody.Close();
         }
 
         [Fact]
-        public void UpdatePwdRefusesEmptyFieldsAndMismatchedRepeat()
+        public void UpdatePwdRefusesEmptyFieldsMismatchedRepeatAndUnreachableServer()
         {
             frmPersonDetail detail = new frmPersonDetail { Text = "个人设置", UserPID = LoginHelper.UserPid };
             Field<TextBox>(detail, "txtPrimaryPwd").Text = "old";
@@ -296,9 +311,20 @@ namespace Soldetia.Tests
             List<string> shown = CloseMessageBoxes(() => Call(detail, "btnUpdatePwd_Click", null, EventArgs.Empty));
             Field<TextBox>(detail, "txtNewPwdRepeat").Text = "new2";
             shown.AddRange(CloseMessageBoxes(() => Call(detail, "btnUpdatePwd_Click", null, EventArgs.Empty)));
-
-            Assert.Equal(new[] { "输入数据不能为空!", "重复密码有误!" }, shown);
             Assert.Equal("", Field<TextBox>(detail, "txtPrimaryPwd").Text);
+
+            // 消息服务器连不上
+            TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
+            closed.Start();
+            LoginHelper.MessageServer = "127.0.0.1";
+            LoginHelper.MessagePort = ((IPEndPoint)closed.LocalEndpoint).Port;
+            closed.Stop();
+            Field<TextBox>(detail, "txtPrimaryPwd").Text = "old";
+            Field<TextBox>(detail, "txtNewPwd").Text = "new";
+            Field<TextBox>(detail, "txtNewPwdRepeat").Text = "new";
+            shown.AddRange(CloseMessageBoxes(() => Call(detail, "btnUpdatePwd_Click", null, EventArgs.Empty)));
+
+            Assert.Equal(new[] { "输入数据不能为空!", "重复密码有误!", "发送修改密码申请失败,请重试!" }, shown);
         }
 
         [Fact]
@@ -333,7 +359,7 @@ namespace Soldetia.Tests
             CreateRecordFiles();
             MessageLocalOperation op = Operation();
             op.SaveSendMessage("u2", "李四", "1", "2026-01-01 10:00:00", "第一句", "", false, "宋体", "False", "True", "False", "False", "12", "0");
-            op.SaveSendMessage("u3", "王五", "1", "2026-01-01 10:01:00", "另一个人", "", false, "宋体", "False", "False", "False", "False", "10", "0");
+            op.SaveSendMessage("u3", "王五", "1", "2026-01-01 10:01:00", "另一个人<face?1.gif>", "", false, "宋体", "False", "False", "False", "False", "10", "0");
             op.SaveReceivedMessage(LoginHelper.UserPid + ",u2", "", "u2", "李四", "1", "2026-01-01 10:02:00", "第二句", "", "宋体", "False", "False", "False", "False", "10", "0");
             op.SaveSendMessage("u2", "李四", "1", "2026-01-01 10:03:00", "第三句", "", false, "宋体", "False", "False", "False", "False", "10", "0");
 
@@ -354,6 +380,14 @@ namespace Soldetia.Tests
             record.Select(record.Text.IndexOf("第一句"), 3);
             Assert.True(record.SelectionFont.Bold);
             Assert.Equal(12f, record.SelectionFont.Size);
+
+            // 换看另一个会话时,先前显示的表情图片释放
+            list.SelectedItems.Clear();
+            list.Items["u3"].Selected = true;
+            Image face = record.Controls.OfType<PictureBox>().Single().Image;
+            list.SelectedItems.Clear();
+            list.Items["u2"].Selected = true;
+            Assert.Throws<ArgumentException>(() => face.Width);
 
             tvMsgType.SelectedNode = tvMsgType.Nodes[1];
             Assert.Equal(new[] { "u1,u2" }, list.Items.Cast<ListViewItem>().Select(i => i.Name));
