@@ -6,4 +6,4 @@ mono stubs/Server/bin/Debug/net48/Soldetia.Server.exe &
 SERVER=$!
 trap 'kill $SERVER' EXIT
 sleep 2
-mono 003_SoldetiaCalvitecIM/bin/Debug/net48/Soldetia.Calvitec.IM.exe
+mono Soldetia.Calvitec.IM/bin/Debug/net48/Soldetia.Calvitec.IM.exe
