@@ -23,7 +23,7 @@ using Xunit;
 namespace Soldetia.Tests
 {
     /// <summary>
-    /// 003 聊天：frmChatForm 收发文字、表情、图片、截图、文件、群聊，聊天记录和邀请
+    /// Soldetia.Calvitec.IM 聊天：frmChatForm 收发文字、表情、图片、截图、文件、群聊，聊天记录和邀请
     /// </summary>
     [Collection("LoginHelper")]
     public class ChatTests : IDisposable

@@ -9,7 +9,7 @@ using Xunit;
 namespace Soldetia.Tests
 {
     /// <summary>
-    /// 001 Common：AsySocket、XmlHelper/AppSettings、FilePlus/FileUtil、拼音
+    /// Soldetia.Common：AsySocket、XmlHelper/AppSettings、FilePlus/FileUtil、拼音
     /// </summary>
     public class CommonTests
     {
@@ -128,7 +128,7 @@ namespace Soldetia.Tests
             Assert.Equal(new[] { "zhang", "chang" }, StringPlus.GetChinesePinyin('长'));
         }
 
-        #region 规则(001 Common 第一部分)
+        #region 规则(加密、单据编码、日期、压缩、列排序、SQL、金额、地图)
 
         /// <summary>
         /// CryptoData：损坏的密文解密失败时按说明返回 null，不抛异常
@@ -234,7 +234,7 @@ namespace Soldetia.Tests
 
         #endregion
 
-        #region 规则(001 Common 第二部分)
+        #region 规则(输入校验、列表控件、本机信息、打印、字符串、配置、文件名)
         /// <summary>
         /// 表格单元格校验：空单元格得 false 而不抛异常，小数和金额与文本框一样校验
         /// </summary>

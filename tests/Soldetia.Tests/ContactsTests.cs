@@ -18,7 +18,7 @@ using Xunit;
 namespace Soldetia.Tests
 {
     /// <summary>
-    /// 003：联系人(最近/常用联系人/常用部门/自定义组)、查找、名片、个人资料和设置、记录管理器
+    /// Soldetia.Calvitec.IM：联系人(最近/常用联系人/常用部门/自定义组)、查找、名片、个人资料和设置、记录管理器
     /// </summary>
     [Collection("LoginHelper")]
     public class ContactsTests : IDisposable

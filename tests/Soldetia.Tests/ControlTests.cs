@@ -6,7 +6,7 @@ using Xunit;
 namespace Soldetia.Tests
 {
     /// <summary>
-    /// 003 消息框 RichTextBoxExt:按字体颜色追加文字,嵌入控件及其对象列表(frmChatForm.SendImage 按此读取)
+    /// Soldetia.Calvitec.IM 消息框 RichTextBoxExt:按字体颜色追加文字,嵌入控件及其对象列表(frmChatForm.SendImage 按此读取)
     /// </summary>
     public class ControlTests
     {

@@ -9,7 +9,7 @@ using Xunit;
 namespace Soldetia.Tests
 {
     /// <summary>
-    /// 004：消息和配置的收发
+    /// Soldetia.NetMessage：消息和配置的收发
     /// </summary>
     public class NetworkTests
     {

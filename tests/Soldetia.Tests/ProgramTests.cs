@@ -23,7 +23,7 @@ using Xunit;
 namespace Soldetia.Tests
 {
     /// <summary>
-    /// 003 程序：登录(空字段、密码错误、已在线、保存密码自动登录、服务器设置)、组织结构树(在线优先、上下线、刷新)、
+    /// Soldetia.Calvitec.IM 程序：登录(空字段、密码错误、已在线、保存密码自动登录、服务器设置)、组织结构树(在线优先、上下线、刷新)、
     /// 重新连接和顶部自动隐藏，以及树的排序规则
     /// </summary>
     [Collection("LoginHelper")]

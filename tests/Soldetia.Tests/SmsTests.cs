@@ -14,7 +14,7 @@ using Xunit;
 namespace Soldetia.Tests
 {
     /// <summary>
-    /// 007 SMSSend：SmsSendClient经SMSContent发送短信，号码列表、定时和签名规则
+    /// Soldetia.SMSSend：SmsSendClient经SMSContent发送短信，号码列表、定时和签名规则
     /// </summary>
     public class SmsTests
     {
