@@ -24,21 +24,21 @@ namespace Soldetia.Network
 
         public ReceiveData(byte[] buffer)
         {
-            MemoryStream stream2 = new MemoryStream();
-            stream2.Write(buffer, 0, buffer.Length);
-            stream2.Position = 0;
+            MemoryStream stream = new MemoryStream();
+            stream.Write(buffer, 0, buffer.Length);
+            stream.Position = 0;
 
             byte[] data = new byte[4];
-            stream2.Read(data, 0, 4);
+            stream.Read(data, 0, 4);
             int pathlen = BitConverter.ToInt32(data, 0);
-            stream2.Read(data, 0, 4);
+            stream.Read(data, 0, 4);
             int savelen = BitConverter.ToInt32(data, 0);
             data = new byte[pathlen];
-            stream2.Read(data, 0, pathlen);
+            stream.Read(data, 0, pathlen);
             _downPath = Encoding.UTF8.GetString(data);
 
             data = new byte[savelen];
-            stream2.Read(data, 0, savelen);
+            stream.Read(data, 0, savelen);
             _saveFilePath = Encoding.UTF8.GetString(data);
         }
     }
