@@ -42,7 +42,7 @@ namespace Soldetia.SMSInterface
 		/// </summary>
 		public bool Connect()
 		{
-			bool blnvalue = false;
+			bool result = false;
 			try
 			{
 				// Each call creates a new socket; any earlier one is closed first.
@@ -58,14 +58,14 @@ namespace Soldetia.SMSInterface
 				{
 					_socket.Connect(Host, Port);
 				}
-				blnvalue = true; 
+				result = true; 
 			}
 			catch
 			{
 				Close();
 				throw new Exception(string.Format("连接服务器：{0}失败", Host));
 			}
-			return blnvalue;
+			return result;
 		}
 
 		int ISMSClient.SendString(Socket socket,string sendData)

@@ -214,8 +214,8 @@ namespace Soldetia.SMSInterface
 			
 			// Null or empty fields are written as empty strings and stored back, so this getter
 			// changes the object's state.
-			bool tmpBool=!String.IsNullOrEmpty(_SMSreceived);
-			if(!tmpBool)
+			bool hasValue=!String.IsNullOrEmpty(_SMSreceived);
+			if(!hasValue)
 			{
 				_SMSreceived="";
 			}
@@ -223,58 +223,58 @@ namespace Soldetia.SMSInterface
 			// ends with an empty element.
 			msgContent+=_SMSreceived+CUTCHAR;
 
-			tmpBool=!String.IsNullOrEmpty(_SMScontents);
-			if(!tmpBool)
+			hasValue=!String.IsNullOrEmpty(_SMScontents);
+			if(!hasValue)
 			{
 				_SMScontents="";
 			}
 			msgContent+=_SMScontents+CUTCHAR;
 
-			tmpBool=!String.IsNullOrEmpty(_ordercode);
-			if(!tmpBool)
+			hasValue=!String.IsNullOrEmpty(_ordercode);
+			if(!hasValue)
 			{
 				_ordercode="";
 			}
 			msgContent+=_ordercode+CUTCHAR;
 
-			tmpBool=!String.IsNullOrEmpty(_sender);
-			if(!tmpBool)
+			hasValue=!String.IsNullOrEmpty(_sender);
+			if(!hasValue)
 			{
 				_sender="";
 			}
 			msgContent+=_sender+CUTCHAR;
 
-			tmpBool=!String.IsNullOrEmpty(_ordertype);
-			if(!tmpBool)
+			hasValue=!String.IsNullOrEmpty(_ordertype);
+			if(!hasValue)
 			{
 				_ordertype="";
 			}
 			msgContent+=_ordertype+CUTCHAR;
 
-			tmpBool=!String.IsNullOrEmpty(_membercode);
-			if(!tmpBool)
+			hasValue=!String.IsNullOrEmpty(_membercode);
+			if(!hasValue)
 			{
 				_membercode="";
 			}
 			msgContent+=_membercode+CUTCHAR;
 
-			tmpBool=!String.IsNullOrEmpty(_membername);
-			if(!tmpBool)
+			hasValue=!String.IsNullOrEmpty(_membername);
+			if(!hasValue)
 			{
 				_membername="";
 			}
 			msgContent+=_membername+CUTCHAR;
 
-			tmpBool=!String.IsNullOrEmpty(_receiver);
-			if(!tmpBool)
+			hasValue=!String.IsNullOrEmpty(_receiver);
+			if(!hasValue)
 			{
 				_receiver="";
 			}
 			msgContent+=_receiver+CUTCHAR;
 			// With no send time set, the record says Immediate, a span of 0 and DateTime.MinValue,
 			// which formats as "0001-01-01 00:00:00".
-			tmpBool=!(_sendtime==null);
-			if(!tmpBool)
+			hasValue=!(_sendtime==null);
+			if(!hasValue)
 				_sendtime=new SendTime(SendTimeType.Immediate,0,DateTime.MinValue);
 				// The enum's numeric value is sent, e.g. AfterHours becomes "2".
 				msgContent+=((int)_sendtime.Type).ToString()+CUTCHAR;
