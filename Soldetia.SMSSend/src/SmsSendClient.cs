@@ -170,10 +170,10 @@ namespace Soldetia.SMSSend {
 
             //*****************添加系统的lsms.ini内容
             if (File.Exists(LASTCONTEXT)) {
-                System.Collections.IList cl = Common.FilePlus.GetLinesFromTextFile(LASTCONTEXT);
-                for (int i = 0; i < cl.Count; i++) {
+                System.Collections.IList lines = Common.FilePlus.GetLinesFromTextFile(LASTCONTEXT);
+                for (int i = 0; i < lines.Count; i++) {
                     // Each stored line is appended without a line break between lines.
-                    txtSMSContext.AppendText(cl[i].ToString());
+                    txtSMSContext.AppendText(lines[i].ToString());
                 }
             }
 
@@ -203,9 +203,8 @@ namespace Soldetia.SMSSend {
         }
 
         private void txtSMSContext_TextChanged(object sender, EventArgs e) {
-            string s = "共 {0} 个文字";
             // Counts the trimmed message only, without the signature.
-            lblContextLength.Text = string.Format(s, this.txtSMSContext.Text.Trim().Length);
+            lblContextLength.Text = string.Format("共 {0} 个文字", this.txtSMSContext.Text.Trim().Length);
         }
 
         private void cbAutoSign_CheckedChanged(object sender, EventArgs e) {
@@ -264,32 +263,32 @@ namespace Soldetia.SMSSend {
             if (e.Button != MouseButtons.Left) return;
             ListViewItem selitem = lvNumberList.GetItemAt(e.X, e.Y);
             if (selitem == null) return;
-            SendTime sendType = (SendTime)selitem.Tag;
-            SendTimeSelect infrom = new SendTimeSelect();
-            infrom.DefaultType = sendType.Type;
-            infrom.AfterSpan = sendType.TimeSpan;
-            infrom.DefineTime = sendType.Time;
-            infrom.StartPosition = FormStartPosition.Manual;
-            infrom.Location = this.PointToScreen(lvNumberList.Location);
+            SendTime sendTime = (SendTime)selitem.Tag;
+            SendTimeSelect timeForm = new SendTimeSelect();
+            timeForm.DefaultType = sendTime.Type;
+            timeForm.AfterSpan = sendTime.TimeSpan;
+            timeForm.DefineTime = sendTime.Time;
+            timeForm.StartPosition = FormStartPosition.Manual;
+            timeForm.Location = this.PointToScreen(lvNumberList.Location);
             //
-            infrom.ShowDialog(this);
+            timeForm.ShowDialog(this);
             //
-            if (infrom.DialogResult == DialogResult.OK) {
+            if (timeForm.DialogResult == DialogResult.OK) {
                 // The row's tag and column text change only on OK; cancelling keeps the previous
                 // schedule.
-                SendTime newsendtime = new SendTime(infrom.DefaultType, infrom.AfterSpan, infrom.DefineTime);
-                switch (infrom.DefaultType) {
+                SendTime newsendtime = new SendTime(timeForm.DefaultType, timeForm.AfterSpan, timeForm.DefineTime);
+                switch (timeForm.DefaultType) {
                     case  SendTimeType.Immediate:
                         selitem.SubItems[3].Text = DEFAULTSENDTIME;
                         break;
                     case SendTimeType.AfterMinutes:
-                        selitem.SubItems[3].Text = infrom.AfterSpan.ToString() + "分钟后";
+                        selitem.SubItems[3].Text = timeForm.AfterSpan.ToString() + "分钟后";
                         break;
                     case SendTimeType.AfterHours:
-                        selitem.SubItems[3].Text = infrom.AfterSpan.ToString() + "小时后";
+                        selitem.SubItems[3].Text = timeForm.AfterSpan.ToString() + "小时后";
                         break;
                     case SendTimeType.DefineTime:
-                        selitem.SubItems[3].Text = infrom.DefineTime.ToString("yyyy-MM-dd HH:mm");
+                        selitem.SubItems[3].Text = timeForm.DefineTime.ToString("yyyy-MM-dd HH:mm");
                         break;
                 }
                 selitem.Tag = newsendtime;
@@ -333,8 +332,8 @@ namespace Soldetia.SMSSend {
             foreach (ListViewItem lvi in lvNumberList.Items) {
                 if (!lvi.Checked) continue;
                 selected++;
-                SendTime sendType = (SendTime)lvi.Tag;
-                if (sendType.Type == SendTimeType.DefineTime) {
+                SendTime sendTime = (SendTime)lvi.Tag;
+                if (sendTime.Type == SendTimeType.DefineTime) {
                     // Reads the scheduled time back from the column text written as "yyyy-MM-dd
                     // HH:mm" in the double-click handler, so that column format and this parse
                     // must stay in step. For example, at 10:00 a row set to 10:20 gives 20
@@ -368,13 +367,12 @@ namespace Soldetia.SMSSend {
                 if (!(bool)Invoke(new Func<bool>(() => lvi.Checked))) continue;
                 string telephonenumber = lvi.SubItems[1].Text;
                 string receivername = lvi.SubItems[2].Text;
-                SendTime type = (SendTime)lvi.Tag;
-                string text = lvi.SubItems[3].Text;
+                SendTime sendTime = (SendTime)lvi.Tag;
                 int id = (int)Invoke(new Func<int>(() => lvi.Index));
                 Invoke(new Action<int, string>(SetResult), id, SEND_ING);
                 // SendSms returns 1 when SendMessage returns normally and 0 on any exception, so
                 // each row shows only success or failure.
-                if (SendSms(type, _membercode, _defaultsign, receivername, telephonenumber)==1)
+                if (SendSms(sendTime, _membercode, _defaultsign, receivername, telephonenumber)==1)
                     Invoke(new Action<int, string>(SetResult), id, SEND_SUCCESS);
                 else
                     Invoke(new Action<int, string>(SetResult), id, SEND_FALSE);
@@ -431,12 +429,12 @@ namespace Soldetia.SMSSend {
         /// <summary>
         /// 返回短信发送是否成功
         /// </summary> 
-        /// <param name="sendType">短信发送时间</param>
+        /// <param name="sendTime">短信发送时间</param>
         /// <param name="memberCode">会员代号</param>
         /// <param name="memberName">默认签名</param>
         /// <param name="receiver">接收姓名</param>
         /// <param name="number">接收号码</param>
-         private int SendSms(SendTime sendType, string memberCode, string memberName, string receiver, string number) {
+         private int SendSms(SendTime sendTime, string memberCode, string memberName, string receiver, string number) {
              ISMSContent content = new SMSContent();
              content.MemberCode = memberCode;
              content.MemberName = memberName;
@@ -448,7 +446,7 @@ namespace Soldetia.SMSSend {
              content.SMSReceived = number;
              content.OrderCode = "";
              content.OrderType = "个人短信";
-             content.SmsSendTime = sendType;
+             content.SmsSendTime = sendTime;
              try {
                  content.SendMessage(_ip, _port);
                  return 1;
