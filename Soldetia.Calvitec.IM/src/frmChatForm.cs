@@ -1434,7 +1434,7 @@ namespace Soldetia.Calvitec.IM
             }
             else
             {
-                if (ifc.DataCode == 7)
+                if (ifc.DataCode == SynchronousSocket.ERRORCODE)
                 {
                     this.AppendMsgToList("传输文件失败！", new Font("宋体", 9), Color.FromArgb(111, 111, 111));
                 }
@@ -1452,7 +1452,7 @@ namespace Soldetia.Calvitec.IM
         private void SendFileMsg(string pathInserver, string localPath, string fileName, long fileSize, string userpids, string usernames)
         {
             IMsgContent reply = new MsgContent();
-            reply.MessageMark = "862f2aa4-c944-4df1-9942-d2680943efe1";
+            reply.MessageMark = MsgMarkDefine.RECEIVEFILE;
             reply.Sender = LoginHelper.UserPid;
             reply.SenderName = LoginHelper.UserName;
             reply.Level = 0;
@@ -1768,7 +1768,7 @@ namespace Soldetia.Calvitec.IM
                         continue;
 
                     IMsgContent reply = new MsgContent();
-                    reply.MessageMark = "f833e17f-5d00-47aa-bcd7-b4e56be0ee1a";
+                    reply.MessageMark = MsgMarkDefine.CHATMESSAGE;
                     reply.HasAttach = 0;
                     reply.MemberIdCollection = userPIDs;
                     reply.MemberNameCollection = userNames;
@@ -1867,7 +1867,7 @@ namespace Soldetia.Calvitec.IM
                 string sendstr = sendString;
 
                 IMsgContent reply = new MsgContent();
-                reply.MessageMark = "f833e17f-5d00-47aa-bcd7-b4e56be0ee1a";
+                reply.MessageMark = MsgMarkDefine.CHATMESSAGE;
                 reply.HasAttach = 0;
                 reply.MemberIdCollection = userPIDs;
                 reply.MemberNameCollection = userNames;
@@ -2015,7 +2015,7 @@ namespace Soldetia.Calvitec.IM
                         return;
 
                     fileClient.SendFileBytes(fileClient.ClientSocket);
-                    if (fileClient.DataCode == 7)
+                    if (fileClient.DataCode == SynchronousSocket.ERRORCODE)
                     {
                         this.AppendMsgToList("图片发送出错。", new Font("宋体", 9), Color.FromArgb(111, 111, 111));
                         return;
@@ -2029,11 +2029,11 @@ namespace Soldetia.Calvitec.IM
 
                     if (i != richEditOleInterface.GetObjectCount() - 1)
                     {
-                        downpaths += '*';
-                        localpaths += '*';
-                        filenames += '*';
-                        filesizes += '*';
-                        textIndexs += '*';
+                        downpaths += MsgMarkDefine.FILECUTCHAR;
+                        localpaths += MsgMarkDefine.FILECUTCHAR;
+                        filenames += MsgMarkDefine.FILECUTCHAR;
+                        filesizes += MsgMarkDefine.FILECUTCHAR;
+                        textIndexs += MsgMarkDefine.FILECUTCHAR;
                     }                                                       
                 }
                 catch
@@ -2072,7 +2072,7 @@ namespace Soldetia.Calvitec.IM
             string userpids, string usernames)
         {
             IMsgContent reply = new MsgContent();
-            reply.MessageMark = "2e28f843-56cd-59e6-84b1-f4732debdf1f";
+            reply.MessageMark = MsgMarkDefine.SENDIMAGE;
             reply.Sender = LoginHelper.UserPid;
             reply.SenderName = LoginHelper.UserName;
             reply.Level = 0;
@@ -2535,10 +2535,10 @@ namespace Soldetia.Calvitec.IM
                     this.AppendMsgToList(context + "\n",
                     font, color);
 
-                    string[] paths = attachFile.Split('*');
-                    string[] names = fileName.Split('*');
-                    string[] sizes = attachSize.Split('*');
-                    string[] textIndexs = attachTextIndex.Split('*');
+                    string[] paths = attachFile.Split(MsgMarkDefine.FILECUTCHAR);
+                    string[] names = fileName.Split(MsgMarkDefine.FILECUTCHAR);
+                    string[] sizes = attachSize.Split(MsgMarkDefine.FILECUTCHAR);
+                    string[] textIndexs = attachTextIndex.Split(MsgMarkDefine.FILECUTCHAR);
 
                     for (int i = 0; i < paths.Length; i++)
                     {
