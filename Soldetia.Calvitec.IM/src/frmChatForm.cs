@@ -1061,7 +1061,7 @@ namespace Soldetia.Calvitec.IM
             float fFontSize = 10.0f;
             int nFontColor = -1;
             
-            string path = FilePlus.ApplicationPath() + "UserList.xml";
+            string path = FilePlus.ApplicationPath() + frmLogin.USERLIST;
             XmlHelper xml = new XmlHelper(path, "UserList");
             XmlNodeList nodeList = xml.GetNodeList("User");
             XmlNode resultNode = null;
@@ -1115,7 +1115,7 @@ namespace Soldetia.Calvitec.IM
         {
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
-            string xmlPath = LoginHelper.UserPath + "USERXML";
+            string xmlPath = LoginHelper.UserPath + frmMain.USERXML;
             xmlDoc.Load(xmlPath);
             XmlNodeList xmlNodeList = xmlDoc.GetElementsByTagName("UserPID");
 
@@ -1499,13 +1499,13 @@ namespace Soldetia.Calvitec.IM
 
                 _formName = this._chatfriendlist[_to].FriendName;
 
-                new MessageLocalOperation(LoginHelper.UserPath + "SIRD", LoginHelper.UserPath + "MURD")
+                new MessageLocalOperation(LoginHelper.UserPath + frmMain.SIMPLERECORD, LoginHelper.UserPath + frmMain.MULTIRECORD)
                     .SaveSendMessage(_to, _formName, "1", time, "", localPath, false,
                     "宋体", "False", "False", "False", "False", "10.0", "0");
             }
             else
             {
-                new MessageLocalOperation(LoginHelper.UserPath + "SIRD", LoginHelper.UserPath + "MURD")
+                new MessageLocalOperation(LoginHelper.UserPath + frmMain.SIMPLERECORD, LoginHelper.UserPath + frmMain.MULTIRECORD)
                 .SaveSendMessage(userpids, usernames, "1", time, "", localPath, true,
                 "宋体", "False", "False", "False", "False", "10.0", "0");
             }
@@ -1571,7 +1571,7 @@ namespace Soldetia.Calvitec.IM
                 this.txtMsgSend.ForeColor = setColor;
 
                 //去掉原先的设置（如果有）
-                string path = FilePlus.ApplicationPath() + "UserList.xml";
+                string path = FilePlus.ApplicationPath() + frmLogin.USERLIST;
                 XmlHelper xml = new XmlHelper(path, "UserList");
                 xml.RemoveElement("User", "UserPID", LoginHelper.UserPid);
 
@@ -1699,7 +1699,7 @@ namespace Soldetia.Calvitec.IM
             else
                 _to = this._chatfriendlist.Keys[0];
 
-            RecordList list = new RecordList(LoginHelper.UserPath + "SIRD", _to);
+            RecordList list = new RecordList(LoginHelper.UserPath + frmMain.SIMPLERECORD, _to);
             list.Width = this.Width;
             PopupControlHost.PopupControlHost host = new PopupControlHost.PopupControlHost(list);
             host.Opacity = 1.0;
@@ -1846,14 +1846,14 @@ namespace Soldetia.Calvitec.IM
 
                         _formName = this._chatfriendlist[_to].FriendName;
 
-                        new MessageLocalOperation(LoginHelper.UserPath + "SIRD", LoginHelper.UserPath + "MURD")
+                        new MessageLocalOperation(LoginHelper.UserPath + frmMain.SIMPLERECORD, LoginHelper.UserPath + frmMain.MULTIRECORD)
                             .SaveSendMessage(_to, _formName, "0", time, sendstr, "", false,
                             _font.FontFamily.Name, _font.Italic.ToString(), _font.Bold.ToString(), _font.Underline.ToString(), _font.Strikeout.ToString(), _font.Size.ToString(),
                             _fontcolor.ToString());
                     }
                     else
                     {
-                        new MessageLocalOperation(LoginHelper.UserPath + "SIRD", LoginHelper.UserPath + "MURD")
+                        new MessageLocalOperation(LoginHelper.UserPath + frmMain.SIMPLERECORD, LoginHelper.UserPath + frmMain.MULTIRECORD)
                         .SaveSendMessage(userPIDs, userNames, "0", time, sendstr, "", true,
                             _font.FontFamily.Name, _font.Italic.ToString(), _font.Bold.ToString(), _font.Underline.ToString(), _font.Strikeout.ToString(), _font.Size.ToString(),
                             _fontcolor.ToString());
@@ -1921,14 +1921,14 @@ namespace Soldetia.Calvitec.IM
 
                     _formName = this._chatfriendlist[_to].FriendName;
 
-                    new MessageLocalOperation(LoginHelper.UserPath + "SIRD", LoginHelper.UserPath + "MURD")
+                    new MessageLocalOperation(LoginHelper.UserPath + frmMain.SIMPLERECORD, LoginHelper.UserPath + frmMain.MULTIRECORD)
                         .SaveSendMessage(_to, _formName, "0", time, sendstr, "", false,
                         _font.FontFamily.Name, _font.Italic.ToString(), _font.Bold.ToString(), _font.Underline.ToString(), _font.Strikeout.ToString(), _font.Size.ToString(),
                         _fontcolor.ToString());
                 }
                 else
                 {
-                    new MessageLocalOperation(LoginHelper.UserPath + "SIRD", LoginHelper.UserPath + "MURD")
+                    new MessageLocalOperation(LoginHelper.UserPath + frmMain.SIMPLERECORD, LoginHelper.UserPath + frmMain.MULTIRECORD)
                     .SaveSendMessage(userPIDs, userNames, "0", time, sendstr, "", true,
                         _font.FontFamily.Name, _font.Italic.ToString(), _font.Bold.ToString(), _font.Underline.ToString(), _font.Strikeout.ToString(), _font.Size.ToString(),
                         _fontcolor.ToString());
@@ -1994,7 +1994,7 @@ namespace Soldetia.Calvitec.IM
                     continue;
 
                 string filename = transforBox.Name;
-                string localPath = LoginHelper.UserPath + @"UserPhoto/" + filename;
+                string localPath = LoginHelper.UserPath + frmMain.USERPHOTO + filename;
 
                 //保存临时文件到本地，并取得其大小
                 try
@@ -2129,14 +2129,14 @@ namespace Soldetia.Calvitec.IM
 
                 _formName = this._chatfriendlist[_to].FriendName;
 
-                new MessageLocalOperation(LoginHelper.UserPath + "SIRD", LoginHelper.UserPath + "MURD")
+                new MessageLocalOperation(LoginHelper.UserPath + frmMain.SIMPLERECORD, LoginHelper.UserPath + frmMain.MULTIRECORD)
                     .SaveSendMessage(_to, _formName, "2", time, msgContext, localPaths, false,
                     _font.FontFamily.Name, _font.Italic.ToString(), _font.Bold.ToString(), _font.Underline.ToString(), _font.Strikeout.ToString(), _font.Size.ToString(),
                     _fontcolor.ToString());
             }
             else
             {
-                new MessageLocalOperation(LoginHelper.UserPath + "SIRD", LoginHelper.UserPath + "MURD")
+                new MessageLocalOperation(LoginHelper.UserPath + frmMain.SIMPLERECORD, LoginHelper.UserPath + frmMain.MULTIRECORD)
                 .SaveSendMessage(userpids, usernames, "2", time, msgContext, localPaths, true,
                     _font.FontFamily.Name, _font.Italic.ToString(), _font.Bold.ToString(), _font.Underline.ToString(), _font.Strikeout.ToString(), _font.Size.ToString(),
                     _fontcolor.ToString());
@@ -2259,7 +2259,7 @@ namespace Soldetia.Calvitec.IM
                     return;
                 else
                 {
-                    string path = LoginHelper.UserPath + @"UserPhoto/";
+                    string path = LoginHelper.UserPath + frmMain.USERPHOTO;
                     if (!Directory.Exists(path))
                         Directory.CreateDirectory(path);
                     string saveName = Path.GetFileName(fileName);
@@ -2511,7 +2511,7 @@ namespace Soldetia.Calvitec.IM
                 case "0":
                     this.AppendMsgToList(senderName, time, "  " + context, font, color);
 
-                    new MessageLocalOperation(LoginHelper.UserPath + "SIRD", LoginHelper.UserPath + "MURD")
+                    new MessageLocalOperation(LoginHelper.UserPath + frmMain.SIMPLERECORD, LoginHelper.UserPath + frmMain.MULTIRECORD)
                         .SaveReceivedMessage(pidCollection, nameCollection, sender, name, msgType, time, context, "",
                         fontName, italic, bold, underline, strikeout, fontsize, fontcolor);
 
@@ -2521,7 +2521,7 @@ namespace Soldetia.Calvitec.IM
                 case "1":
                     this.ShowTransferControl(senderName, attachFile, fileName, long.Parse(attachSize), true);
 
-                    new MessageLocalOperation(LoginHelper.UserPath + "SIRD", LoginHelper.UserPath + "MURD")
+                    new MessageLocalOperation(LoginHelper.UserPath + frmMain.SIMPLERECORD, LoginHelper.UserPath + frmMain.MULTIRECORD)
                         .SaveReceivedMessage(pidCollection, nameCollection, sender, name, "1", time, "", fileName,
                         fontName, italic, bold, underline, strikeout, fontsize, fontcolor);
 
@@ -2547,7 +2547,7 @@ namespace Soldetia.Calvitec.IM
 
                         this.ShowTransferControl(senderName, paths[i], names[i], long.Parse(sizes[i]), false);
 
-                        string localPath = LoginHelper.UserPath + @"UserPhoto/" + Path.GetFileName(names[i]);
+                        string localPath = LoginHelper.UserPath + frmMain.USERPHOTO + Path.GetFileName(names[i]);
 
                         PictureBox pictureBox1 = new PictureBox();
                         pictureBox1.SizeMode = PictureBoxSizeMode.AutoSize;
@@ -2576,7 +2576,7 @@ namespace Soldetia.Calvitec.IM
                         }                        
                     }
 
-                    new MessageLocalOperation(LoginHelper.UserPath + "SIRD", LoginHelper.UserPath + "MURD")
+                    new MessageLocalOperation(LoginHelper.UserPath + frmMain.SIMPLERECORD, LoginHelper.UserPath + frmMain.MULTIRECORD)
                     .SaveReceivedMessage(pidCollection, nameCollection, sender, name, msgType, time, context, 
                     fileName,fontName, italic, bold, underline, strikeout, fontsize, fontcolor);
 
