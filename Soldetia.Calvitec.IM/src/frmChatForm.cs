@@ -1127,9 +1127,9 @@ namespace Soldetia.Calvitec.IM
                 {
                     if (node.InnerText == pid)
                     {
-                        XmlNode flagNode = node.NextSibling.NextSibling.NextSibling.NextSibling.NextSibling.NextSibling.NextSibling.NextSibling.NextSibling.NextSibling.NextSibling;
+                        XmlNode onlineNode = node.NextSibling.NextSibling.NextSibling.NextSibling.NextSibling.NextSibling.NextSibling.NextSibling.NextSibling.NextSibling.NextSibling;
 
-                        this._chatfriendlist[pid].Online = bool.Parse(flagNode.InnerText);
+                        this._chatfriendlist[pid].Online = bool.Parse(onlineNode.InnerText);
                         break;
                     }
                 }
@@ -1491,16 +1491,16 @@ namespace Soldetia.Calvitec.IM
             if (this._chatfriendlist.Count == 2)
             {
                 string _to = "";
-                string _formName = "";
+                string _toName = "";
                 if (this._chatfriendlist.Keys[0] == LoginHelper.UserPid)
                     _to = this._chatfriendlist.Keys[1];
                 else
                     _to = this._chatfriendlist.Keys[0];
 
-                _formName = this._chatfriendlist[_to].FriendName;
+                _toName = this._chatfriendlist[_to].FriendName;
 
                 new MessageLocalOperation(LoginHelper.UserPath + frmMain.SIMPLERECORD, LoginHelper.UserPath + frmMain.MULTIRECORD)
-                    .SaveSendMessage(_to, _formName, "1", time, "", localPath, false,
+                    .SaveSendMessage(_to, _toName, "1", time, "", localPath, false,
                     "宋体", "False", "False", "False", "False", "10.0", "0");
             }
             else
@@ -1611,20 +1611,20 @@ namespace Soldetia.Calvitec.IM
         {            
             if (image != null)//当选择的表情存在
             {                
-                PictureBox pictureBox1 = new PictureBox();
-                pictureBox1.SizeMode = PictureBoxSizeMode.AutoSize;
-                pictureBox1.BackColor = this.txtMsgSend.BackColor;
-                pictureBox1.Image = image;
+                PictureBox pictureBox = new PictureBox();
+                pictureBox.SizeMode = PictureBoxSizeMode.AutoSize;
+                pictureBox.BackColor = this.txtMsgSend.BackColor;
+                pictureBox.Image = image;
 
-                this.txtMsgSend.InsertControl(pictureBox1);
-                Image img = pictureBox1.Image;
+                this.txtMsgSend.InsertControl(pictureBox);
+                Image img = pictureBox.Image;
 
                 ImageAnimator.Animate(img, (EventHandler)((object senders1, EventArgs es1) =>
                 {
                     this.txtMsgSend.Invalidate(true);
                 }));
 
-                this._sendfaces.Add(new ChatFace(faceName, true, pictureBox1, this.txtMsgSend.SelectionStart));
+                this._sendfaces.Add(new ChatFace(faceName, true, pictureBox, this.txtMsgSend.SelectionStart));
             }
         }
 
@@ -1838,16 +1838,16 @@ namespace Soldetia.Calvitec.IM
                     {
 
                         string _to = "";
-                        string _formName = "";
+                        string _toName = "";
                         if (this._chatfriendlist.Keys[0] == LoginHelper.UserPid)
                             _to = this._chatfriendlist.Keys[1];
                         else
                             _to = this._chatfriendlist.Keys[0];
 
-                        _formName = this._chatfriendlist[_to].FriendName;
+                        _toName = this._chatfriendlist[_to].FriendName;
 
                         new MessageLocalOperation(LoginHelper.UserPath + frmMain.SIMPLERECORD, LoginHelper.UserPath + frmMain.MULTIRECORD)
-                            .SaveSendMessage(_to, _formName, "0", time, sendstr, "", false,
+                            .SaveSendMessage(_to, _toName, "0", time, sendstr, "", false,
                             _font.FontFamily.Name, _font.Italic.ToString(), _font.Bold.ToString(), _font.Underline.ToString(), _font.Strikeout.ToString(), _font.Size.ToString(),
                             _fontcolor.ToString());
                     }
@@ -1913,16 +1913,16 @@ namespace Soldetia.Calvitec.IM
                 {
 
                     string _to = "";
-                    string _formName = "";
+                    string _toName = "";
                     if (this._chatfriendlist.Keys[0] == LoginHelper.UserPid)
                         _to = this._chatfriendlist.Keys[1];
                     else
                         _to = this._chatfriendlist.Keys[0];
 
-                    _formName = this._chatfriendlist[_to].FriendName;
+                    _toName = this._chatfriendlist[_to].FriendName;
 
                     new MessageLocalOperation(LoginHelper.UserPath + frmMain.SIMPLERECORD, LoginHelper.UserPath + frmMain.MULTIRECORD)
-                        .SaveSendMessage(_to, _formName, "0", time, sendstr, "", false,
+                        .SaveSendMessage(_to, _toName, "0", time, sendstr, "", false,
                         _font.FontFamily.Name, _font.Italic.ToString(), _font.Bold.ToString(), _font.Underline.ToString(), _font.Strikeout.ToString(), _font.Size.ToString(),
                         _fontcolor.ToString());
                 }
@@ -1943,16 +1943,16 @@ namespace Soldetia.Calvitec.IM
             string sendstring = this.txtMsgSend.Text;
             for (int i = 0; i < this._sendfaces.Count; i++)
             {
-                int poc = this._sendfaces[i].SelectIndex;
+                int index = this._sendfaces[i].SelectIndex;
                 string rep = "<face?" + this._sendfaces[i].FaceName + ">";
 
-                sendstring = sendstring.Insert(poc, rep);
+                sendstring = sendstring.Insert(index, rep);
 
                 if (i != this._sendfaces.Count - 1)
                 {
                     for (int j = i + 1; j < this._sendfaces.Count; j++)
                     {
-                        if (this._sendfaces[j].SelectIndex < poc)
+                        if (this._sendfaces[j].SelectIndex < index)
                             continue;
 
                         this._sendfaces[j].SelectIndex += rep.Length;
@@ -1969,7 +1969,7 @@ namespace Soldetia.Calvitec.IM
             if (this._sendgifs.Count == 0)
                 return;
 
-            REOBJECT obj = new REOBJECT();
+            REOBJECT reObject = new REOBJECT();
             IRichEditOle richEditOleInterface = this.txtMsgSend.GetRichEditOleInterface();
             //文件下传路径
             string downpaths = "";
@@ -1986,10 +1986,10 @@ namespace Soldetia.Calvitec.IM
 
             for (int i = 0; i < ObjectCount; i++)
             {
-                richEditOleInterface.GetObject(i, obj,
+                richEditOleInterface.GetObject(i, reObject,
                                         GETOBJECTOPTIONS.REO_GETOBJ_ALL_INTERFACES);
 
-                MyPictureBox transforBox = findPic(obj.dwUser.ToString(), this._sendgifs);
+                MyPictureBox transforBox = findPic(reObject.dwUser.ToString(), this._sendgifs);
                 if (transforBox == null)
                     continue;
 
@@ -2121,16 +2121,16 @@ namespace Soldetia.Calvitec.IM
             if (this._chatfriendlist.Count == 2)
             {
                 string _to = string.Empty;
-                string _formName = string.Empty;
+                string _toName = string.Empty;
                 if (this._chatfriendlist.Keys[0] == LoginHelper.UserPid)
                     _to = this._chatfriendlist.Keys[1];
                 else
                     _to = this._chatfriendlist.Keys[0];
 
-                _formName = this._chatfriendlist[_to].FriendName;
+                _toName = this._chatfriendlist[_to].FriendName;
 
                 new MessageLocalOperation(LoginHelper.UserPath + frmMain.SIMPLERECORD, LoginHelper.UserPath + frmMain.MULTIRECORD)
-                    .SaveSendMessage(_to, _formName, "2", time, msgContext, localPaths, false,
+                    .SaveSendMessage(_to, _toName, "2", time, msgContext, localPaths, false,
                     _font.FontFamily.Name, _font.Italic.ToString(), _font.Bold.ToString(), _font.Underline.ToString(), _font.Strikeout.ToString(), _font.Size.ToString(),
                     _fontcolor.ToString());
             }
@@ -2173,15 +2173,15 @@ namespace Soldetia.Calvitec.IM
         {
             int idx = this.txtMsgList.SelectionStart + 1;
             this.AppendMsgToList(msg, this.txtMsgSend.Font, this.txtMsgSend.ForeColor);
-            REOBJECT obj = new REOBJECT();
+            REOBJECT reObject = new REOBJECT();
             IRichEditOle richEditOleInterface = this.txtMsgSend.GetRichEditOleInterface();
 
             for (int i = 0; i < richEditOleInterface.GetObjectCount(); i++)
             {
-                richEditOleInterface.GetObject(i, obj,
+                richEditOleInterface.GetObject(i, reObject,
                                         GETOBJECTOPTIONS.REO_GETOBJ_ALL_INTERFACES);
 
-                MyPictureBox transforBox = this.findPic(obj.dwUser.ToString(), this._sendgifs);
+                MyPictureBox transforBox = this.findPic(reObject.dwUser.ToString(), this._sendgifs);
                 if (transforBox == null)
                     continue;
                 else
@@ -2221,9 +2221,9 @@ namespace Soldetia.Calvitec.IM
         #endregion
 
         #region 在消息区显示正文内容和传输文件
-        private void ShowTransferControl(string Username, string attachFile, string fileName, long fileSize, bool flag)
+        private void ShowTransferControl(string Username, string attachFile, string fileName, long fileSize, bool showControl)
         {
-            if (flag)
+            if (showControl)
             {
                 TransferFileControl transferControl = new TransferFileControl(false);
 
@@ -2422,7 +2422,7 @@ namespace Soldetia.Calvitec.IM
         {
             while (Msg.IndexOf("<face?") >= 0)
             {
-                string beforeText, after;
+                string beforeText, faceName;
 
                 beforeText = Msg.Substring(0, Msg.IndexOf("<face?"));
 
@@ -2430,20 +2430,20 @@ namespace Soldetia.Calvitec.IM
                 this.txtMsgList.AppendText(beforeText, font, foreColor,
                     Color.White);
 
-                after = Msg.Substring(Msg.IndexOf("<face?") + 6, Msg.IndexOf('>') - 6);
-                PictureBox pictureBox1 = new PictureBox();
-                pictureBox1.SizeMode = PictureBoxSizeMode.AutoSize;
-                pictureBox1.BackColor = this.txtMsgList.BackColor;
+                faceName = Msg.Substring(Msg.IndexOf("<face?") + 6, Msg.IndexOf('>') - 6);
+                PictureBox pictureBox = new PictureBox();
+                pictureBox.SizeMode = PictureBoxSizeMode.AutoSize;
+                pictureBox.BackColor = this.txtMsgList.BackColor;
                 
-                Image img = File.Exists(FilePlus.ApplicationPath() + FACE + after) ? Image.FromFile(FilePlus.ApplicationPath() + FACE + after) : null;
+                Image img = File.Exists(FilePlus.ApplicationPath() + FACE + faceName) ? Image.FromFile(FilePlus.ApplicationPath() + FACE + faceName) : null;
                 if (img != null)
-                    pictureBox1.Image = img;
+                    pictureBox.Image = img;
                 else
-                    pictureBox1.Image = Resources.ImageError;
+                    pictureBox.Image = Resources.ImageError;
 
-                this.txtMsgList.InsertControl(pictureBox1);
+                this.txtMsgList.InsertControl(pictureBox);
 
-                Image image = pictureBox1.Image;
+                Image image = pictureBox.Image;
 
                 ImageAnimator.Animate(image, new EventHandler((object s, EventArgs e) =>
                     {
@@ -2486,12 +2486,12 @@ namespace Soldetia.Calvitec.IM
         {
             this.AppendSendMsgToList(senderName, sendTime);                        
 
-            PictureBox pictureBox1 = new PictureBox();
-            pictureBox1.SizeMode = PictureBoxSizeMode.AutoSize;
-            pictureBox1.BackColor = this.txtMsgList.BackColor;
-            pictureBox1.Image = image;
+            PictureBox pictureBox = new PictureBox();
+            pictureBox.SizeMode = PictureBoxSizeMode.AutoSize;
+            pictureBox.BackColor = this.txtMsgList.BackColor;
+            pictureBox.Image = image;
 
-            this.txtMsgList.InsertControl(pictureBox1);
+            this.txtMsgList.InsertControl(pictureBox);
         }
 
         //接收消息
@@ -2549,9 +2549,9 @@ namespace Soldetia.Calvitec.IM
 
                         string localPath = LoginHelper.UserPath + frmMain.USERPHOTO + Path.GetFileName(names[i]);
 
-                        PictureBox pictureBox1 = new PictureBox();
-                        pictureBox1.SizeMode = PictureBoxSizeMode.AutoSize;
-                        pictureBox1.BackColor = this.txtMsgList.BackColor;
+                        PictureBox pictureBox = new PictureBox();
+                        pictureBox.SizeMode = PictureBoxSizeMode.AutoSize;
+                        pictureBox.BackColor = this.txtMsgList.BackColor;
 
                         //包括判断文件是否存在
                         try
@@ -2560,10 +2560,10 @@ namespace Soldetia.Calvitec.IM
                             if (img == null)
                                 throw new NullReferenceException();
 
-                            pictureBox1.Image = img;
-                            this.txtMsgList.InsertControl(pictureBox1, int.Parse(textIndexs[i]) + idx);
+                            pictureBox.Image = img;
+                            this.txtMsgList.InsertControl(pictureBox, int.Parse(textIndexs[i]) + idx);
 
-                            Image image = pictureBox1.Image;
+                            Image image = pictureBox.Image;
                             ImageAnimator.Animate(image, new EventHandler((object s, EventArgs e) =>
                                 {
                                     this.txtMsgList.Invalidate(true);
@@ -2571,8 +2571,8 @@ namespace Soldetia.Calvitec.IM
                         }
                         catch
                         {
-                            pictureBox1.Image = Resources.ImageError;
-                            this.txtMsgList.InsertControl(pictureBox1, int.Parse(textIndexs[i])+idx);
+                            pictureBox.Image = Resources.ImageError;
+                            this.txtMsgList.InsertControl(pictureBox, int.Parse(textIndexs[i])+idx);
                         }                        
                     }
 
