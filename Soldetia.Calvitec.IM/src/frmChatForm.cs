@@ -821,8 +821,7 @@ namespace Soldetia.Calvitec.IM
                     XmlNode node = ReadThemeConfig("chatform");
                     string attribute = ReadAttribute("CaptureCursor", node);
                     IntPtr cPtr = LoadCursorFromFile(ImagePath + attribute);
-                    Cursor myCursor = new Cursor(cPtr);
-                    return myCursor;
+                    return new Cursor(cPtr);
                 }
                 catch
                 {
@@ -855,9 +854,8 @@ namespace Soldetia.Calvitec.IM
                     this._chatfriendlist.Add(key, value[key]);
 
                     ListFriendItem friend = new ListFriendItem();
-                    string name = key;
-                    friend.Name = name;
-                    friend.FriendID = name;
+                    friend.Name = key;
+                    friend.FriendID = key;
                     friend.FriendName = value[key].FriendName;
                     friend.FriendSex = value[key].FriendSex;
                     friend.UserPhone = value[key].UserPhone;
@@ -1617,9 +1615,8 @@ namespace Soldetia.Calvitec.IM
                 pictureBox.Image = image;
 
                 this.txtMsgSend.InsertControl(pictureBox);
-                Image img = pictureBox.Image;
 
-                ImageAnimator.Animate(img, (EventHandler)((object senders1, EventArgs es1) =>
+                ImageAnimator.Animate(pictureBox.Image, new EventHandler((object s, EventArgs e) =>
                 {
                     this.txtMsgSend.Invalidate(true);
                 }));
@@ -1680,8 +1677,7 @@ namespace Soldetia.Calvitec.IM
                     gifBox.SelectIndex = this.txtMsgSend.SelectionStart;
                     gifBox.Tag = (new Random()).Next(200, 2147483627);
                     this.txtMsgSend.InsertControl(gifBox);
-                    Image image = gifBox.Image;
-                    ImageAnimator.Animate(image, new EventHandler((object s, EventArgs e) =>
+                    ImageAnimator.Animate(gifBox.Image, new EventHandler((object s, EventArgs e) =>
                     {
                         this.txtMsgSend.Invalidate(false);
                     }));
@@ -2188,9 +2184,7 @@ namespace Soldetia.Calvitec.IM
                 {
                     this.txtMsgList.InsertControl(transforBox, transforBox.SelectIndex + idx);
 
-                    Image img = transforBox.Image;
-
-                    ImageAnimator.Animate(img, (EventHandler)((object s, EventArgs e) =>
+                    ImageAnimator.Animate(transforBox.Image, new EventHandler((object s, EventArgs e) =>
                     {
                         this.txtMsgList.Invalidate(true);
                     }));
@@ -2303,8 +2297,7 @@ namespace Soldetia.Calvitec.IM
                         pic.Name = "{" + Guid.NewGuid().ToString() + "}" + fileExtend;
                         pic.Tag = (new Random()).Next(200, 2147483627);
                         this.txtMsgSend.InsertControl(pic);
-                        Image image = pic.Image;
-                        ImageAnimator.Animate(image, new EventHandler((object s, EventArgs e1) =>
+                        ImageAnimator.Animate(pic.Image, new EventHandler((object s, EventArgs e1) =>
                         {
                             this.txtMsgSend.Invalidate(false);
                         }));
@@ -2443,9 +2436,7 @@ namespace Soldetia.Calvitec.IM
 
                 this.txtMsgList.InsertControl(pictureBox);
 
-                Image image = pictureBox.Image;
-
-                ImageAnimator.Animate(image, new EventHandler((object s, EventArgs e) =>
+                ImageAnimator.Animate(pictureBox.Image, new EventHandler((object s, EventArgs e) =>
                     {
                         this.txtMsgList.Invalidate(true);
                     }));
@@ -2563,8 +2554,7 @@ namespace Soldetia.Calvitec.IM
                             pictureBox.Image = img;
                             this.txtMsgList.InsertControl(pictureBox, int.Parse(textIndexs[i]) + idx);
 
-                            Image image = pictureBox.Image;
-                            ImageAnimator.Animate(image, new EventHandler((object s, EventArgs e) =>
+                            ImageAnimator.Animate(pictureBox.Image, new EventHandler((object s, EventArgs e) =>
                                 {
                                     this.txtMsgList.Invalidate(true);
                                 }));
