@@ -821,8 +821,7 @@ namespace Soldetia.Calvitec.IM
                     XmlNode node = ReadThemeConfig("chatform");
                     string attribute = ReadAttribute("CaptureCursor", node);
                     IntPtr cPtr = LoadCursorFromFile(ImagePath + attribute);
-                    Cursor myCursor = new Cursor(cPtr);
-                    return myCursor;
+                    return new Cursor(cPtr);
                 }
                 catch
                 {
@@ -855,9 +854,8 @@ namespace Soldetia.Calvitec.IM
                     this._chatfriendlist.Add(key, value[key]);
 
                     ListFriendItem friend = new ListFriendItem();
-                    string name = key;
-                    friend.Name = name;
-                    friend.FriendID = name;
+                    friend.Name = key;
+                    friend.FriendID = key;
                     friend.FriendName = value[key].FriendName;
                     friend.FriendSex = value[key].FriendSex;
                     friend.UserPhone = value[key].UserPhone;
@@ -1061,7 +1059,7 @@ namespace Soldetia.Calvitec.IM
             float fFontSize = 10.0f;
             int nFontColor = -1;
             
-            string path = FilePlus.ApplicationPath() + "UserList.xml";
+            string path = FilePlus.ApplicationPath() + frmLogin.USERLIST;
             XmlHelper xml = new XmlHelper(path, "UserList");
             XmlNodeList nodeList = xml.GetNodeList("User");
             XmlNode resultNode = null;
@@ -1115,7 +1113,7 @@ namespace Soldetia.Calvitec.IM
         {
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
-            string xmlPath = LoginHelper.UserPath + "USERXML";
+            string xmlPath = LoginHelper.UserPath + frmMain.USERXML;
             xmlDoc.Load(xmlPath);
             XmlNodeList xmlNodeList = xmlDoc.GetElementsByTagName("UserPID");
 
@@ -1127,9 +1125,9 @@ namespace Soldetia.Calvitec.IM
                 {
                     if (node.InnerText == pid)
                     {
-                        XmlNode flagNode = node.NextSibling.NextSibling.NextSibling.NextSibling.NextSibling.NextSibling.NextSibling.NextSibling.NextSibling.NextSibling.NextSibling;
+                        XmlNode onlineNode = node.NextSibling.NextSibling.NextSibling.NextSibling.NextSibling.NextSibling.NextSibling.NextSibling.NextSibling.NextSibling.NextSibling;
 
-                        this._chatfriendlist[pid].Online = bool.Parse(flagNode.InnerText);
+                        this._chatfriendlist[pid].Online = bool.Parse(onlineNode.InnerText);
                         break;
                     }
                 }
@@ -1434,7 +1432,7 @@ namespace Soldetia.Calvitec.IM
             }
             else
             {
-                if (ifc.DataCode == 7)
+                if (ifc.DataCode == SynchronousSocket.ERRORCODE)
                 {
                     this.AppendMsgToList("传输文件失败！", new Font("宋体", 9), Color.FromArgb(111, 111, 111));
                 }
@@ -1452,7 +1450,7 @@ namespace Soldetia.Calvitec.IM
         private void SendFileMsg(string pathInserver, string localPath, string fileName, long fileSize, string userpids, string usernames)
         {
             IMsgContent reply = new MsgContent();
-            reply.MessageMark = "862f2aa4-c944-4df1-9942-d2680943efe1";
+            reply.MessageMark = MsgMarkDefine.RECEIVEFILE;
             reply.Sender = LoginHelper.UserPid;
             reply.SenderName = LoginHelper.UserName;
             reply.Level = 0;
@@ -1491,21 +1489,21 @@ namespace Soldetia.Calvitec.IM
             if (this._chatfriendlist.Count == 2)
             {
                 string _to = "";
-                string _formName = "";
+                string _toName = "";
                 if (this._chatfriendlist.Keys[0] == LoginHelper.UserPid)
                     _to = this._chatfriendlist.Keys[1];
                 else
                     _to = this._chatfriendlist.Keys[0];
 
-                _formName = this._chatfriendlist[_to].FriendName;
+                _toName = this._chatfriendlist[_to].FriendName;
 
-                new MessageLocalOperation(LoginHelper.UserPath + "SIRD", LoginHelper.UserPath + "MURD")
-                    .SaveSendMessage(_to, _formName, "1", time, "", localPath, false,
+                new MessageLocalOperation(LoginHelper.UserPath + frmMain.SIMPLERECORD, LoginHelper.UserPath + frmMain.MULTIRECORD)
+                    .SaveSendMessage(_to, _toName, "1", time, "", localPath, false,
                     "宋体", "False", "False", "False", "False", "10.0", "0");
             }
             else
             {
-                new MessageLocalOperation(LoginHelper.UserPath + "SIRD", LoginHelper.UserPath + "MURD")
+                new MessageLocalOperation(LoginHelper.UserPath + frmMain.SIMPLERECORD, LoginHelper.UserPath + frmMain.MULTIRECORD)
                 .SaveSendMessage(userpids, usernames, "1", time, "", localPath, true,
                 "宋体", "False", "False", "False", "False", "10.0", "0");
             }
@@ -1571,7 +1569,7 @@ namespace Soldetia.Calvitec.IM
                 this.txtMsgSend.ForeColor = setColor;
 
                 //去掉原先的设置（如果有）
-                string path = FilePlus.ApplicationPath() + "UserList.xml";
+                string path = FilePlus.ApplicationPath() + frmLogin.USERLIST;
                 XmlHelper xml = new XmlHelper(path, "UserList");
                 xml.RemoveElement("User", "UserPID", LoginHelper.UserPid);
 
@@ -1611,20 +1609,19 @@ namespace Soldetia.Calvitec.IM
         {            
             if (image != null)//当选择的表情存在
             {                
-                PictureBox pictureBox1 = new PictureBox();
-                pictureBox1.SizeMode = PictureBoxSizeMode.AutoSize;
-                pictureBox1.BackColor = this.txtMsgSend.BackColor;
-                pictureBox1.Image = image;
+                PictureBox pictureBox = new PictureBox();
+                pictureBox.SizeMode = PictureBoxSizeMode.AutoSize;
+                pictureBox.BackColor = this.txtMsgSend.BackColor;
+                pictureBox.Image = image;
 
-                this.txtMsgSend.InsertControl(pictureBox1);
-                Image img = pictureBox1.Image;
+                this.txtMsgSend.InsertControl(pictureBox);
 
-                ImageAnimator.Animate(img, (EventHandler)((object senders1, EventArgs es1) =>
+                ImageAnimator.Animate(pictureBox.Image, new EventHandler((object s, EventArgs e) =>
                 {
                     this.txtMsgSend.Invalidate(true);
                 }));
 
-                this._sendfaces.Add(new ChatFace(faceName, true, pictureBox1, this.txtMsgSend.SelectionStart));
+                this._sendfaces.Add(new ChatFace(faceName, true, pictureBox, this.txtMsgSend.SelectionStart));
             }
         }
 
@@ -1680,8 +1677,7 @@ namespace Soldetia.Calvitec.IM
                     gifBox.SelectIndex = this.txtMsgSend.SelectionStart;
                     gifBox.Tag = (new Random()).Next(200, 2147483627);
                     this.txtMsgSend.InsertControl(gifBox);
-                    Image image = gifBox.Image;
-                    ImageAnimator.Animate(image, new EventHandler((object s, EventArgs e) =>
+                    ImageAnimator.Animate(gifBox.Image, new EventHandler((object s, EventArgs e) =>
                     {
                         this.txtMsgSend.Invalidate(false);
                     }));
@@ -1699,7 +1695,7 @@ namespace Soldetia.Calvitec.IM
             else
                 _to = this._chatfriendlist.Keys[0];
 
-            RecordList list = new RecordList(LoginHelper.UserPath + "SIRD", _to);
+            RecordList list = new RecordList(LoginHelper.UserPath + frmMain.SIMPLERECORD, _to);
             list.Width = this.Width;
             PopupControlHost.PopupControlHost host = new PopupControlHost.PopupControlHost(list);
             host.Opacity = 1.0;
@@ -1768,7 +1764,7 @@ namespace Soldetia.Calvitec.IM
                         continue;
 
                     IMsgContent reply = new MsgContent();
-                    reply.MessageMark = "f833e17f-5d00-47aa-bcd7-b4e56be0ee1a";
+                    reply.MessageMark = MsgMarkDefine.CHATMESSAGE;
                     reply.HasAttach = 0;
                     reply.MemberIdCollection = userPIDs;
                     reply.MemberNameCollection = userNames;
@@ -1838,22 +1834,22 @@ namespace Soldetia.Calvitec.IM
                     {
 
                         string _to = "";
-                        string _formName = "";
+                        string _toName = "";
                         if (this._chatfriendlist.Keys[0] == LoginHelper.UserPid)
                             _to = this._chatfriendlist.Keys[1];
                         else
                             _to = this._chatfriendlist.Keys[0];
 
-                        _formName = this._chatfriendlist[_to].FriendName;
+                        _toName = this._chatfriendlist[_to].FriendName;
 
-                        new MessageLocalOperation(LoginHelper.UserPath + "SIRD", LoginHelper.UserPath + "MURD")
-                            .SaveSendMessage(_to, _formName, "0", time, sendstr, "", false,
+                        new MessageLocalOperation(LoginHelper.UserPath + frmMain.SIMPLERECORD, LoginHelper.UserPath + frmMain.MULTIRECORD)
+                            .SaveSendMessage(_to, _toName, "0", time, sendstr, "", false,
                             _font.FontFamily.Name, _font.Italic.ToString(), _font.Bold.ToString(), _font.Underline.ToString(), _font.Strikeout.ToString(), _font.Size.ToString(),
                             _fontcolor.ToString());
                     }
                     else
                     {
-                        new MessageLocalOperation(LoginHelper.UserPath + "SIRD", LoginHelper.UserPath + "MURD")
+                        new MessageLocalOperation(LoginHelper.UserPath + frmMain.SIMPLERECORD, LoginHelper.UserPath + frmMain.MULTIRECORD)
                         .SaveSendMessage(userPIDs, userNames, "0", time, sendstr, "", true,
                             _font.FontFamily.Name, _font.Italic.ToString(), _font.Bold.ToString(), _font.Underline.ToString(), _font.Strikeout.ToString(), _font.Size.ToString(),
                             _fontcolor.ToString());
@@ -1867,7 +1863,7 @@ namespace Soldetia.Calvitec.IM
                 string sendstr = sendString;
 
                 IMsgContent reply = new MsgContent();
-                reply.MessageMark = "f833e17f-5d00-47aa-bcd7-b4e56be0ee1a";
+                reply.MessageMark = MsgMarkDefine.CHATMESSAGE;
                 reply.HasAttach = 0;
                 reply.MemberIdCollection = userPIDs;
                 reply.MemberNameCollection = userNames;
@@ -1913,22 +1909,22 @@ namespace Soldetia.Calvitec.IM
                 {
 
                     string _to = "";
-                    string _formName = "";
+                    string _toName = "";
                     if (this._chatfriendlist.Keys[0] == LoginHelper.UserPid)
                         _to = this._chatfriendlist.Keys[1];
                     else
                         _to = this._chatfriendlist.Keys[0];
 
-                    _formName = this._chatfriendlist[_to].FriendName;
+                    _toName = this._chatfriendlist[_to].FriendName;
 
-                    new MessageLocalOperation(LoginHelper.UserPath + "SIRD", LoginHelper.UserPath + "MURD")
-                        .SaveSendMessage(_to, _formName, "0", time, sendstr, "", false,
+                    new MessageLocalOperation(LoginHelper.UserPath + frmMain.SIMPLERECORD, LoginHelper.UserPath + frmMain.MULTIRECORD)
+                        .SaveSendMessage(_to, _toName, "0", time, sendstr, "", false,
                         _font.FontFamily.Name, _font.Italic.ToString(), _font.Bold.ToString(), _font.Underline.ToString(), _font.Strikeout.ToString(), _font.Size.ToString(),
                         _fontcolor.ToString());
                 }
                 else
                 {
-                    new MessageLocalOperation(LoginHelper.UserPath + "SIRD", LoginHelper.UserPath + "MURD")
+                    new MessageLocalOperation(LoginHelper.UserPath + frmMain.SIMPLERECORD, LoginHelper.UserPath + frmMain.MULTIRECORD)
                     .SaveSendMessage(userPIDs, userNames, "0", time, sendstr, "", true,
                         _font.FontFamily.Name, _font.Italic.ToString(), _font.Bold.ToString(), _font.Underline.ToString(), _font.Strikeout.ToString(), _font.Size.ToString(),
                         _fontcolor.ToString());
@@ -1943,16 +1939,16 @@ namespace Soldetia.Calvitec.IM
             string sendstring = this.txtMsgSend.Text;
             for (int i = 0; i < this._sendfaces.Count; i++)
             {
-                int poc = this._sendfaces[i].SelectIndex;
+                int index = this._sendfaces[i].SelectIndex;
                 string rep = "<face?" + this._sendfaces[i].FaceName + ">";
 
-                sendstring = sendstring.Insert(poc, rep);
+                sendstring = sendstring.Insert(index, rep);
 
                 if (i != this._sendfaces.Count - 1)
                 {
                     for (int j = i + 1; j < this._sendfaces.Count; j++)
                     {
-                        if (this._sendfaces[j].SelectIndex < poc)
+                        if (this._sendfaces[j].SelectIndex < index)
                             continue;
 
                         this._sendfaces[j].SelectIndex += rep.Length;
@@ -1969,7 +1965,7 @@ namespace Soldetia.Calvitec.IM
             if (this._sendgifs.Count == 0)
                 return;
 
-            REOBJECT obj = new REOBJECT();
+            REOBJECT reObject = new REOBJECT();
             IRichEditOle richEditOleInterface = this.txtMsgSend.GetRichEditOleInterface();
             //文件下传路径
             string downpaths = "";
@@ -1986,15 +1982,15 @@ namespace Soldetia.Calvitec.IM
 
             for (int i = 0; i < ObjectCount; i++)
             {
-                richEditOleInterface.GetObject(i, obj,
+                richEditOleInterface.GetObject(i, reObject,
                                         GETOBJECTOPTIONS.REO_GETOBJ_ALL_INTERFACES);
 
-                MyPictureBox transforBox = findPic(obj.dwUser.ToString(), this._sendgifs);
+                MyPictureBox transforBox = findPic(reObject.dwUser.ToString(), this._sendgifs);
                 if (transforBox == null)
                     continue;
 
                 string filename = transforBox.Name;
-                string localPath = LoginHelper.UserPath + @"UserPhoto/" + filename;
+                string localPath = LoginHelper.UserPath + frmMain.USERPHOTO + filename;
 
                 //保存临时文件到本地，并取得其大小
                 try
@@ -2015,7 +2011,7 @@ namespace Soldetia.Calvitec.IM
                         return;
 
                     fileClient.SendFileBytes(fileClient.ClientSocket);
-                    if (fileClient.DataCode == 7)
+                    if (fileClient.DataCode == SynchronousSocket.ERRORCODE)
                     {
                         this.AppendMsgToList("图片发送出错。", new Font("宋体", 9), Color.FromArgb(111, 111, 111));
                         return;
@@ -2029,11 +2025,11 @@ namespace Soldetia.Calvitec.IM
 
                     if (i != richEditOleInterface.GetObjectCount() - 1)
                     {
-                        downpaths += '*';
-                        localpaths += '*';
-                        filenames += '*';
-                        filesizes += '*';
-                        textIndexs += '*';
+                        downpaths += MsgMarkDefine.FILECUTCHAR;
+                        localpaths += MsgMarkDefine.FILECUTCHAR;
+                        filenames += MsgMarkDefine.FILECUTCHAR;
+                        filesizes += MsgMarkDefine.FILECUTCHAR;
+                        textIndexs += MsgMarkDefine.FILECUTCHAR;
                     }                                                       
                 }
                 catch
@@ -2072,7 +2068,7 @@ namespace Soldetia.Calvitec.IM
             string userpids, string usernames)
         {
             IMsgContent reply = new MsgContent();
-            reply.MessageMark = "2e28f843-56cd-59e6-84b1-f4732debdf1f";
+            reply.MessageMark = MsgMarkDefine.SENDIMAGE;
             reply.Sender = LoginHelper.UserPid;
             reply.SenderName = LoginHelper.UserName;
             reply.Level = 0;
@@ -2121,22 +2117,22 @@ namespace Soldetia.Calvitec.IM
             if (this._chatfriendlist.Count == 2)
             {
                 string _to = string.Empty;
-                string _formName = string.Empty;
+                string _toName = string.Empty;
                 if (this._chatfriendlist.Keys[0] == LoginHelper.UserPid)
                     _to = this._chatfriendlist.Keys[1];
                 else
                     _to = this._chatfriendlist.Keys[0];
 
-                _formName = this._chatfriendlist[_to].FriendName;
+                _toName = this._chatfriendlist[_to].FriendName;
 
-                new MessageLocalOperation(LoginHelper.UserPath + "SIRD", LoginHelper.UserPath + "MURD")
-                    .SaveSendMessage(_to, _formName, "2", time, msgContext, localPaths, false,
+                new MessageLocalOperation(LoginHelper.UserPath + frmMain.SIMPLERECORD, LoginHelper.UserPath + frmMain.MULTIRECORD)
+                    .SaveSendMessage(_to, _toName, "2", time, msgContext, localPaths, false,
                     _font.FontFamily.Name, _font.Italic.ToString(), _font.Bold.ToString(), _font.Underline.ToString(), _font.Strikeout.ToString(), _font.Size.ToString(),
                     _fontcolor.ToString());
             }
             else
             {
-                new MessageLocalOperation(LoginHelper.UserPath + "SIRD", LoginHelper.UserPath + "MURD")
+                new MessageLocalOperation(LoginHelper.UserPath + frmMain.SIMPLERECORD, LoginHelper.UserPath + frmMain.MULTIRECORD)
                 .SaveSendMessage(userpids, usernames, "2", time, msgContext, localPaths, true,
                     _font.FontFamily.Name, _font.Italic.ToString(), _font.Bold.ToString(), _font.Underline.ToString(), _font.Strikeout.ToString(), _font.Size.ToString(),
                     _fontcolor.ToString());
@@ -2173,24 +2169,22 @@ namespace Soldetia.Calvitec.IM
         {
             int idx = this.txtMsgList.SelectionStart + 1;
             this.AppendMsgToList(msg, this.txtMsgSend.Font, this.txtMsgSend.ForeColor);
-            REOBJECT obj = new REOBJECT();
+            REOBJECT reObject = new REOBJECT();
             IRichEditOle richEditOleInterface = this.txtMsgSend.GetRichEditOleInterface();
 
             for (int i = 0; i < richEditOleInterface.GetObjectCount(); i++)
             {
-                richEditOleInterface.GetObject(i, obj,
+                richEditOleInterface.GetObject(i, reObject,
                                         GETOBJECTOPTIONS.REO_GETOBJ_ALL_INTERFACES);
 
-                MyPictureBox transforBox = this.findPic(obj.dwUser.ToString(), this._sendgifs);
+                MyPictureBox transforBox = this.findPic(reObject.dwUser.ToString(), this._sendgifs);
                 if (transforBox == null)
                     continue;
                 else
                 {
                     this.txtMsgList.InsertControl(transforBox, transforBox.SelectIndex + idx);
 
-                    Image img = transforBox.Image;
-
-                    ImageAnimator.Animate(img, (EventHandler)((object s, EventArgs e) =>
+                    ImageAnimator.Animate(transforBox.Image, new EventHandler((object s, EventArgs e) =>
                     {
                         this.txtMsgList.Invalidate(true);
                     }));
@@ -2221,9 +2215,9 @@ namespace Soldetia.Calvitec.IM
         #endregion
 
         #region 在消息区显示正文内容和传输文件
-        private void ShowTransferControl(string Username, string attachFile, string fileName, long fileSize, bool flag)
+        private void ShowTransferControl(string Username, string attachFile, string fileName, long fileSize, bool showControl)
         {
-            if (flag)
+            if (showControl)
             {
                 TransferFileControl transferControl = new TransferFileControl(false);
 
@@ -2259,7 +2253,7 @@ namespace Soldetia.Calvitec.IM
                     return;
                 else
                 {
-                    string path = LoginHelper.UserPath + @"UserPhoto/";
+                    string path = LoginHelper.UserPath + frmMain.USERPHOTO;
                     if (!Directory.Exists(path))
                         Directory.CreateDirectory(path);
                     string saveName = Path.GetFileName(fileName);
@@ -2303,8 +2297,7 @@ namespace Soldetia.Calvitec.IM
                         pic.Name = "{" + Guid.NewGuid().ToString() + "}" + fileExtend;
                         pic.Tag = (new Random()).Next(200, 2147483627);
                         this.txtMsgSend.InsertControl(pic);
-                        Image image = pic.Image;
-                        ImageAnimator.Animate(image, new EventHandler((object s, EventArgs e1) =>
+                        ImageAnimator.Animate(pic.Image, new EventHandler((object s, EventArgs e1) =>
                         {
                             this.txtMsgSend.Invalidate(false);
                         }));
@@ -2422,7 +2415,7 @@ namespace Soldetia.Calvitec.IM
         {
             while (Msg.IndexOf("<face?") >= 0)
             {
-                string beforeText, after;
+                string beforeText, faceName;
 
                 beforeText = Msg.Substring(0, Msg.IndexOf("<face?"));
 
@@ -2430,22 +2423,20 @@ namespace Soldetia.Calvitec.IM
                 this.txtMsgList.AppendText(beforeText, font, foreColor,
                     Color.White);
 
-                after = Msg.Substring(Msg.IndexOf("<face?") + 6, Msg.IndexOf('>') - 6);
-                PictureBox pictureBox1 = new PictureBox();
-                pictureBox1.SizeMode = PictureBoxSizeMode.AutoSize;
-                pictureBox1.BackColor = this.txtMsgList.BackColor;
+                faceName = Msg.Substring(Msg.IndexOf("<face?") + 6, Msg.IndexOf('>') - 6);
+                PictureBox pictureBox = new PictureBox();
+                pictureBox.SizeMode = PictureBoxSizeMode.AutoSize;
+                pictureBox.BackColor = this.txtMsgList.BackColor;
                 
-                Image img = File.Exists(FilePlus.ApplicationPath() + FACE + after) ? Image.FromFile(FilePlus.ApplicationPath() + FACE + after) : null;
+                Image img = File.Exists(FilePlus.ApplicationPath() + FACE + faceName) ? Image.FromFile(FilePlus.ApplicationPath() + FACE + faceName) : null;
                 if (img != null)
-                    pictureBox1.Image = img;
+                    pictureBox.Image = img;
                 else
-                    pictureBox1.Image = Resources.ImageError;
+                    pictureBox.Image = Resources.ImageError;
 
-                this.txtMsgList.InsertControl(pictureBox1);
+                this.txtMsgList.InsertControl(pictureBox);
 
-                Image image = pictureBox1.Image;
-
-                ImageAnimator.Animate(image, new EventHandler((object s, EventArgs e) =>
+                ImageAnimator.Animate(pictureBox.Image, new EventHandler((object s, EventArgs e) =>
                     {
                         this.txtMsgList.Invalidate(true);
                     }));
@@ -2486,12 +2477,12 @@ namespace Soldetia.Calvitec.IM
         {
             this.AppendSendMsgToList(senderName, sendTime);                        
 
-            PictureBox pictureBox1 = new PictureBox();
-            pictureBox1.SizeMode = PictureBoxSizeMode.AutoSize;
-            pictureBox1.BackColor = this.txtMsgList.BackColor;
-            pictureBox1.Image = image;
+            PictureBox pictureBox = new PictureBox();
+            pictureBox.SizeMode = PictureBoxSizeMode.AutoSize;
+            pictureBox.BackColor = this.txtMsgList.BackColor;
+            pictureBox.Image = image;
 
-            this.txtMsgList.InsertControl(pictureBox1);
+            this.txtMsgList.InsertControl(pictureBox);
         }
 
         //接收消息
@@ -2511,7 +2502,7 @@ namespace Soldetia.Calvitec.IM
                 case "0":
                     this.AppendMsgToList(senderName, time, "  " + context, font, color);
 
-                    new MessageLocalOperation(LoginHelper.UserPath + "SIRD", LoginHelper.UserPath + "MURD")
+                    new MessageLocalOperation(LoginHelper.UserPath + frmMain.SIMPLERECORD, LoginHelper.UserPath + frmMain.MULTIRECORD)
                         .SaveReceivedMessage(pidCollection, nameCollection, sender, name, msgType, time, context, "",
                         fontName, italic, bold, underline, strikeout, fontsize, fontcolor);
 
@@ -2521,7 +2512,7 @@ namespace Soldetia.Calvitec.IM
                 case "1":
                     this.ShowTransferControl(senderName, attachFile, fileName, long.Parse(attachSize), true);
 
-                    new MessageLocalOperation(LoginHelper.UserPath + "SIRD", LoginHelper.UserPath + "MURD")
+                    new MessageLocalOperation(LoginHelper.UserPath + frmMain.SIMPLERECORD, LoginHelper.UserPath + frmMain.MULTIRECORD)
                         .SaveReceivedMessage(pidCollection, nameCollection, sender, name, "1", time, "", fileName,
                         fontName, italic, bold, underline, strikeout, fontsize, fontcolor);
 
@@ -2535,10 +2526,10 @@ namespace Soldetia.Calvitec.IM
                     this.AppendMsgToList(context + "\n",
                     font, color);
 
-                    string[] paths = attachFile.Split('*');
-                    string[] names = fileName.Split('*');
-                    string[] sizes = attachSize.Split('*');
-                    string[] textIndexs = attachTextIndex.Split('*');
+                    string[] paths = attachFile.Split(MsgMarkDefine.FILECUTCHAR);
+                    string[] names = fileName.Split(MsgMarkDefine.FILECUTCHAR);
+                    string[] sizes = attachSize.Split(MsgMarkDefine.FILECUTCHAR);
+                    string[] textIndexs = attachTextIndex.Split(MsgMarkDefine.FILECUTCHAR);
 
                     for (int i = 0; i < paths.Length; i++)
                     {
@@ -2547,11 +2538,11 @@ namespace Soldetia.Calvitec.IM
 
                         this.ShowTransferControl(senderName, paths[i], names[i], long.Parse(sizes[i]), false);
 
-                        string localPath = LoginHelper.UserPath + @"UserPhoto/" + Path.GetFileName(names[i]);
+                        string localPath = LoginHelper.UserPath + frmMain.USERPHOTO + Path.GetFileName(names[i]);
 
-                        PictureBox pictureBox1 = new PictureBox();
-                        pictureBox1.SizeMode = PictureBoxSizeMode.AutoSize;
-                        pictureBox1.BackColor = this.txtMsgList.BackColor;
+                        PictureBox pictureBox = new PictureBox();
+                        pictureBox.SizeMode = PictureBoxSizeMode.AutoSize;
+                        pictureBox.BackColor = this.txtMsgList.BackColor;
 
                         //包括判断文件是否存在
                         try
@@ -2560,23 +2551,22 @@ namespace Soldetia.Calvitec.IM
                             if (img == null)
                                 throw new NullReferenceException();
 
-                            pictureBox1.Image = img;
-                            this.txtMsgList.InsertControl(pictureBox1, int.Parse(textIndexs[i]) + idx);
+                            pictureBox.Image = img;
+                            this.txtMsgList.InsertControl(pictureBox, int.Parse(textIndexs[i]) + idx);
 
-                            Image image = pictureBox1.Image;
-                            ImageAnimator.Animate(image, new EventHandler((object s, EventArgs e) =>
+                            ImageAnimator.Animate(pictureBox.Image, new EventHandler((object s, EventArgs e) =>
                                 {
                                     this.txtMsgList.Invalidate(true);
                                 }));
                         }
                         catch
                         {
-                            pictureBox1.Image = Resources.ImageError;
-                            this.txtMsgList.InsertControl(pictureBox1, int.Parse(textIndexs[i])+idx);
+                            pictureBox.Image = Resources.ImageError;
+                            this.txtMsgList.InsertControl(pictureBox, int.Parse(textIndexs[i])+idx);
                         }                        
                     }
 
-                    new MessageLocalOperation(LoginHelper.UserPath + "SIRD", LoginHelper.UserPath + "MURD")
+                    new MessageLocalOperation(LoginHelper.UserPath + frmMain.SIMPLERECORD, LoginHelper.UserPath + frmMain.MULTIRECORD)
                     .SaveReceivedMessage(pidCollection, nameCollection, sender, name, msgType, time, context, 
                     fileName,fontName, italic, bold, underline, strikeout, fontsize, fontcolor);
 
