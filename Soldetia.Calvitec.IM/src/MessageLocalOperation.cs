@@ -281,7 +281,7 @@ namespace Soldetia.Calvitec.IM
             XmlHelper helper = new XmlHelper(oftenContactFilePath, "OftenContactUsers");
             XmlNodeList nodeList = helper.GetNodeList("user");
             XmlDocument xmlDocument = new XmlDocument();
-            xmlDocument.Load(LoginHelper.UserPath + "USERXML");
+            xmlDocument.Load(LoginHelper.UserPath + frmMain.USERXML);
             // Online status comes from the server user list, matched to each contact by UserPID
             // text.
             XmlNodeList serverNodeList = xmlDocument.GetElementsByTagName("UserPID");
@@ -345,7 +345,7 @@ namespace Soldetia.Calvitec.IM
             }
 
             #region 填充群成员
-            string tempLocal = LoginHelper.UserPath + "USERXML";
+            string tempLocal = LoginHelper.UserPath + frmMain.USERXML;
             if (!FileUtil.IsExistFile(tempLocal)) return;
             DataSet ds = new DataSet();
             ds.ReadXml(tempLocal);
@@ -413,7 +413,7 @@ namespace Soldetia.Calvitec.IM
                 item.ImageIndex = 4; item.SelectedImageIndex = 5;
                 treeNode.Nodes.Add(item);
                 str = node.Attributes["IdCln"].Value.ToString().Split(',');
-                string tempLocal = LoginHelper.UserPath + "USERXML";
+                string tempLocal = LoginHelper.UserPath + frmMain.USERXML;
                 // A missing or empty user file leaves the group without member nodes and goes on
                 // to the next group.
                 if (!FileUtil.IsExistFile(tempLocal)) continue;

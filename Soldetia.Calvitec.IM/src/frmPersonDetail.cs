@@ -57,7 +57,7 @@ namespace Soldetia.Calvitec.IM
             if (this.Text == "个人设置")
             {
                 if (string.IsNullOrEmpty(LoginHelper.UserPath)) return;
-                string _configFile = LoginHelper.UserPath + "USERXML";
+                string _configFile = LoginHelper.UserPath + frmMain.USERXML;
                 if (!FileUtil.IsExistDirectory(_configFile))
                 {
                     FileUtil.CreateDirectory(LoginHelper.UserPath);
@@ -113,7 +113,7 @@ namespace Soldetia.Calvitec.IM
             else
             {
                 if (string.IsNullOrEmpty(LoginHelper.UserPath)) return;
-                string _configFile = LoginHelper.UserPath + "USERXML";
+                string _configFile = LoginHelper.UserPath + frmMain.USERXML;
                 if (!FileUtil.IsExistDirectory(_configFile))
                 {
                     FileUtil.CreateDirectory(LoginHelper.UserPath);
@@ -305,10 +305,10 @@ namespace Soldetia.Calvitec.IM
             else
             {
                 //更新数据
-                string _str = "e3c6b6fd-9291-4366-9336-751e85a2e0da" + '\u0001' + 
-                              LoginHelper.UserPid + '\u0001' + 
-                              this.txtPrimaryPwd.Text.Trim() + '\u0001' + 
-                              this.txtNewPwd.Text.Trim() + '\u0001' + 
+                string _str = MsgMarkDefine.UPDATEPWD + MsgMarkDefine.CUTCHAR + 
+                              LoginHelper.UserPid + MsgMarkDefine.CUTCHAR + 
+                              this.txtPrimaryPwd.Text.Trim() + MsgMarkDefine.CUTCHAR + 
+                              this.txtNewPwd.Text.Trim() + MsgMarkDefine.CUTCHAR + 
                               DateTime.Now.ToString();
                 //修改密码
                 IMsgClient _msgClient = new MsgClient();

@@ -248,7 +248,7 @@ namespace Soldetia.Calvitec.IM
 
             // Each User node is one stored message. The list shows one row per UserPID, built by
             // folding all of that pid's messages together.
-            XmlHelper xmlReq = new XmlHelper(LoginHelper.UserPath + "SIRD", "RecordList");
+            XmlHelper xmlReq = new XmlHelper(LoginHelper.UserPath + frmMain.SIMPLERECORD, "RecordList");
             XmlNodeList nodes = xmlReq.GetNodeList("User");
             foreach (XmlNode node in nodes)
             {
@@ -300,7 +300,7 @@ namespace Soldetia.Calvitec.IM
             lvChatList.Columns.Add(column);
 
             // Same folding as LoadSingleMsg, but over the MURD file.
-            XmlHelper xmlReq = new XmlHelper(LoginHelper.UserPath + "MURD", "RecordList");
+            XmlHelper xmlReq = new XmlHelper(LoginHelper.UserPath + frmMain.MULTIRECORD, "RecordList");
             XmlNodeList nodes = xmlReq.GetNodeList("User");
             foreach (XmlNode node in nodes)
             {
@@ -452,7 +452,7 @@ namespace Soldetia.Calvitec.IM
             // empty.
             if (lvChatList.SelectedItems.Count == 0) return;
             string selectpid = lvChatList.SelectedItems[0].Name;
-            XmlHelper xmlReq = new XmlHelper(LoginHelper.UserPath + "SIRD", "RecordList");
+            XmlHelper xmlReq = new XmlHelper(LoginHelper.UserPath + frmMain.SIMPLERECORD, "RecordList");
             XmlNodeList nodes = xmlReq.GetNodeList("User");
             foreach (XmlNode node in nodes)
             {
@@ -545,7 +545,7 @@ namespace Soldetia.Calvitec.IM
                         else
                         {
                             //如果预览缓冲目录无文件，则判断便情缓冲目录是否存在文件
-                            string picpath = LoginHelper.UserPath + "UserPhoto/" + picPath[i];
+                            string picpath = LoginHelper.UserPath + frmMain.USERPHOTO + picPath[i];
                             if (System.IO.File.Exists(picpath))
                                 img = Image.FromFile(picpath);
                             if (img != null)
@@ -578,7 +578,7 @@ namespace Soldetia.Calvitec.IM
         {
             if (lvChatList.SelectedItems.Count == 0) return;
             string selectpid = lvChatList.SelectedItems[0].Name;
-            XmlHelper xmlReq = new XmlHelper(LoginHelper.UserPath + "MURD", "RecordList");
+            XmlHelper xmlReq = new XmlHelper(LoginHelper.UserPath + frmMain.MULTIRECORD, "RecordList");
             XmlNodeList nodes = xmlReq.GetNodeList("User");
             foreach (XmlNode node in nodes)
             {
@@ -688,7 +688,7 @@ namespace Soldetia.Calvitec.IM
             // GetFullPath resolves ".." segments before the prefix check. For example, "..\x.gif"
             // ends up outside Face and yields null. A rooted facename replaces the base in Combine
             // and also yields null.
-            string baseDir = System.IO.Path.GetFullPath(FilePlus.ApplicationPath() + "Face/");
+            string baseDir = System.IO.Path.GetFullPath(FilePlus.ApplicationPath() + frmChatForm.FACE);
             string fullPath = System.IO.Path.GetFullPath(System.IO.Path.Combine(baseDir, facename));
             return fullPath.StartsWith(baseDir, StringComparison.OrdinalIgnoreCase) ? fullPath : null;
         }

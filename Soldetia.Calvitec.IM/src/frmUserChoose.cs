@@ -41,7 +41,7 @@ namespace Soldetia.Calvitec.IM
         private void LoadUsers()
         {
             DataSet ds = new DataSet();
-            ds.ReadXml(LoginHelper.UserPath + "USERXML");
+            ds.ReadXml(LoginHelper.UserPath + frmMain.USERXML);
             foreach (DataRow row in ds.Tables[0].Rows)
             {
                 string pid = row["UserPID"].ToString();
