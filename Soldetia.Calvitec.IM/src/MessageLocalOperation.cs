@@ -103,8 +103,8 @@ namespace Soldetia.Calvitec.IM
             // A list of exactly two IDs, for example "a,b", means the logged-in user and one other
             // person, so the record goes to the private file keyed by the sender; any other count,
             // including one ID, goes to the group file.
-            string[] PidCount = pidCollections.Split(',');
-            if (PidCount.Length == 2)										 //如果是两个，是當前登錄人和對方，是单聊保存
+            string[] pids = pidCollections.Split(',');
+            if (pids.Length == 2)										 //如果是两个，是當前登錄人和對方，是单聊保存
             {
                 SaveSimpleMessage(sender, senderName, msgType, time, content, filePath, true, FontFamilyName, Italic, Bold, Underline, Strikeout, FontSize, FontColor);
             }
@@ -325,13 +325,13 @@ namespace Soldetia.Calvitec.IM
         /// 获取常用群组列表
         /// </summary>
         /// <param name="treeNode"></param>
-        /// <param name="p"></param>
-        /// <param name="OFTENGROUP"></param>
-        internal void GetOftenGroupPerson(TreeNode treeNode, string p, string OFTENGROUP)
+        /// <param name="userPath"></param>
+        /// <param name="fileName"></param>
+        internal void GetOftenGroupPerson(TreeNode treeNode, string userPath, string fileName)
         {
             treeNode.Nodes.Clear();
-            // p and OFTENGROUP are joined with no separator.
-            XmlHelper helper = new XmlHelper(p + OFTENGROUP, "OftenContactGroups");
+            // userPath and fileName are joined with no separator.
+            XmlHelper helper = new XmlHelper(userPath + fileName, "OftenContactGroups");
             XmlNodeList childNodeList = helper.GetNodeList("group");
             foreach (XmlNode node in childNodeList)
             {
@@ -345,13 +345,13 @@ namespace Soldetia.Calvitec.IM
             }
 
             #region 填充群成员
-            string tempLocal = LoginHelper.UserPath + frmMain.USERXML;
-            if (!FileUtil.IsExistFile(tempLocal)) return;
+            string userFile = LoginHelper.UserPath + frmMain.USERXML;
+            if (!FileUtil.IsExistFile(userFile)) return;
             DataSet ds = new DataSet();
-            ds.ReadXml(tempLocal);
+            ds.ReadXml(userFile);
             if (ds.Tables.Count == 0) return;
-            DataTable tempData = ds.Tables[0];
-            DataView v = new DataView(tempData);
+            DataTable userTable = ds.Tables[0];
+            DataView v = new DataView(userTable);
             // Sorting by OnLine descending puts online members first in each group, provided
             // OnLine sorts as text where "True" comes after "False".
             v.Sort = "OnLine DESC";
@@ -392,15 +392,15 @@ namespace Soldetia.Calvitec.IM
 
         /// <summary>
         /// Builds user-defined groups; members are listed in the group's IdCln attribute as
-        /// comma-separated UserPIDs. The parameter p is not used; the path comes from
+        /// comma-separated UserPIDs. The parameter userPath is not used; the path comes from
         /// LoginHelper.UserPath.
         /// </summary>
-        internal void GetDefineGroup(TreeNode treeNode, string p, string DEFINEGROUP)
+        internal void GetDefineGroup(TreeNode treeNode, string userPath, string fileName)
         {
             treeNode.Nodes.Clear();
-            XmlHelper helper = new XmlHelper(LoginHelper.UserPath + DEFINEGROUP, "DefineGroups");
+            XmlHelper helper = new XmlHelper(LoginHelper.UserPath + fileName, "DefineGroups");
             XmlNodeList childNodeList = helper.GetNodeList("group");
-            string[] str;
+            string[] memberPids;
             TreeViewItem item = null;
             foreach (XmlNode node in childNodeList)
             {
@@ -412,20 +412,20 @@ namespace Soldetia.Calvitec.IM
                 item.ItemType = FriendItemdType.DefineGroup;
                 item.ImageIndex = 4; item.SelectedImageIndex = 5;
                 treeNode.Nodes.Add(item);
-                str = node.Attributes["IdCln"].Value.ToString().Split(',');
-                string tempLocal = LoginHelper.UserPath + frmMain.USERXML;
+                memberPids = node.Attributes["IdCln"].Value.ToString().Split(',');
+                string userFile = LoginHelper.UserPath + frmMain.USERXML;
                 // A missing or empty user file leaves the group without member nodes and goes on
                 // to the next group.
-                if (!FileUtil.IsExistFile(tempLocal)) continue;
+                if (!FileUtil.IsExistFile(userFile)) continue;
                 DataSet ds = new DataSet();
                 // The user file is read again for every group.
-                ds.ReadXml(tempLocal);
+                ds.ReadXml(userFile);
                 if (ds.Tables.Count == 0) continue;
-                DataTable tempData = ds.Tables[0];
-                List<TreeViewItem> onlinelist = new List<TreeViewItem>();
-                for (int i = 0; i < str.Length; i++)
+                DataTable userTable = ds.Tables[0];
+                List<TreeViewItem> offlinelist = new List<TreeViewItem>();
+                for (int i = 0; i < memberPids.Length; i++)
                 {
-                    DataRow[] dr = tempData.Select(string.Format("UserPID ='{0}'", str[i].ToString()));
+                    DataRow[] dr = userTable.Select(string.Format("UserPID ='{0}'", memberPids[i].ToString()));
                     if (dr == null || dr.Length == 0) continue;
                     string userCID = dr[0]["UserCID"].ToString();
                     string userGroupCode = dr[0]["UserGroupCode"].ToString();
@@ -437,31 +437,31 @@ namespace Soldetia.Calvitec.IM
                     string userPosition = dr[0]["UserPostName"].ToString();
                     string userDepartment = dr[0]["UserGroupName"].ToString();
                     bool online = bool.Parse(dr[0]["OnLine"].ToString());
-                    TreeViewItem item2 = new TreeViewItem();
-                    item2.ItemType = FriendItemdType.User;
-                    item2.Name = userPID;
-                    item2.FriendID = userPID;
-                    item2.FriendName = userName;
-                    item2.FriendSex = userSex;
-                    item2.Online = online;
-                    item2.UserPhone = userPhone;
-                    item2.UserMobile = userMobile;
-                    item2.UserPosition = userPosition;
-                    item2.UserDepartment = userDepartment;
-                    // onlinelist holds the offline members despite its name; they are added after
-                    // the loop so online members come first in each group.
+                    TreeViewItem childItem = new TreeViewItem();
+                    childItem.ItemType = FriendItemdType.User;
+                    childItem.Name = userPID;
+                    childItem.FriendID = userPID;
+                    childItem.FriendName = userName;
+                    childItem.FriendSex = userSex;
+                    childItem.Online = online;
+                    childItem.UserPhone = userPhone;
+                    childItem.UserMobile = userMobile;
+                    childItem.UserPosition = userPosition;
+                    childItem.UserDepartment = userDepartment;
+                    // offlinelist holds the offline members; they are added after the loop so
+                    // online members come first in each group.
                     if (!online)
                     {
-                        onlinelist.Add(item2);
+                        offlinelist.Add(childItem);
                     }
                     else
                     {
-                        item.Nodes.Add(item2);
+                        item.Nodes.Add(childItem);
                     }
                 }
-                for (int i = 0; i < onlinelist.Count; i++)
+                for (int i = 0; i < offlinelist.Count; i++)
                 {
-                    item.Nodes.Add(onlinelist[i]);
+                    item.Nodes.Add(offlinelist[i]);
                 }
             }
         }

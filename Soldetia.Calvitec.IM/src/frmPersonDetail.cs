@@ -211,8 +211,8 @@ namespace Soldetia.Calvitec.IM
                     pnlServerSet.Visible = false;
                     pnlSvrBasicSet.Visible = false;
                     pnlContactStly.Visible = false;
-                    string x = AppSettings.GetValue("SendKeys");
-                    if (x == "13")
+                    string sendKeys = AppSettings.GetValue("SendKeys");
+                    if (sendKeys == "13")
                     {
                         this.rbtnEnter.Checked = true;
                     }
@@ -305,7 +305,7 @@ namespace Soldetia.Calvitec.IM
             else
             {
                 //更新数据
-                string _str = MsgMarkDefine.UPDATEPWD + MsgMarkDefine.CUTCHAR + 
+                string _updatePwdMsg = MsgMarkDefine.UPDATEPWD + MsgMarkDefine.CUTCHAR + 
                               LoginHelper.UserPid + MsgMarkDefine.CUTCHAR + 
                               this.txtPrimaryPwd.Text.Trim() + MsgMarkDefine.CUTCHAR + 
                               this.txtNewPwd.Text.Trim() + MsgMarkDefine.CUTCHAR + 
@@ -317,7 +317,7 @@ namespace Soldetia.Calvitec.IM
                 try
                 {
                     _msgClient.Connect();
-                    _msgClient.SendString(_msgClient.SendSocket, _str);
+                    _msgClient.SendString(_msgClient.SendSocket, _updatePwdMsg);
                 }
                 catch
                 {
