@@ -248,8 +248,8 @@ namespace Soldetia.Calvitec.IM
 
             // Each User node is one stored message. The list shows one row per UserPID, built by
             // folding all of that pid's messages together.
-            XmlHelper xmlReq = new XmlHelper(LoginHelper.UserPath + frmMain.SIMPLERECORD, "RecordList");
-            XmlNodeList nodes = xmlReq.GetNodeList("User");
+            XmlHelper xml = new XmlHelper(LoginHelper.UserPath + frmMain.SIMPLERECORD, "RecordList");
+            XmlNodeList nodes = xml.GetNodeList("User");
             foreach (XmlNode node in nodes)
             {
                 // UserPID, UserName and Time must be present on every node. A missing one throws
@@ -275,7 +275,7 @@ namespace Soldetia.Calvitec.IM
                     lvChatList.Items.Add(item);
                 }
             }
-            xmlReq.Dispose();
+            xml.Dispose();
         }
 
         /// <summary>
@@ -300,8 +300,8 @@ namespace Soldetia.Calvitec.IM
             lvChatList.Columns.Add(column);
 
             // Same folding as LoadSingleMsg, but over the MURD file.
-            XmlHelper xmlReq = new XmlHelper(LoginHelper.UserPath + frmMain.MULTIRECORD, "RecordList");
-            XmlNodeList nodes = xmlReq.GetNodeList("User");
+            XmlHelper xml = new XmlHelper(LoginHelper.UserPath + frmMain.MULTIRECORD, "RecordList");
+            XmlNodeList nodes = xml.GetNodeList("User");
             foreach (XmlNode node in nodes)
             {
                 string userpid = node.Attributes["UserPID"].Value;
@@ -320,7 +320,7 @@ namespace Soldetia.Calvitec.IM
                     lvChatList.Items.Add(item);
                 }
             }
-            xmlReq.Dispose();
+            xml.Dispose();
         }
 
         /// <summary>
@@ -452,8 +452,8 @@ namespace Soldetia.Calvitec.IM
             // empty.
             if (lvChatList.SelectedItems.Count == 0) return;
             string selectpid = lvChatList.SelectedItems[0].Name;
-            XmlHelper xmlReq = new XmlHelper(LoginHelper.UserPath + frmMain.SIMPLERECORD, "RecordList");
-            XmlNodeList nodes = xmlReq.GetNodeList("User");
+            XmlHelper xml = new XmlHelper(LoginHelper.UserPath + frmMain.SIMPLERECORD, "RecordList");
+            XmlNodeList nodes = xml.GetNodeList("User");
             foreach (XmlNode node in nodes)
             {
                 string userpid = node.Attributes["UserPID"].Value;
@@ -496,7 +496,6 @@ namespace Soldetia.Calvitec.IM
                     this.txtRecord.AppendText(conheader, txtfont, Color.Blue, Color.White);
                 }
                 txtfont = FontHelper.GetFont(fontfamilyname, italic, bold, underline, strikeout, fontsize);
-                Color txtclrhelper = fontcolor;
                 // Text before each "<face?name>" tag is appended, then the emoticon is inserted.
                 // For example, "ab<face?x.gif>cd" appends "ab", reads "x.gif", and leaves "cd" for
                 // the next pass or the final append.
@@ -504,7 +503,7 @@ namespace Soldetia.Calvitec.IM
                 {
                     string tempch = message.Substring(0, message.IndexOf("<face?"));
                     message = message.Substring(message.IndexOf("<face?"));
-                    this.txtRecord.AppendText(tempch, txtfont, txtclrhelper, Color.White);
+                    this.txtRecord.AppendText(tempch, txtfont, fontcolor, Color.White);
                     // The length IndexOf('>') - 6 is correct only because the message was trimmed
                     // so the tag starts at index 0. Every tag must close with '>'.
                     string facename = message.Substring(message.IndexOf("<face?") + 6, message.IndexOf('>') - 6);
@@ -520,10 +519,9 @@ namespace Soldetia.Calvitec.IM
                     else
                         pic.Image = Resources.ImageError;
                     this.txtRecord.InsertControl(pic);
-                    Image imgHelper = pic.Image;
                     // Each frame change of an animated image repaints the box so the emoticon
                     // animates in place.
-                    System.Drawing.ImageAnimator.Animate(imgHelper, ImageFrameChanged);
+                    System.Drawing.ImageAnimator.Animate(pic.Image, ImageFrameChanged);
                     message = message.Substring(message.IndexOf('>') + 1);
                 }
                 if (type == "2")
@@ -545,17 +543,16 @@ namespace Soldetia.Calvitec.IM
                         else
                         {
                             //如果预览缓冲目录无文件，则判断便情缓冲目录是否存在文件
-                            string picpath = LoginHelper.UserPath + frmMain.USERPHOTO + picPath[i];
-                            if (System.IO.File.Exists(picpath))
-                                img = Image.FromFile(picpath);
+                            string photoPath = LoginHelper.UserPath + frmMain.USERPHOTO + picPath[i];
+                            if (System.IO.File.Exists(photoPath))
+                                img = Image.FromFile(photoPath);
                             if (img != null)
                                 pic.Image = img;
                             else
                                 pic.Image = Resources.ImageError;
                         }
                         this.txtRecord.InsertControl(pic);
-                        Image imgHelper = pic.Image;
-                        System.Drawing.ImageAnimator.Animate(imgHelper, ImageFrameChanged);
+                        System.Drawing.ImageAnimator.Animate(pic.Image, ImageFrameChanged);
                     }
                 }
                 else if (type == "3")
@@ -565,10 +562,9 @@ namespace Soldetia.Calvitec.IM
                 }
                 // Text after the last emoticon comes after any pictures or file marker and ends
                 // the message line.
-                conheader = message + '\n';
-                this.txtRecord.AppendText("  " + conheader, txtfont, txtclrhelper, Color.White);
+                this.txtRecord.AppendText("  " + message + '\n', txtfont, fontcolor, Color.White);
             }
-            xmlReq.Dispose();
+            xml.Dispose();
         }
 
         /// <summary>
@@ -578,8 +574,8 @@ namespace Soldetia.Calvitec.IM
         {
             if (lvChatList.SelectedItems.Count == 0) return;
             string selectpid = lvChatList.SelectedItems[0].Name;
-            XmlHelper xmlReq = new XmlHelper(LoginHelper.UserPath + frmMain.MULTIRECORD, "RecordList");
-            XmlNodeList nodes = xmlReq.GetNodeList("User");
+            XmlHelper xml = new XmlHelper(LoginHelper.UserPath + frmMain.MULTIRECORD, "RecordList");
+            XmlNodeList nodes = xml.GetNodeList("User");
             foreach (XmlNode node in nodes)
             {
                 string userpid = node.Attributes["UserPID"].Value;
@@ -611,12 +607,11 @@ namespace Soldetia.Calvitec.IM
                     this.txtRecord.AppendText(sender + "(" + sendername + ") " + time + '\n', txtfont, Color.Blue, Color.White);
                 }
                 txtfont = FontHelper.GetFont(fontfamilyname, italic, bold, underline, strikeout, fontsize);
-                Color txtclrhelper = fontcolor;
                 while (message.IndexOf("<face?") >= 0)
                 {
                     string tempch = message.Substring(0, message.IndexOf("<face?"));
                     message = message.Substring(message.IndexOf("<face?"));
-                    this.txtRecord.AppendText(tempch, txtfont, txtclrhelper, Color.White);
+                    this.txtRecord.AppendText(tempch, txtfont, fontcolor, Color.White);
                     string facename = message.Substring(message.IndexOf("<face?") + 6, message.IndexOf('>') - 6);
                     PictureBox pic = new PictureBox();
                     pic.SizeMode = PictureBoxSizeMode.AutoSize;
@@ -628,8 +623,7 @@ namespace Soldetia.Calvitec.IM
                     else
                         pic.Image = Resources.ImageError;
                     this.txtRecord.InsertControl(pic);
-                    Image imgHelper = pic.Image;
-                    System.Drawing.ImageAnimator.Animate(imgHelper, ImageFrameChanged);
+                    System.Drawing.ImageAnimator.Animate(pic.Image, ImageFrameChanged);
                     message = message.Substring(message.IndexOf('>') + 1);
                 }
                 if (type == "2")
@@ -646,8 +640,7 @@ namespace Soldetia.Calvitec.IM
                     else
                         pic.Image = Resources.ImageError;
                     this.txtRecord.InsertControl(pic);
-                    Image imgHelper = pic.Image;
-                    System.Drawing.ImageAnimator.Animate(imgHelper, ImageFrameChanged);
+                    System.Drawing.ImageAnimator.Animate(pic.Image, ImageFrameChanged);
                 }
                 else if (type == "3")
                 {
@@ -655,7 +648,7 @@ namespace Soldetia.Calvitec.IM
                 }
                 this.txtRecord.AppendText("  " + message + '\n', txtfont, Color.Black, Color.White);
             }
-            xmlReq.Dispose();
+            xml.Dispose();
         }
 
         /// <summary>
