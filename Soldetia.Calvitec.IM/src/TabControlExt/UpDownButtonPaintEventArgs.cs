@@ -1,6 +1,11 @@
-namespace Soldetia.Calvitec.IM.TabControlExt {
+using System;
+
+namespace Soldetia.Calvitec.IM.TabControlExt
+{
     /// <summary>
-    /// Matches the standard (sender, args) event pattern so handlers can be attached with +=.
+    /// 选项卡滚动按钮绘制事件参数(UpDownButtonPaintEventHandler 所用)
     /// </summary>
-    public delegate void UpDownButtonPaintEventHandler(object sender, UpDownButtonPaintEventArgs e);
+    public class UpDownButtonPaintEventArgs : EventArgs
+    {
+    }
 }
