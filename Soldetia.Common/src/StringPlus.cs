@@ -535,25 +535,25 @@ namespace Soldetia.Common
         /// <returns></returns>
         public static bool isSBC(string input)
         {
-            bool boo = false;
+            bool hasSBC = false;
             char[] c = input.ToCharArray();
-            foreach (char char_a in c)
+            foreach (char ch in c)
             {
                 // 12288 is U+3000, the ideographic space. 65281 to 65374 is the full-width form
                 // block of ASCII '!' to '~'.
-                if (char_a == 12288)
+                if (ch == 12288)
                 {
-                    boo = true;
+                    hasSBC = true;
                     break;
                 }
-                if ((char_a > 65280) && (char_a < 65375))
+                if ((ch > 65280) && (ch < 65375))
                 {
-                    boo = true;
+                    hasSBC = true;
                     break;
                 }
 
             }
-            return boo;
+            return hasSBC;
         }
         /// <summary>
         /// 半角转换为全角 
@@ -605,8 +605,8 @@ namespace Soldetia.Common
         /// <returns></returns>
         public static bool IsNumber(string strNumber)
         {
-            Regex text = new Regex(@"^[0-9]*$");
-            return text.IsMatch(strNumber);
+            Regex regex = new Regex(@"^[0-9]*$");
+            return regex.IsMatch(strNumber);
         }
         /// <summary>
         /// 数字 浮点
@@ -616,8 +616,8 @@ namespace Soldetia.Common
 
         public static bool IsDouble(string text)
         {
-            Regex text2 = new Regex(@"^(-|\+)?\d+(\.\d+)?$", RegexOptions.Compiled);
-            return text2.IsMatch(text);
+            Regex regex = new Regex(@"^(-|\+)?\d+(\.\d+)?$", RegexOptions.Compiled);
+            return regex.IsMatch(text);
         }
         /// <summary>
         /// 自然数
@@ -627,8 +627,8 @@ namespace Soldetia.Common
         public static bool isNNumber(string number)
         {
             // Both ends are anchored, so only digits match. For example, "12ab" does not.
-            Regex text = new Regex(@"^\d{1,}$", RegexOptions.Compiled);
-            return text.IsMatch(number);
+            Regex regex = new Regex(@"^\d{1,}$", RegexOptions.Compiled);
+            return regex.IsMatch(number);
         }
         /// <summary>
         /// Email地址
@@ -637,8 +637,8 @@ namespace Soldetia.Common
         /// <returns></returns>
         public static bool isEmail(string email)
         {
-            Regex text = new Regex(@"^([\w\-\.]+)@((\[([0-9]{1,3}\.){3}[0-9]{1,3}\])|(([\w\-]+\.)+)([a-zA-Z]{2,4}))$", RegexOptions.Compiled);
-            return text.IsMatch(email);
+            Regex regex = new Regex(@"^([\w\-\.]+)@((\[([0-9]{1,3}\.){3}[0-9]{1,3}\])|(([\w\-]+\.)+)([a-zA-Z]{2,4}))$", RegexOptions.Compiled);
+            return regex.IsMatch(email);
         }
         /// <summary>
         /// 邮编
@@ -647,8 +647,8 @@ namespace Soldetia.Common
         /// <returns></returns>
         public static bool isPostCode(string postcode)
         {
-            Regex text = new Regex(@"^\d{6}$", RegexOptions.Compiled);
-            return text.IsMatch(postcode);
+            Regex regex = new Regex(@"^\d{6}$", RegexOptions.Compiled);
+            return regex.IsMatch(postcode);
         }
         /// <summary>
         /// 身份证
@@ -709,15 +709,15 @@ namespace Soldetia.Common
             {
                 time_m = minute.ToString();
             }
-            int second1 = (second - hour * 3600 - minute * 60);
+            int restSecond = (second - hour * 3600 - minute * 60);
             string time_S = "";
-            if (second1 < 10)
+            if (restSecond < 10)
             {
-                time_S = "0" + second1.ToString();
+                time_S = "0" + restSecond.ToString();
             }
             else
             {
-                time_S = second1.ToString();
+                time_S = restSecond.ToString();
             }
             return time_h + ":" + time_m + ":" + time_S;
         }
@@ -734,8 +734,8 @@ namespace Soldetia.Common
         public static bool isPhone(string phone)
         {
             // Requires 10 to 12 digits in total, with no separators.
-            Regex text = new Regex(@"^(\d{3,4})\d{7,8}$", RegexOptions.Compiled);
-            return text.IsMatch(phone);
+            Regex regex = new Regex(@"^(\d{3,4})\d{7,8}$", RegexOptions.Compiled);
+            return regex.IsMatch(phone);
         }
 
         /// <summary>
@@ -746,8 +746,8 @@ namespace Soldetia.Common
         public static bool isMobile(string Mobile)
         {
             // Allows an optional leading 0, then 1, then one of '3', '|' or '5', then 9 digits.
-            Regex text = new Regex(@"^0?1[3|5]\d{9}$", RegexOptions.Compiled);
-            return text.IsMatch(Mobile);
+            Regex regex = new Regex(@"^0?1[3|5]\d{9}$", RegexOptions.Compiled);
+            return regex.IsMatch(Mobile);
         }
 
 
@@ -760,8 +760,8 @@ namespace Soldetia.Common
         public static bool isIdentity(string IsIdentity)
         {
             // Accepts 15 or 18 digits, or 17 digits followed by a lower-case x.
-            Regex text = new Regex(@"^(\d{15}|(\d{17}x)|\d{18})$", RegexOptions.Compiled);
-            return text.IsMatch(IsIdentity);
+            Regex regex = new Regex(@"^(\d{15}|(\d{17}x)|\d{18})$", RegexOptions.Compiled);
+            return regex.IsMatch(IsIdentity);
         }
 
 
@@ -1034,9 +1034,9 @@ namespace Soldetia.Common
             string strLower = "";      // 数字的大写字符集
             string strUnit = "";
             int LowerLen = 0;         // 数的长度
-            int intA = 0;             // 每一位的数值
-            string intB = "";           // 每一位的汉字
-            string intC = "";           // 每一位的字符单位
+            int digit = 0;             // 每一位的数值
+            string digitChar = "";           // 每一位的汉字
+            string unitChar = "";           // 每一位的字符单位
             decimal newMoney;
             string strInteger = "";
             string strUpper = "";       // 大写的字符串变量
@@ -1060,22 +1060,22 @@ namespace Soldetia.Common
 
                 for (int i = 0; i <= LowerLen - 1; i++)                 //循环从高位开始判断处理字符串中的每一个数
                 {
-                    intA = Convert.ToInt32(strInteger.Substring(i, 1));//将字符窜中的每一数转换成数字类型
-                    intB = strLower.Substring(intA, 1);//从大写字符集中取出每一位的大写汉字
+                    digit = Convert.ToInt32(strInteger.Substring(i, 1));//将字符窜中的每一数转换成数字类型
+                    digitChar = strLower.Substring(digit, 1);//从大写字符集中取出每一位的大写汉字
                     // Units are chosen by distance from the right end: 0 is 分, 1 is 角, 2 is 元, 3
                     // is 拾, and so on. In "123450" the leading 1 sits at distance 5, which is 仟.
-                    intC = strUnit.Substring((LowerLen - i) - 1, 1);//从单位字符集中取出单位
+                    unitChar = strUnit.Substring((LowerLen - i) - 1, 1);//从单位字符集中取出单位
 
-                    if (intB != "零")                   //如果大写字符不是零
+                    if (digitChar != "零")                   //如果大写字符不是零
                     {
-                        strUpper = strUpper + intB + intC;  //给金额大写字符串加上每一位的大写字符和每一位的单位
+                        strUpper = strUpper + digitChar + unitChar;  //给金额大写字符串加上每一位的大写字符和每一位的单位
                     }
                     else//如果大写字符是零
                     {
-                        // Because intB is always "零" in this branch, any run of 零 already at the
+                        // Because digitChar is always "零" in this branch, any run of 零 already at the
                         // end is dropped before the next unit or 零 is added. This keeps at most
                         // one 零 between non-zero digits.
-                        if (intC == "亿" || intC == "万" || intC == "元" || intB == "零")   //去掉结尾多余的零
+                        if (unitChar == "亿" || unitChar == "万" || unitChar == "元" || digitChar == "零")   //去掉结尾多余的零
                         {
                             while (strUpper.Substring(strUpper.Length - 1, 1).ToString().Equals("零"))
                             {
@@ -1085,9 +1085,9 @@ namespace Soldetia.Common
 
                         // A zero in the 亿, 万 or 元 place still writes its unit. 万 is skipped right
                         // after 亿, so 1 0000 0000 gives 壹亿 and not 壹亿万.
-                        if (intC == "亿" || ((intC == "万") && strUpper.Substring(strUpper.Length - 1, 1) != "亿") || intC == "元")   //零字加单位如果是亿、万、元则加上单位
+                        if (unitChar == "亿" || ((unitChar == "万") && strUpper.Substring(strUpper.Length - 1, 1) != "亿") || unitChar == "元")   //零字加单位如果是亿、万、元则加上单位
                         {
-                            strUpper = strUpper + intC;
+                            strUpper = strUpper + unitChar;
                         }
                         else
                         {
@@ -1095,7 +1095,7 @@ namespace Soldetia.Common
                             // above stops a second one from stacking up.
                             if ((strUpper.Substring(strUpper.Length - 2, 2)).Substring(0, 1) == "零" || strUpper.Substring(strUpper.Length - 1, 1) != "亿")
                             {
-                                strUpper = strUpper + intB;
+                                strUpper = strUpper + digitChar;
                             }
                         }
                     }
@@ -1175,10 +1175,10 @@ namespace Soldetia.Common
 
             int strLength = textBoxs.Text.Split(new char[] { '.' }).Length;
 
-            string Strs = textBoxs.Text;
+            string text = textBoxs.Text;
 
-            string Strs1 = "";
-            int Count = Strs.IndexOf(".");
+            string newText = "";
+            int pointIndex = text.IndexOf(".");
 
 
             // Refuses a '.' typed right after a leading '-', so "-." cannot start the text.
@@ -1201,11 +1201,11 @@ namespace Soldetia.Common
                 // so deleting the point cannot join the decimals onto the integer part.
                 if (AscKey == 8)
                 {
-                    if (Strs.Split(new char[] { '.' }).Length > 1)
+                    if (text.Split(new char[] { '.' }).Length > 1)
                     {
-                        if (Strs.Split(new char[] { '.' })[1].Length > 0)
+                        if (text.Split(new char[] { '.' })[1].Length > 0)
                         {
-                            if (Count == textBoxs.SelectionStart - 1)
+                            if (pointIndex == textBoxs.SelectionStart - 1)
                             {
                                 return false;
                             }
@@ -1215,51 +1215,51 @@ namespace Soldetia.Common
                 // With no point and intCount digits already typed, the text is cut back to
                 // intCount characters and the key is swallowed. The caret position is not restored
                 // here.
-                if (AscKey != 46 && Count == -1 && Strs.Length >= intCount)
+                if (AscKey != 46 && pointIndex == -1 && text.Length >= intCount)
                 {
                     if (!((AscKey == 8)))
                     {
-                        Strs1 = Strs.Substring(0, intCount);
-                        textBoxs.Text = Strs1;
+                        newText = text.Substring(0, intCount);
+                        textBoxs.Text = newText;
                         return false;
                     }
                 }
                 //第一个判断限制小数点后的位数
-                if (AscKey != 46 && Count > 0)
+                if (AscKey != 46 && pointIndex > 0)
                 {
                     if (!(AscKey == 8))
                     {
-                        if (Strs.Split(new char[] { '.' })[0].Length >= intCount)
+                        if (text.Split(new char[] { '.' })[0].Length >= intCount)
                         {
-                            if (Strs.Length >= Count + douCount + 1)
+                            if (text.Length >= pointIndex + douCount + 1)
                             {
-                                string Strs11 = Strs.Substring(0, intCount);
+                                string intPart = text.Substring(0, intCount);
 
-                                string Strs22 = Strs.Substring(Count, douCount + 1);
+                                string decPart = text.Substring(pointIndex, douCount + 1);
 
-                                Strs1 = Strs11 + Strs22;
-                                textBoxs.Text = Strs1;
+                                newText = intPart + decPart;
+                                textBoxs.Text = newText;
                                 return false;
                             }
                         }
                         else
                         {
-                            if (Strs.Length >= Count + douCount + 1)
+                            if (text.Length >= pointIndex + douCount + 1)
                             {
-                                if (Strs.Split(new char[] { '.' })[0].Length >= intCount && Strs.Split(new char[] { '.' })[1].Length >= douCount)
+                                if (text.Split(new char[] { '.' })[0].Length >= intCount && text.Split(new char[] { '.' })[1].Length >= douCount)
                                 {
-                                    string Strs11 = Strs.Substring(0, Strs.Split(new char[] { '.' })[0].Length);
-                                    string Strs22 = Strs.Substring(Count, douCount + 1);
-                                    Strs1 = Strs11 + Strs22;
-                                    textBoxs.Text = Strs1;
+                                    string intPart = text.Substring(0, text.Split(new char[] { '.' })[0].Length);
+                                    string decPart = text.Substring(pointIndex, douCount + 1);
+                                    newText = intPart + decPart;
+                                    textBoxs.Text = newText;
                                     return false;
                                 }
-                                if (Strs.Split(new char[] { '.' })[0].Length < intCount && textBoxs.SelectionStart > Strs.Split(new char[] { '.' })[0].Length)
+                                if (text.Split(new char[] { '.' })[0].Length < intCount && textBoxs.SelectionStart > text.Split(new char[] { '.' })[0].Length)
                                 {
-                                    string Strs11 = Strs.Substring(0, Strs.Split(new char[] { '.' })[0].Length);
-                                    string Strs22 = Strs.Substring(Count, douCount + 1);
-                                    Strs1 = Strs11 + Strs22;
-                                    textBoxs.Text = Strs1;
+                                    string intPart = text.Substring(0, text.Split(new char[] { '.' })[0].Length);
+                                    string decPart = text.Substring(pointIndex, douCount + 1);
+                                    newText = intPart + decPart;
+                                    textBoxs.Text = newText;
                                     return false;
                                 }
                             }
@@ -1280,29 +1280,29 @@ namespace Soldetia.Common
         /// <returns></returns>
         public static bool IsDec(string text, TextBox textBox, int intCount, int decCount)
         {
-            int num1 = 0;
-            int num2 = 0;
+            int intLength = 0;
+            int decLength = 0;
             string[] strList = text.Split(new char[] { '.' });
             // A leading '-' is not counted as an integer digit. For example, "-123.45" with
             // intCount 3 and decCount 2 passes.
             if (strList[0].IndexOf('-') == 0)
             {
-                num1 = strList[0].Length - 1;
+                intLength = strList[0].Length - 1;
             }
             else
             {
-                num1 = strList[0].Length;
+                intLength = strList[0].Length;
             }
-            if (num1 > intCount)
+            if (intLength > intCount)
             {
                 return false;
             }
             if (strList.Length > 1)
             {
-                num2 = strList[1].Length;
+                decLength = strList[1].Length;
             }
 
-            if (num2 > decCount)
+            if (decLength > decCount)
             {
                 return false;
             }
