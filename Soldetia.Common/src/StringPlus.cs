@@ -1055,7 +1055,7 @@ namespace Soldetia.Common
             {
                 // Scales to whole fen. For example, 1234.5 becomes "123450". For 0 the "#" format
                 // gives "", so the loop below never runs.
-                strInteger = Convert.ToString(Convert.ToDecimal(Money * 100).ToString("#"));  //将金额保留两位小数去掉小数点位数组合成整数型数值
+                strInteger = (Money * 100).ToString("#");  //将金额保留两位小数去掉小数点位数组合成整数型数值
                 LowerLen = strInteger.Length;                           //计算字符的长度
 
                 for (int i = 0; i <= LowerLen - 1; i++)                 //循环从高位开始判断处理字符串中的每一个数
@@ -1153,7 +1153,6 @@ namespace Soldetia.Common
         /// <returns></returns>
         public static bool IsPingb(char key)
         {
-            int AscKey = Convert.ToInt32(key);
             if (key == '\'')
             {
                 return false;
@@ -1423,23 +1422,20 @@ namespace Soldetia.Common
                 {
                     foreach (String s in sPy)
                     {
-                        string toadd = s;
-                        slpinyins.Add(toadd, i);
+                        slpinyins.Add(s, i);
                     }
                 }
                 else
                 {
                     foreach (String s in sPy)
                     {
-                        string toadd = s;
-
                         for (int j = 0; j < sltmp.Count; j++)
                         {
                             // When i is 1, every snapshot entry has the value 0, so all of them
                             // are extended. After that, only entries that end at i-1 are extended.
                             if (i == 1
                                 || (i > 1 && sltmp[sltmp.Keys[j]] == i - 1))
-                                slpinyins.Add(sltmp.Keys[j] + toadd, i);
+                                slpinyins.Add(sltmp.Keys[j] + s, i);
                         }
                     }
                 }
