@@ -52,15 +52,14 @@ namespace Soldetia.Common
                 if (e.KeyChar == ch)
                     e.Handled = true;
             }
-            string s=textBox.Text;
-            // Split gives one more part than there are separators, so a.Length - 1 is how many
+            // Split gives one more part than there are separators, so parts.Length - 1 is how many
             // times ch already occurs; "1-2-3" split on '-' gives 4 parts, meaning 3 occurrences.
-            string[] a = s.Split(ch);
+            string[] parts = textBox.Text.Split(ch);
             if ((e.KeyChar != '\b'))		//这是允许输入退格键 
             {
                 // Once ch has appeared count times, further ch keys are refused; other keys still
                 // go through the checks below.
-                if (a.Length - 1 >= count)											//控制ch的数量不能大于count
+                if (parts.Length - 1 >= count)											//控制ch的数量不能大于count
                 {
                     if (e.KeyChar == ch)
                         e.Handled = true;
@@ -298,15 +297,15 @@ namespace Soldetia.Common
         {
             try
             {
-                string output1 = null; ;
+                string result = null;
                 // The loop does not stop at a match, so with duplicate codes the last one wins. No
                 // match gives null, and an output array shorter than types also gives null.
                 for (int i = 0; i < types.Length; i++)
                 {
                     if (types[i].Equals(str))
-                        output1 = output[i];
+                        result = output[i];
                 }
-                return output1;
+                return result;
             }
             catch {
                 return null;
@@ -324,13 +323,13 @@ namespace Soldetia.Common
         {
             try
             {
-                string output1 = null;
+                string result = null;
                 for (int i = 0; i < types.Length; i++)
                 {
                     if (types[i] == input)
-                        output1 = output[i];
+                        result = output[i];
                 }
-                return output1;
+                return result;
             }
             catch
             { 
@@ -442,7 +441,7 @@ namespace Soldetia.Common
 
                     for (int i = 0; i < dgv.Rows.Count; i++)
                     {
-                        string tempStr = "";
+                        string rowText = "";
                         for (int j = 0; j < dgv.Columns.Count; j++)
                         {
                             if (dgv.Columns[j].Visible) //可见才导出
@@ -452,26 +451,26 @@ namespace Soldetia.Common
                                 }
                                 else if (j > 0)
                                 {
-                                    tempStr += "\t";
+                                    rowText += "\t";
                                 }
-                                object w = dgv.Rows[i].Cells[j].FormattedValue;
-                                string point = w == null ? "" : w.ToString().Trim();
+                                object formattedValue = dgv.Rows[i].Cells[j].FormattedValue;
+                                string cellText = formattedValue == null ? "" : formattedValue.ToString().Trim();
                                 // Tabs inside a cell become spaces and line breaks are removed, so
                                 // every grid row stays one line and the columns stay aligned.
-                                while (point.Contains("\t"))
-                                    point = point.Replace('\t', ' ');
+                                while (cellText.Contains("\t"))
+                                    cellText = cellText.Replace('\t', ' ');
 
-                                while (point.Contains("\r\n"))
-                                    point = point.Replace("\r\n", "");
-                                while (point.Contains("\n"))
-                                    point = point.Replace("\n", "");
-                                while (point.Contains("\r"))
-                                    point = point.Replace('\r', ' ');
+                                while (cellText.Contains("\r\n"))
+                                    cellText = cellText.Replace("\r\n", "");
+                                while (cellText.Contains("\n"))
+                                    cellText = cellText.Replace("\n", "");
+                                while (cellText.Contains("\r"))
+                                    cellText = cellText.Replace('\r', ' ');
 
-                                tempStr += point;
+                                rowText += cellText;
                             }
                         }
-                        myWrite.WriteLine(tempStr);
+                        myWrite.WriteLine(rowText);
                     }
                 }
                 catch (Exception e)
@@ -537,7 +536,7 @@ namespace Soldetia.Common
 
                     for (int i = 0; i < dgv[k].Rows.Count; i++)
                     {
-                        string tempStr = "";
+                        string rowText = "";
                         for (int j = 0; j < dgv[k].Columns.Count; j++)
                         {
                             if (dgv[k].Columns[j].Visible) //可见才导出
@@ -546,14 +545,14 @@ namespace Soldetia.Common
                                 {
                                     // Fields here are separated by a tab followed by character 30,
                                     // not by a tab alone.
-                                    tempStr += "\t" + (char)(30);
+                                    rowText += "\t" + (char)(30);
                                 }
                                 // Value is written raw, not the formatted text; an empty cell gives
                                 // "", and any exception goes to the message box below.
-                                tempStr += Convert.ToString(dgv[k].Rows[i].Cells[j].Value);
+                                rowText += Convert.ToString(dgv[k].Rows[i].Cells[j].Value);
                             }
                         }
-                        myWrite.WriteLine(tempStr);
+                        myWrite.WriteLine(rowText);
                     }
                 }
             }
@@ -627,7 +626,7 @@ namespace Soldetia.Common
             int strlen = 0;
             for (int i = 0; i <= bytestr.Length - 1; i++)
             {
-                if ((int)bytestr[i] == 63)
+                if (bytestr[i] == 63)
                 { //GetBytes方法将不能识别的字符存储为 "?"，
                     //由于这些字符以两个字节编码，因此会把双字节字符作为两个字节进行计数
                     strlen = strlen + 1;
@@ -649,8 +648,8 @@ namespace Soldetia.Common
             // The length test uses the double-width count, but the chunks below are cut by
             // character count. A 35-character string with length 15 becomes two 15-character lines
             // joined by '\n', followed by the last 5 characters.
-            int temp = len(str);
-            if (temp > length)
+            int textLength = len(str);
+            if (textLength > length)
             {
                 int n = str.Length / length;
 
@@ -745,11 +744,9 @@ namespace Soldetia.Common
         /// <returns></returns>
         public System.Drawing.Image SetByteToImage(byte[] mybyte)
         {
-            Image myimage;
             // The stream is left open because GDI+ reads from it for the whole life of the image.
             MemoryStream ms = new MemoryStream(mybyte, 0, mybyte.Length);
-            myimage = Image.FromStream(ms);
-            return myimage;
+            return Image.FromStream(ms);
 
         }
 
@@ -802,9 +799,9 @@ namespace Soldetia.Common
 
         public static void SetCurrentNode(string key, TreeNode node)
         {
-            foreach (TreeNode node1 in node.Nodes)
+            foreach (TreeNode childNode in node.Nodes)
             {
-                if (node1.Name == key)
+                if (childNode.Name == key)
                 {
                     // Selection goes through the owning TreeView, so the node must already be
                     // attached to a tree.
@@ -813,7 +810,7 @@ namespace Soldetia.Common
                 }
                 else
                 {
-                    SetCurrentNode(key, node1);
+                    SetCurrentNode(key, childNode);
                 }
             }
         }
