@@ -129,8 +129,7 @@ namespace Soldetia.Common
             xmlDoc.XmlResolver = null;
             xmlDoc.Load(AppFile);
             // Returns null when there is no MainForm-comboBoxWeb element.
-            XmlNode element = xmlDoc.SelectSingleNode("//MainForm-comboBoxWeb");
-            return element;
+            return xmlDoc.SelectSingleNode("//MainForm-comboBoxWeb");
         }
 
         /// <summary>

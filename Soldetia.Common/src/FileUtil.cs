@@ -156,9 +156,7 @@ namespace Soldetia.Common
 
         public static long FileSize(string fileName)
         {
-            System.IO.FileInfo fiFileInfo = new System.IO.FileInfo(fileName);
-
-            return fiFileInfo.Length;
+            return new System.IO.FileInfo(fileName).Length;
 
         }
 

@@ -21,8 +21,7 @@ namespace Soldetia.Common
             style=FontStyle.Strikeout;  
           else if(Strikeout)
             style=style|FontStyle.Strikeout;              
-          Font VeaFont=new Font(FontFamliyName, Size, style);
-          return VeaFont;
+          return new Font(FontFamliyName, Size, style);
         }        
     }
 }

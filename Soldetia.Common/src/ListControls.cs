@@ -266,14 +266,10 @@ namespace Soldetia.Common
 
         private void SetKeyState(bool state)
         {
-            HtmlControl hc;
-            WebControl wc;
-
             if (_keyEnabledHtmlControl.Count > 0)
             {
-                foreach (HtmlControl v in _keyEnabledHtmlControl)
+                foreach (HtmlControl hc in _keyEnabledHtmlControl)
                 {
-                    hc = v;
                     hc.Disabled = !state;
                     if (state)
                     {
@@ -284,9 +280,8 @@ namespace Soldetia.Common
 
             if (_keyEnabledWebControl.Count > 0)
             {
-                foreach (WebControl v in _keyEnabledWebControl)
+                foreach (WebControl wc in _keyEnabledWebControl)
                 {
-                    wc = v;
                     wc.Enabled = state;
                     if (state)
                     {
@@ -297,9 +292,8 @@ namespace Soldetia.Common
 
             if (_keyDisabledHtmlControl.Count > 0)
             {
-                foreach (HtmlControl v in _keyDisabledHtmlControl)
+                foreach (HtmlControl hc in _keyDisabledHtmlControl)
                 {
-                    hc = v;
                     hc.Disabled = state;
                     if (!state)
                     {
@@ -310,9 +304,8 @@ namespace Soldetia.Common
 
             if (_keyDisabledWebControl.Count > 0)
             {
-                foreach (WebControl v in _keyDisabledWebControl)
+                foreach (WebControl wc in _keyDisabledWebControl)
                 {
-                    wc = v;
                     wc.Enabled = !state;
                     if (!state)
                     {
@@ -323,18 +316,16 @@ namespace Soldetia.Common
 
             if (_inputHtmlControl.Count > 0)
             {
-                foreach (HtmlControl v in _inputHtmlControl)
+                foreach (HtmlControl hc in _inputHtmlControl)
                 {
-                    hc = v;
                     hc.Disabled = state;
                 }
             }
 
             if (_inputWebControl.Count > 0)
             {
-                foreach (WebControl v in _inputWebControl)
+                foreach (WebControl wc in _inputWebControl)
                 {
-                    wc = v;
                     wc.Enabled = !state;
                 }
             }

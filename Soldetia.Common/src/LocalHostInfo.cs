@@ -187,8 +187,7 @@ namespace Soldetia.Common
         /// <returns>MAC地址</returns>
         public string GetMoAddress()
         {
-            string macAddr = "";
-            return macAddr.ToString();
+            return "";
         }
         /// <summary>
         /// 获取CPU序号

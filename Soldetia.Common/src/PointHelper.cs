@@ -26,9 +26,7 @@ namespace Soldetia.Common
             int x = MiddlePosition(leftBeginPoint, leftEndPoint, rightBeginPoint, rightEndPoint);
 
             //求坐标点
-            Point tempPoint = new Point(x - (length / 2), yPosition);
-
-            return tempPoint;
+            return new Point(x - (length / 2), yPosition);
         }
 
 
@@ -41,9 +39,7 @@ namespace Soldetia.Common
         public static Point CurrentBeginPosition(int x, int y)
         {
             //求坐标点
-            Point tempPoint = new Point(x, y);
-
-            return tempPoint;
+            return new Point(x, y);
         }
 
         /// <summary>
@@ -56,9 +52,7 @@ namespace Soldetia.Common
         public static Point CurrentEndPosition(int x, int y, int length)
         {
             //求坐标点
-            Point tempPoint = new Point(x + length, y);
-
-            return tempPoint;
+            return new Point(x + length, y);
         }
 
         /// <summary>
@@ -77,9 +71,7 @@ namespace Soldetia.Common
             int x = MiddlePosition(leftBeginPoint, leftEndPoint, rightBeginPoint, rightEndPoint);
 
             //求坐标点
-            Point tempPoint = new Point(x + (length / 2), yPosition);
-
-            return tempPoint;
+            return new Point(x + (length / 2), yPosition);
         }
 
         /// <summary>
@@ -94,7 +86,7 @@ namespace Soldetia.Common
         public static int MiddlePosition(Point leftBeginPoint, Point leftEndPoint, Point rightBeginPoint, Point rightEndPoint)
         {
             //求中央位置
-            return (int)(leftBeginPoint.X + leftEndPoint.X + rightBeginPoint.X + rightEndPoint.X) / 4;
+            return (leftBeginPoint.X + leftEndPoint.X + rightBeginPoint.X + rightEndPoint.X) / 4;
         }
 
         /// <summary>
@@ -107,9 +99,7 @@ namespace Soldetia.Common
         public static Point MiddlePosition(Point beginPoint, Point endPoint, float emYSize)
         {
             //求坐标点
-            Point tempPoint = new Point((int)(beginPoint.X + endPoint.X) / 2, ImageFontHeight(emYSize, beginPoint.Y));
-
-            return tempPoint;
+            return new Point((beginPoint.X + endPoint.X) / 2, ImageFontHeight(emYSize, beginPoint.Y));
         }
 
         /// <summary>
@@ -121,9 +111,7 @@ namespace Soldetia.Common
         public static Point MiddlePosition(Point beginPoint, Point endPoint)
         {
             //求坐标点
-            Point tempPoint = new Point((int)(beginPoint.X + endPoint.X) / 2, (int)beginPoint.Y);
-
-            return tempPoint;
+            return new Point((beginPoint.X + endPoint.X) / 2, beginPoint.Y);
         }
 
         /// <summary>
@@ -138,9 +126,7 @@ namespace Soldetia.Common
         public static Point Position(string text, float emXSize, float x, float emYSize, float y)
         {
             //求坐标点
-            Point tempPoint = new Point(ImageFontWidth(text, emXSize, x), ImageFontHeight(emYSize, y));
-
-            return tempPoint;
+            return new Point(ImageFontWidth(text, emXSize, x), ImageFontHeight(emYSize, y));
         }
 
         /// <summary>

@@ -33,10 +33,8 @@ namespace Soldetia.Common
 
         public void UpdateTableColumnsSet(string tableName,DataRow[] newSet)
         {
-            DataRow row;
-            foreach (object o in _columncollection.Select())
+            foreach (DataRow row in _columncollection.Select())
             {
-                row = (DataRow)o;
                 if (row["TableName"].ToString() == tableName)
                 {
                     _columncollection.Rows.Remove(row);
@@ -46,8 +44,7 @@ namespace Soldetia.Common
 
             foreach (DataRow newRow in newSet)
             {
-                row = newRow;
-                _columncollection.Rows.Add(row);
+                _columncollection.Rows.Add(newRow);
             }
 
             _columncollection.WriteXml(_filename);

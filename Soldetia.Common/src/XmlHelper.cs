@@ -304,8 +304,7 @@ namespace Soldetia.Common
         /// <returns></returns>
         public XmlNodeList GetNodeList(string nodeName)
         {
-            XmlNodeList result = document.GetElementsByTagName(nodeName);
-            return result;
+            return document.GetElementsByTagName(nodeName);
         }
 #endregion
 		
