@@ -20,7 +20,7 @@ namespace Soldetia.Common
 
             // drvID is only the drive letter, e.g. "C" becomes the root "C:\". Null buffers ask
             // for the serial number only. On failure serNum keeps 0 and the result is "0".
-            int rt = GetVolumeInformation(drvID + ":\\", volNameBuf, 256, ref serNum,
+            GetVolumeInformation(drvID + ":\\", volNameBuf, 256, ref serNum,
                 mcl, vfsFlags, fileName, 256);
 
             // Lowercase hex with no padding. A negative serial prints in two's complement, e.g. -1
