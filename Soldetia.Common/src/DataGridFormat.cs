@@ -18,20 +18,20 @@ namespace Soldetia.Common
         {
             int i;
 
-            DataGridTableStyle ts1 = new DataGridTableStyle();
+            DataGridTableStyle tableStyle = new DataGridTableStyle();
             int count = HeaderNames.Length;
             DataGridColumnStyle[] TextColumn = new DataGridColumnStyle[count];
             if (SourceName == null)
             {
-                DataTable mostOrders = new DataTable();
+                DataTable emptyTable = new DataTable();
                 foreach (string s in ColumnNames)
                 {
-                    mostOrders.Columns.Add(s);
+                    emptyTable.Columns.Add(s);
                 }
                 // A new DataTable has an empty TableName. Mapping the style to that same name is
                 // what makes the style apply to the unnamed table bound above.
-                SourceName = mostOrders.TableName;
-                dataGrid.DataSource = mostOrders;
+                SourceName = emptyTable.TableName;
+                dataGrid.DataSource = emptyTable;
             }
             for (i = 0; i < count; i++)
             {
@@ -46,15 +46,15 @@ namespace Soldetia.Common
                 }
             }
 
-            ts1.GridColumnStyles.AddRange(TextColumn);
+            tableStyle.GridColumnStyles.AddRange(TextColumn);
 
-            ts1.MappingName = SourceName;
+            tableStyle.MappingName = SourceName;
 
-            ts1.RowHeadersVisible = false;
+            tableStyle.RowHeadersVisible = false;
             // Table styles are added and never cleared, so calling this twice on one grid adds a
             // second style with the same MappingName.
-            dataGrid.TableStyles.AddRange(new DataGridTableStyle[] { ts1 });
-            ts1.DataGrid = dataGrid;
+            dataGrid.TableStyles.AddRange(new DataGridTableStyle[] { tableStyle });
+            tableStyle.DataGrid = dataGrid;
             dataGrid.CaptionVisible = false;
             dataGrid.BackgroundColor = SystemColors.Window;
             dataGrid.ReadOnly = true;

@@ -131,7 +131,7 @@ namespace Soldetia.Common
         {            
             int year = dt.Year;
             int month = dt.Month;
-            int tmp;
+            int dayOfWeek;
 
             switch (period)
             {
@@ -144,9 +144,9 @@ namespace Soldetia.Common
                     endDate = beginDate.AddMonths(1).AddDays(-1);
                     break;
                 case Period.Week:
-                    tmp = (int)dt.DayOfWeek;
-                    if (tmp == 0) tmp = 7;
-                    beginDate = dt.AddDays(-(tmp - 1));
+                    dayOfWeek = (int)dt.DayOfWeek;
+                    if (dayOfWeek == 0) dayOfWeek = 7;
+                    beginDate = dt.AddDays(-(dayOfWeek - 1));
                     endDate = beginDate.AddDays(6);
                     break;
                 default:

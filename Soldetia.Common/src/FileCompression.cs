@@ -150,8 +150,8 @@ namespace Soldetia.Common
                 // If WinRAR is not registered, OpenSubKey returns null and the next line throws,
                 // which reaches the caller.
                 RegistryKey rarKey = Registry.ClassesRoot.OpenSubKey(@"Applications\WinRAR.exe\Shell\Open\Command");
-                object obj = rarKey.GetValue("");
-                path = obj.ToString();
+                object openCommand = rarKey.GetValue("");
+                path = openCommand.ToString();
                 rarKey.Close();
 
                 // Drops the first character and the last six, so the registry value must be the
@@ -196,8 +196,8 @@ namespace Soldetia.Common
                 try
                 {
                     RegistryKey rarKey = Registry.ClassesRoot.OpenSubKey(@"Applications\WinRAR.exe\Shell\Open\Command");
-                    object obj = rarKey.GetValue("");
-                    path = obj.ToString();
+                    object openCommand = rarKey.GetValue("");
+                    path = openCommand.ToString();
                     rarKey.Close();
                     path = path.Substring(1, path.Length - 7);
 

@@ -169,8 +169,8 @@ namespace Soldetia.Common
                 // Drops the folder, the separator and the 14-character stamp that must open the
                 // name. E.g. "docs/" + stamp + "a.txt" removes 4 + 14 + 1 = 19 characters, leaving
                 // "a.txt".
-                string _fileName = fileName.Remove(0, directoryPath.Length + "yyyyMMddHHmmss".Length + 1);
-                string newFileName = DateTime.Now.ToString("yyyyMMddHHmmss") + _fileName;
+                string unstampedName = fileName.Remove(0, directoryPath.Length + "yyyyMMddHHmmss".Length + 1);
+                string newFileName = DateTime.Now.ToString("yyyyMMddHHmmss") + unstampedName;
                 try
                 {
                     // Copy does not overwrite, so a second backup within the same second fails and
@@ -197,10 +197,10 @@ namespace Soldetia.Common
             System.Text.StringBuilder strb = new System.Text.StringBuilder();
             foreach (string oldFileName in fileNameList)
             {
-                string tempValue = BackupFile(path, oldFileName);
-                if (tempValue != null)
+                string backupName = BackupFile(path, oldFileName);
+                if (backupName != null)
                 {
-                    strb.Append(tempValue + @"|");
+                    strb.Append(backupName + @"|");
                 }
             }
             if (strb.Length > 0)

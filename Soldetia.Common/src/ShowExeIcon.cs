@@ -45,7 +45,7 @@ namespace Soldetia.Common
             public int dwAttributes;
             /// <summary>
             /// The 80-character sizes are part of the marshalled struct layout, and
-            /// Marshal.SizeOf(str) depends on them.
+            /// Marshal.SizeOf(shinfo) depends on them.
             /// </summary>
             [MarshalAs(UnmanagedType.ByValTStr, SizeConst=80)]
             public string szDisplayName;
@@ -61,15 +61,15 @@ namespace Soldetia.Common
         public static extern bool DestroyIcon(IntPtr hIcon);
          public void ListViewSysImages(ListView AListView)
          {
-             SHFILEINFO str = new SHFILEINFO();
+             SHFILEINFO shinfo = new SHFILEINFO();
              // With SHGFI_SYSICONINDEX the return value is the system image list handle, not a
              // success flag; the empty path is enough to get the list.
-             IntPtr himagel = SHGetFileInfo("", 0,ref str, Marshal.SizeOf(str), 
+             IntPtr himagel = SHGetFileInfo("", 0,ref shinfo, Marshal.SizeOf(shinfo), 
               SHGFI_SHELLICONSIZE | SHGFI_SYSICONINDEX|SHGFI_LARGEICON);//列表视图中的大图标 且大小为（32*32） 
              // Attaching the system list means an item's ImageIndex from FileIconIndex refers
              // directly into that list.
              SendMessage(AListView.Handle, LVM_SETIMAGELIST, (IntPtr)LVSIL_NORMAL, himagel);
-             himagel = SHGetFileInfo("", 0, ref str, Marshal.SizeOf(str),
+             himagel = SHGetFileInfo("", 0, ref shinfo, Marshal.SizeOf(shinfo),
          SHGFI_SHELLICONSIZE | SHGFI_SYSICONINDEX | SHGFI_SMALLICON);
              SendMessage(AListView.Handle, LVM_SETIMAGELIST, (IntPtr)LVSIL_SMALL, himagel);
          }
@@ -79,13 +79,13 @@ namespace Soldetia.Common
         /// </summary>
         public int FileIconIndex(string AFileName) //得到图标索引号
          {
-             SHFILEINFO str = new SHFILEINFO();
+             SHFILEINFO shinfo = new SHFILEINFO();
              // The return value is ignored, so if the call fails, the struct's zero iIcon is
              // returned.
-             SHGetFileInfo(AFileName, 0, ref str, Marshal.SizeOf(str),
+             SHGetFileInfo(AFileName, 0, ref shinfo, Marshal.SizeOf(shinfo),
                  SHGFI_SYSICONINDEX     //得到系统图标的索引值
              );
-             return str.iIcon;
+             return shinfo.iIcon;
          }
          public void BindExeToListView(ListView AListView, DataTable dt,string textColumn,string urlColumn,string root)
          {
