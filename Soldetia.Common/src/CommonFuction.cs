@@ -2,13 +2,14 @@ namespace Soldetia.Common
 {
     using System.Data;
     using System.Windows.Forms;
+    using Soldetia.Common.BaseFunction;
 
     public class CommonFuction
     {
-        private const string StateFirst = "b052a279-30bc-40f9-ade9-7572caac5adc";
-        private const string StatePrevious = "34329b50-3a99-4677-9f8f-7cb7c85ddc85";
-        private const string StateNext = "67c567bd-e011-4441-816e-f0b9a33ee9e9";
-        private const string StateLast = "af8a3d2e-96ab-428c-a11e-3783a82a6143";
+        private const string StateFirst = ToolStripButtonNames.FirstButton;
+        private const string StatePrevious = ToolStripButtonNames.PreviousButton;
+        private const string StateNext = ToolStripButtonNames.NextButton;
+        private const string StateLast = ToolStripButtonNames.LastButton;
 
         public static bool NavigationBar(ToolStripButton btnFirst, ToolStripButton btnPrevious, ToolStripButton btnNext, ToolStripButton btnLast, int current, DataTable dt)
         {
