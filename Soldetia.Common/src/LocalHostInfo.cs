@@ -156,7 +156,7 @@ namespace Soldetia.Common
                 _ips = new string[localhost.AddressList.Length];
                 for (int i = 0; i < localhost.AddressList.Length; i++)
                 {
-                    IPAddress address = (IPAddress)localhost.AddressList.GetValue(i);
+                    IPAddress address = localhost.AddressList[i];
                     _ips[i] = address.ToString();
                 }
             }
