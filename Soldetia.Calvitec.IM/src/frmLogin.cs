@@ -149,7 +149,7 @@ namespace Soldetia.Calvitec.IM
                     }
                     _socket.BeginAcceptData();
                     System.Threading.Thread.Sleep(50);
-                    string str = "001|" + this.txtUserName.Text.Trim() + "|" + this.txtUserPassword.Text.Trim() + "|";
+                    string str = MsgMarkDefine.FORREQUEST + "|" + this.txtUserName.Text.Trim() + "|" + this.txtUserPassword.Text.Trim() + "|";
                     _socket.ASend(str + AsySocket.EndChar);
                 }
                 catch (Exception ex)
@@ -192,7 +192,7 @@ namespace Soldetia.Calvitec.IM
             {
                 switch (str[0])
                 {
-                    case "002":
+                    case MsgMarkDefine.FORREQUESTBACK:
                         if (str[1] == "true")
                         {
                             LoginHelper.UserPid = this.txtUserName.Text.Trim();

@@ -502,7 +502,7 @@ namespace Soldetia.Calvitec.IM
         {
             // The organisation marker carries the company id; every other request carries the
             // user's PID. Each request ends with AsySocket.EndChar.
-            if (markDefine == "1a24b2c5-ffb0-4f90-9cf7-9a2f74737362")//组织结构按公司请求
+            if (markDefine == MsgMarkDefine.FORGROUPXML)//组织结构按公司请求
                 socket.ASend(markDefine + "|" + LoginHelper.UserCid + AsySocket.EndChar);
             else
                 socket.ASend(markDefine + "|" + LoginHelper.UserPid + AsySocket.EndChar);
@@ -516,7 +516,7 @@ namespace Soldetia.Calvitec.IM
             try
             {
                 // A SocketException here is swallowed; the reconnect path requests again.
-                SendXMLRequest("1a24b2c5-ffb0-4f90-9cf7-9a2f74737362");
+                SendXMLRequest(MsgMarkDefine.FORGROUPXML);
             }
             catch (SocketException) {}
         }
@@ -756,7 +756,7 @@ namespace Soldetia.Calvitec.IM
                 if (!isConnected)
                 {
                     //连接请求
-                    string msg = "57e17422-0c74-4c1a-bc0c-a3e7885f9863|" + LoginHelper.UserCid + "|" + LoginHelper.UserGroupCode + "|" + LoginHelper.UserPid + "|";
+                    string msg = MsgMarkDefine.SUCCESSMESSAGE + "|" + LoginHelper.UserCid + "|" + LoginHelper.UserGroupCode + "|" + LoginHelper.UserPid + "|";
 
                     // The handshake is "marker|CID|GroupCode|PID|" plus EndChar. ReceiveMessage
                     // reads the same marker back as a user-online notice with the same field
@@ -846,7 +846,7 @@ namespace Soldetia.Calvitec.IM
 
                 // The first message identifies this client by user PID before the receive loop
                 // starts.
-                string initString = MsgMarkDefine.GetSendString("001", LoginHelper.UserPid, null, null, null, DateTime.Now, 0, false, null, null, null);
+                string initString = MsgMarkDefine.GetSendString(MsgMarkDefine.FORREQUEST, LoginHelper.UserPid, null, null, null, DateTime.Now, 0, false, null, null, null);
                 msgClient.SendString(msgClient.SendSocket, initString);
 
                 // ReceiveString only returns by throwing. This thread stays here for the life of
@@ -931,12 +931,12 @@ namespace Soldetia.Calvitec.IM
                 // Reply chain: the group XML is saved and the user XML requested, then the user
                 // XML is saved, the tree rebuilt and the style XML requested. Field [1] is the
                 // whole payload, so a payload may not contain '|'.
-                case "1a24b2c5-ffb0-4f90-9cf7-9a2f74737362":
+                case MsgMarkDefine.FORGROUPXML:
                     //组XML,用户XML,记录XML
                     FileUtil.CreateText(LoginHelper.UserPath + GROUPXML, receiveString[1]);
-                    SendXMLRequest("dc78bff6-c76a-4e3a-9de4-d125998a73b2");
+                    SendXMLRequest(MsgMarkDefine.FORUSERXML);
                     break;
-                case "dc78bff6-c76a-4e3a-9de4-d125998a73b2":
+                case MsgMarkDefine.FORUSERXML:
                     //save user.xml
                     FileUtil.CreateText(LoginHelper.UserPath + USERXML, receiveString[1]);
                     // ReadLocalStruct reads both files, so the tree is rebuilt only once the user
@@ -950,21 +950,21 @@ namespace Soldetia.Calvitec.IM
                         isfirstConnectOnlineServer = false;
                     }
 
-                    SendXMLRequest("7bb16fc1-grgt-t453-aa8b-baa8c7b9347c");
+                    SendXMLRequest(MsgMarkDefine.MSGSTYLE);
 
                     //let the imgage disappear
                     AppTray.StopCycleIcons(true);
                     break;
-                case "7bb16fc1-grgt-t453-aa8b-baa8c7b9347c":
+                case MsgMarkDefine.MSGSTYLE:
                     FileUtil.CreateText(LoginHelper.UserPath + MSGSTYLE, receiveString[1]);
                     break;
                 // Same layout as the handshake sent in ConnectOnlineServer: [1] CID, [2] group
                 // code, [3] PID.
-                case "57e17422-0c74-4c1a-bc0c-a3e7885f9863":
+                case MsgMarkDefine.SUCCESSMESSAGE:
                                              //用户上线
                     SomeBodyOnlineState(tvStruct, receiveString[1], receiveString[2], receiveString[3], true);
                     break;
-                case "004":
+                case MsgMarkDefine.DOWNLINE:
                                               //用户下线
                     SomeBodyOnlineState(tvStruct, receiveString[1], receiveString[2], receiveString[3], false);
                     break;
@@ -1024,14 +1024,14 @@ namespace Soldetia.Calvitec.IM
 
             switch (receiveResult[0])
             {
-                case "a843e16f-5d00-47aa-bad7-b4e56be0be1a":
-                case "f833e17f-5d00-47aa-bcd7-b4e56be0ee1a":
-                case "862f2aa4-c944-4df1-9942-d2680943efe1":
-                case "2e28f843-56cd-59e6-84b1-f4732debdf1f":
+                case MsgMarkDefine.DOWNLINEMESSAGE:
+                case MsgMarkDefine.CHATMESSAGE:
+                case MsgMarkDefine.RECEIVEFILE:
+                case MsgMarkDefine.SENDIMAGE:
                     //发送消息给主form
                     SendMsgToForm(receiveResult, receiveString);
                     break;
-                case "f3c6b6fa-9291-4936-9336-752e85a2e0da":
+                case MsgMarkDefine.UPDATEPWDBACK:
                     #region 修改密码返回  1.Boolean 2.NotCorrect/Error
                     if (receiveResult[1] == "true")
                         MessageBox.Show("修改密码成功!");
