@@ -424,7 +424,6 @@ namespace Soldetia.Calvitec.IM
         /// </summary>
         private void CheckOnline()
         {
-            ThreadStart ts = null;//连接Message服务器
             //Socket Test
             try
             {
@@ -448,8 +447,7 @@ namespace Soldetia.Calvitec.IM
             }
             catch
             {
-                if (ts == null) ts = new ThreadStart(delegate { ReConnectionMessageServer(); });
-                new Thread(ts).Start();
+                new Thread(ReConnectionMessageServer).Start();//连接Message服务器
 
                 //超过5次退出系统
                 if (connectTime >= 5)
@@ -743,7 +741,6 @@ namespace Soldetia.Calvitec.IM
                 socket.OnStringDataAccept += new StringDataAcceptHandler(socket_OnStringDataAccept);
                 socket.OnClosed += new AsySocketClosedEventHandler(socket_OnClosed);
 
-                AsyncCallback pCallback = new AsyncCallback(this.RequestCallBack);
                 // Connect returns once the connection is made (or throws), so the receive loop and
                 // the first send below start on a connected socket.
                 socket.LinkObject.Connect(LoginHelper.OnlineServer, LoginHelper.OnlinePort);
@@ -873,12 +870,10 @@ namespace Soldetia.Calvitec.IM
         /// </summary>
         private void ReConnectionMessageServer()
         {
-            ThreadStart ts = null;//连接Message服务器
             try
             {
-                if (ts == null) ts = new ThreadStart(delegate { ConnectMessageServer(); });
                 // Returns at once; the connect attempt runs on its own thread.
-                new Thread(ts).Start();
+                new Thread(ConnectMessageServer).Start();//连接Message服务器
             }
             catch
             {
@@ -1017,8 +1012,6 @@ namespace Soldetia.Calvitec.IM
         {
             string receiveString = ((ReceiveMessageSocket)callback).ReceiveString;
 
-            Socket connectSocket = ((ReceiveMessageSocket)callback).ConnectSocket;
-
             //解析收到的数据
             string[] receiveResult = MsgMarkDefine.GetReceiveString(receiveString);
 
@@ -1094,11 +1087,9 @@ namespace Soldetia.Calvitec.IM
                 fontcolor = receiveString[20];
             }
 
-            string[] splitPID = pids.Split(',');
-            Form formChat = null;
             // Chat windows are looked up by Form.Name, which ShowNewChatMsgForm sets from [10].
             // Later messages with the same name therefore reach the same window.
-            formChat = Application.OpenForms[formName];
+            Form formChat = Application.OpenForms[formName];
             if (formChat == null)
             {
                 // This runs on a pool thread from ProcessingReceiveMessage, so the window work is
@@ -1733,7 +1724,6 @@ namespace Soldetia.Calvitec.IM
             pcw.ChangeRegion = true;
 
             //计算显示tip的位置
-            int screenWidth = Screen.PrimaryScreen.WorkingArea.Width;
             int screenHeight = Screen.PrimaryScreen.WorkingArea.Height;
             // Places the tip left of the tree when it fits, otherwise at the tree's right edge.
             // Example: a tree left edge at X 1700 with a 250 px tip gives 1450; at X 200 the tip
@@ -1801,7 +1791,6 @@ namespace Soldetia.Calvitec.IM
                     if (!FileUtil.IsExistDirectory(filePath)) FileUtil.CreateDirectory(LoginHelper.UserPath);
                     // These early returns also skip selecting the node at the end and leave the
                     // SMS fields from the previous right-click.
-                    if (!FileUtil.IsExistFile(filePath)) return;
                     if (!FileUtil.IsExistFile(filePath)) return;
                     DataSet ds1 = new DataSet();
                     ds1.ReadXml(filePath);
@@ -1954,7 +1943,7 @@ namespace Soldetia.Calvitec.IM
         /// </summary>
         private void ManageDefineGroup()
         {
-            TreeViewItem parent = new TreeViewItem();
+            TreeViewItem parent;
             TreeViewItem child = tvContact.SelectedNode as TreeViewItem;
             if (child.ItemType == FriendItemdType.User)
             {
@@ -2034,7 +2023,7 @@ namespace Soldetia.Calvitec.IM
             foreach (XmlNode n in list)
             {
                 // Duplicates are detected by the id attribute against the node Name.
-                if (n.Attributes["id"].Value.ToString() == ti.Name)
+                if (n.Attributes["id"].Value == ti.Name)
                 {
                     MessageBox.Show(ti.FriendName + "已在常用部门中,不能重复添加");
                     return;
@@ -2059,7 +2048,7 @@ namespace Soldetia.Calvitec.IM
             XmlNodeList list = xml.GetNodeList("user");
             foreach (XmlNode n in list)
             {
-                if (n.Attributes["UserPID"].Value.ToString() == ti.FriendID)
+                if (n.Attributes["UserPID"].Value == ti.FriendID)
                 {
                     MessageBox.Show(ti.FriendName + "已在常用联系人中,不能重复添加");
                     return;
