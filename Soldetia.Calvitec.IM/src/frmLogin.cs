@@ -138,8 +138,7 @@ namespace Soldetia.Calvitec.IM
                     _socket = new AsySocket(new LocalHostInfo().IPs[0], 0);
                     _socket.OnStringDataAccept += new StringDataAcceptHandler(_socket_OnStringDataAccept);
                     IPAddress ip;
-                    bool b = IPAddress.TryParse(LoginHelper.OnlineServer, out ip);
-                    if (b)
+                    if (IPAddress.TryParse(LoginHelper.OnlineServer, out ip))
                         _socket.LinkObject.Connect(new IPEndPoint(ip, LoginHelper.OnlinePort));
                     else
                         _socket.LinkObject.Connect(LoginHelper.OnlineServer, LoginHelper.OnlinePort);
@@ -149,8 +148,8 @@ namespace Soldetia.Calvitec.IM
                     }
                     _socket.BeginAcceptData();
                     System.Threading.Thread.Sleep(50);
-                    string str = MsgMarkDefine.FORREQUEST + "|" + this.txtUserName.Text.Trim() + "|" + this.txtUserPassword.Text.Trim() + "|";
-                    _socket.ASend(str + AsySocket.EndChar);
+                    string msg = MsgMarkDefine.FORREQUEST + "|" + this.txtUserName.Text.Trim() + "|" + this.txtUserPassword.Text.Trim() + "|";
+                    _socket.ASend(msg + AsySocket.EndChar);
                 }
                 catch (Exception ex)
                 {
@@ -180,25 +179,24 @@ namespace Soldetia.Calvitec.IM
 
         private void _socket_OnStringDataAccept(string AccepterID, string AcceptData)
         {
-            MsgRef a = new MsgRef(ReceiveMessage);
-            this.BeginInvoke(a, new object[] { AcceptData });
+            this.BeginInvoke(new MsgRef(ReceiveMessage), new object[] { AcceptData });
         }
         private delegate void MsgRef(string msg);
 
         private void ReceiveMessage(string msg)
         {
-            string[] str = msg.Split('|');
-            if (str.Length > 1)
+            string[] receiveString = msg.Split('|');
+            if (receiveString.Length > 1)
             {
-                switch (str[0])
+                switch (receiveString[0])
                 {
                     case MsgMarkDefine.FORREQUESTBACK:
-                        if (str[1] == "true")
+                        if (receiveString[1] == "true")
                         {
                             LoginHelper.UserPid = this.txtUserName.Text.Trim();
-                            LoginHelper.UserCid = str[2];
-                            LoginHelper.UserName = str[3];
-                            LoginHelper.UserGroupCode = str[4];
+                            LoginHelper.UserCid = receiveString[2];
+                            LoginHelper.UserName = receiveString[3];
+                            LoginHelper.UserGroupCode = receiveString[4];
                             SaveLocalUser();
                             if (cbSavePassword.Checked)
                             {
@@ -209,13 +207,13 @@ namespace Soldetia.Calvitec.IM
                         }
                         else
                         {
-                            if (str[2] == "0")
+                            if (receiveString[2] == "0")
                             {
                                 MessageBox.Show("用户名或密码错误！");
                             }
                             else
                             {
-                                MessageBox.Show("该用户处于在线状态,登录IP:" + str[2], "提示");
+                                MessageBox.Show("该用户处于在线状态,登录IP:" + receiveString[2], "提示");
                             }
                         }
                         this.txtUserName.Enabled = true;
@@ -235,10 +233,10 @@ namespace Soldetia.Calvitec.IM
             string as_pwd = AppSettings.GetValue("UserPwd");
             if (as_autologin != "")
             {
-                bool b = bool.Parse(as_autologin);//从配置文件中读取有无保存密码
+                bool autoLogin = bool.Parse(as_autologin);//从配置文件中读取有无保存密码
 
-                this.cbSavePassword.Checked = b;
-                if (b && this.Text != "重新登录")
+                this.cbSavePassword.Checked = autoLogin;
+                if (autoLogin && this.Text != "重新登录")
                 {                    
                     this.txtUserPassword.Text = as_pwd; //密码
                     this.txtUserName.Text = as_pid;//用户名填充                    
