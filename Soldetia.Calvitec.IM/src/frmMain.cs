@@ -990,15 +990,15 @@ namespace Soldetia.Calvitec.IM
             while (true)
             {
                 Socket clientSocket = client.SendSocket;
-                string ReceiveString = client.CommonReceiveString(clientSocket);
-                if (ReceiveString == null)
+                string receiveString = client.CommonReceiveString(clientSocket);
+                if (receiveString == null)
                 {
                     continue;
                 }
 
                 // Every message gets its own pool work item, so two messages received back to back
                 // can be processed in either order.
-                ReceiveMessageSocket socketMessage = new ReceiveMessageSocket(ReceiveString, clientSocket);
+                ReceiveMessageSocket socketMessage = new ReceiveMessageSocket(receiveString, clientSocket);
 
                 ThreadPool.QueueUserWorkItem(ProcessingReceiveMessage, socketMessage);
             }
@@ -1007,10 +1007,10 @@ namespace Soldetia.Calvitec.IM
         /// <summary>
         /// 解析消息内容
         /// </summary>
-        /// <param name="callback">SocketMessage返回参数</param>
-        private void ProcessingReceiveMessage(object callback)
+        /// <param name="socketMessage">SocketMessage返回参数</param>
+        private void ProcessingReceiveMessage(object socketMessage)
         {
-            string receiveString = ((ReceiveMessageSocket)callback).ReceiveString;
+            string receiveString = ((ReceiveMessageSocket)socketMessage).ReceiveString;
 
             //解析收到的数据
             string[] receiveResult = MsgMarkDefine.GetReceiveString(receiveString);
@@ -1157,7 +1157,7 @@ namespace Soldetia.Calvitec.IM
             DataSet ds = new DataSet();
             ds.ReadXml(LoginHelper.UserPath + USERXML);
             string groupPerson = "";
-            string block;
+            string pid;
             ListFriendItem child;
             DataRow[] rows;
             string instance_CID, instance_GroupCode;
@@ -1166,24 +1166,24 @@ namespace Soldetia.Calvitec.IM
             string[] splitPID = pids.Split(',');
             for (int i = 0; i < splitPID.Length; i++)
             {
-                block = splitPID[i];
-                rows = ds.Tables[0].Select("UserPID='" + EscapeFilterValue(block) + "'");
+                pid = splitPID[i];
+                rows = ds.Tables[0].Select("UserPID='" + EscapeFilterValue(pid) + "'");
                 if (rows.Length == 0)
                 {
                     child = new ListFriendItem();
-                    child.FriendID = block;
+                    child.FriendID = pid;
                     child.FriendName = "游客";
                     child.FriendSex = 0;
                     child.Online = true;
                     // SortedList.Add throws on a repeated key, so pids must not list a PID twice.
                     // An unknown PID becomes an online guest entry named 游客.
-                    users.Add(block, child);
+                    users.Add(pid, child);
                     groupPerson += "游客,";
                     continue;
                 }
 
                 child = new ListFriendItem();
-                child.FriendID = block;
+                child.FriendID = pid;
                 child.FriendName = rows[0]["UserName"].ToString();
                 child.FriendSex = int.Parse(rows[0]["UserSex"].ToString());
                 child.Online = bool.Parse(rows[0]["OnLine"].ToString());
@@ -1198,10 +1198,10 @@ namespace Soldetia.Calvitec.IM
                 // Online state from the live tree overrides the file value. When the user's company
                 // or group is not in tvStruct, the file value stays.
                 if (this.tvStruct.Nodes.ContainsKey(instance_CID) && this.tvStruct.Nodes[instance_CID].Nodes.ContainsKey(instance_GroupCode)
-                    && this.tvStruct.Nodes[instance_CID].Nodes[instance_GroupCode].Nodes[block] != null)
-                    child.Online = (this.tvStruct.Nodes[instance_CID].Nodes[instance_GroupCode].Nodes[block] as TreeViewItem).Online;
+                    && this.tvStruct.Nodes[instance_CID].Nodes[instance_GroupCode].Nodes[pid] != null)
+                    child.Online = (this.tvStruct.Nodes[instance_CID].Nodes[instance_GroupCode].Nodes[pid] as TreeViewItem).Online;
 
-                users.Add(block, child);
+                users.Add(pid, child);
                 groupPerson += rows[0]["UserName"].ToString() + ",";
             }
 
@@ -1253,7 +1253,7 @@ namespace Soldetia.Calvitec.IM
             ds.ReadXml(LoginHelper.UserPath + USERXML);
             string groupPerson = "";
 
-            string block;
+            string pid;
             DataRow[] rows;
 
             ListFriendItem child;
@@ -1262,14 +1262,14 @@ namespace Soldetia.Calvitec.IM
             string[] splitPID = pids.Split(',');
             for (int i = 0; i < splitPID.Length; i++)
             {
-                block = splitPID[i];
-                rows = ds.Tables[0].Select("UserPID='" + EscapeFilterValue(block) + "'");
+                pid = splitPID[i];
+                rows = ds.Tables[0].Select("UserPID='" + EscapeFilterValue(pid) + "'");
                 // Unlike a new window, unknown PIDs are left out here rather than shown as guests,
                 // and online state comes from the file alone.
                 if (rows.Length == 0) continue;
 
                 child = new ListFriendItem();
-                child.FriendID = block;
+                child.FriendID = pid;
                 child.FriendName = rows[0]["UserName"].ToString();
                 child.FriendSex = int.Parse(rows[0]["UserSex"].ToString());
                 child.Online = bool.Parse(rows[0]["OnLine"].ToString());
@@ -1278,7 +1278,7 @@ namespace Soldetia.Calvitec.IM
                 child.UserPosition = rows[0]["UserPostName"].ToString();
                 child.UserDepartment = rows[0]["UserGroupName"].ToString();
 
-                users.Add(block, child);
+                users.Add(pid, child);
                 groupPerson += rows[0]["UserName"].ToString() + ",";
             }
 
@@ -1792,10 +1792,10 @@ namespace Soldetia.Calvitec.IM
                     // These early returns also skip selecting the node at the end and leave the
                     // SMS fields from the previous right-click.
                     if (!FileUtil.IsExistFile(filePath)) return;
-                    DataSet ds1 = new DataSet();
-                    ds1.ReadXml(filePath);
-                    if (ds1.Tables.Count == 0) return;
-                    DataRow[] rows = ds1.Tables[0].Select("UserPID='" + EscapeFilterValue(item.Name) + "'");
+                    DataSet ds = new DataSet();
+                    ds.ReadXml(filePath);
+                    if (ds.Tables.Count == 0) return;
+                    DataRow[] rows = ds.Tables[0].Select("UserPID='" + EscapeFilterValue(item.Name) + "'");
                     if (rows == null) return;
                     // Cached for SendSms, which clears both after every attempt.
                     _mobileNumber = rows[0]["UserMobile"].ToString();
@@ -1969,11 +1969,11 @@ namespace Soldetia.Calvitec.IM
                 selectdFriendItem.Add(tchild.FriendID, lfchild);
             }
 
-            frmManageDfeGroup frn = new frmManageDfeGroup(parent.Text);
-            frn.Text = "管理自定义组";
-            frn.SelectedList = selectdFriendItem;
+            frmManageDfeGroup frm = new frmManageDfeGroup(parent.Text);
+            frm.Text = "管理自定义组";
+            frm.SelectedList = selectdFriendItem;
 
-            frn.ShowDialog();
+            frm.ShowDialog();
         }
 
         private void DeletetvContactData()
