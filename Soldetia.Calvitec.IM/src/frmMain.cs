@@ -424,7 +424,6 @@ namespace Soldetia.Calvitec.IM
         /// </summary>
         private void CheckOnline()
         {
-            ThreadStart ts = null;//连接Message服务器
             //Socket Test
             try
             {
@@ -448,8 +447,7 @@ namespace Soldetia.Calvitec.IM
             }
             catch
             {
-                if (ts == null) ts = new ThreadStart(delegate { ReConnectionMessageServer(); });
-                new Thread(ts).Start();
+                new Thread(ReConnectionMessageServer).Start();//连接Message服务器
 
                 //超过5次退出系统
                 if (connectTime >= 5)
@@ -502,7 +500,7 @@ namespace Soldetia.Calvitec.IM
         {
             // The organisation marker carries the company id; every other request carries the
             // user's PID. Each request ends with AsySocket.EndChar.
-            if (markDefine == "1a24b2c5-ffb0-4f90-9cf7-9a2f74737362")//组织结构按公司请求
+            if (markDefine == MsgMarkDefine.FORGROUPXML)//组织结构按公司请求
                 socket.ASend(markDefine + "|" + LoginHelper.UserCid + AsySocket.EndChar);
             else
                 socket.ASend(markDefine + "|" + LoginHelper.UserPid + AsySocket.EndChar);
@@ -516,7 +514,7 @@ namespace Soldetia.Calvitec.IM
             try
             {
                 // A SocketException here is swallowed; the reconnect path requests again.
-                SendXMLRequest("1a24b2c5-ffb0-4f90-9cf7-9a2f74737362");
+                SendXMLRequest(MsgMarkDefine.FORGROUPXML);
             }
             catch (SocketException) {}
         }
@@ -743,7 +741,6 @@ namespace Soldetia.Calvitec.IM
                 socket.OnStringDataAccept += new StringDataAcceptHandler(socket_OnStringDataAccept);
                 socket.OnClosed += new AsySocketClosedEventHandler(socket_OnClosed);
 
-                AsyncCallback pCallback = new AsyncCallback(this.RequestCallBack);
                 // Connect returns once the connection is made (or throws), so the receive loop and
                 // the first send below start on a connected socket.
                 socket.LinkObject.Connect(LoginHelper.OnlineServer, LoginHelper.OnlinePort);
@@ -756,7 +753,7 @@ namespace Soldetia.Calvitec.IM
                 if (!isConnected)
                 {
                     //连接请求
-                    string msg = "57e17422-0c74-4c1a-bc0c-a3e7885f9863|" + LoginHelper.UserCid + "|" + LoginHelper.UserGroupCode + "|" + LoginHelper.UserPid + "|";
+                    string msg = MsgMarkDefine.SUCCESSMESSAGE + "|" + LoginHelper.UserCid + "|" + LoginHelper.UserGroupCode + "|" + LoginHelper.UserPid + "|";
 
                     // The handshake is "marker|CID|GroupCode|PID|" plus EndChar. ReceiveMessage
                     // reads the same marker back as a user-online notice with the same field
@@ -846,7 +843,7 @@ namespace Soldetia.Calvitec.IM
 
                 // The first message identifies this client by user PID before the receive loop
                 // starts.
-                string initString = MsgMarkDefine.GetSendString("001", LoginHelper.UserPid, null, null, null, DateTime.Now, 0, false, null, null, null);
+                string initString = MsgMarkDefine.GetSendString(MsgMarkDefine.FORREQUEST, LoginHelper.UserPid, null, null, null, DateTime.Now, 0, false, null, null, null);
                 msgClient.SendString(msgClient.SendSocket, initString);
 
                 // ReceiveString only returns by throwing. This thread stays here for the life of
@@ -873,12 +870,10 @@ namespace Soldetia.Calvitec.IM
         /// </summary>
         private void ReConnectionMessageServer()
         {
-            ThreadStart ts = null;//连接Message服务器
             try
             {
-                if (ts == null) ts = new ThreadStart(delegate { ConnectMessageServer(); });
                 // Returns at once; the connect attempt runs on its own thread.
-                new Thread(ts).Start();
+                new Thread(ConnectMessageServer).Start();//连接Message服务器
             }
             catch
             {
@@ -931,12 +926,12 @@ namespace Soldetia.Calvitec.IM
                 // Reply chain: the group XML is saved and the user XML requested, then the user
                 // XML is saved, the tree rebuilt and the style XML requested. Field [1] is the
                 // whole payload, so a payload may not contain '|'.
-                case "1a24b2c5-ffb0-4f90-9cf7-9a2f74737362":
+                case MsgMarkDefine.FORGROUPXML:
                     //组XML,用户XML,记录XML
                     FileUtil.CreateText(LoginHelper.UserPath + GROUPXML, receiveString[1]);
-                    SendXMLRequest("dc78bff6-c76a-4e3a-9de4-d125998a73b2");
+                    SendXMLRequest(MsgMarkDefine.FORUSERXML);
                     break;
-                case "dc78bff6-c76a-4e3a-9de4-d125998a73b2":
+                case MsgMarkDefine.FORUSERXML:
                     //save user.xml
                     FileUtil.CreateText(LoginHelper.UserPath + USERXML, receiveString[1]);
                     // ReadLocalStruct reads both files, so the tree is rebuilt only once the user
@@ -950,21 +945,21 @@ namespace Soldetia.Calvitec.IM
                         isfirstConnectOnlineServer = false;
                     }
 
-                    SendXMLRequest("7bb16fc1-grgt-t453-aa8b-baa8c7b9347c");
+                    SendXMLRequest(MsgMarkDefine.MSGSTYLE);
 
                     //let the imgage disappear
                     AppTray.StopCycleIcons(true);
                     break;
-                case "7bb16fc1-grgt-t453-aa8b-baa8c7b9347c":
+                case MsgMarkDefine.MSGSTYLE:
                     FileUtil.CreateText(LoginHelper.UserPath + MSGSTYLE, receiveString[1]);
                     break;
                 // Same layout as the handshake sent in ConnectOnlineServer: [1] CID, [2] group
                 // code, [3] PID.
-                case "57e17422-0c74-4c1a-bc0c-a3e7885f9863":
+                case MsgMarkDefine.SUCCESSMESSAGE:
                                              //用户上线
                     SomeBodyOnlineState(tvStruct, receiveString[1], receiveString[2], receiveString[3], true);
                     break;
-                case "004":
+                case MsgMarkDefine.DOWNLINE:
                                               //用户下线
                     SomeBodyOnlineState(tvStruct, receiveString[1], receiveString[2], receiveString[3], false);
                     break;
@@ -995,15 +990,15 @@ namespace Soldetia.Calvitec.IM
             while (true)
             {
                 Socket clientSocket = client.SendSocket;
-                string ReceiveString = client.CommonReceiveString(clientSocket);
-                if (ReceiveString == null)
+                string receiveString = client.CommonReceiveString(clientSocket);
+                if (receiveString == null)
                 {
                     continue;
                 }
 
                 // Every message gets its own pool work item, so two messages received back to back
                 // can be processed in either order.
-                ReceiveMessageSocket socketMessage = new ReceiveMessageSocket(ReceiveString, clientSocket);
+                ReceiveMessageSocket socketMessage = new ReceiveMessageSocket(receiveString, clientSocket);
 
                 ThreadPool.QueueUserWorkItem(ProcessingReceiveMessage, socketMessage);
             }
@@ -1012,26 +1007,24 @@ namespace Soldetia.Calvitec.IM
         /// <summary>
         /// 解析消息内容
         /// </summary>
-        /// <param name="callback">SocketMessage返回参数</param>
-        private void ProcessingReceiveMessage(object callback)
+        /// <param name="socketMessage">SocketMessage返回参数</param>
+        private void ProcessingReceiveMessage(object socketMessage)
         {
-            string receiveString = ((ReceiveMessageSocket)callback).ReceiveString;
-
-            Socket connectSocket = ((ReceiveMessageSocket)callback).ConnectSocket;
+            string receiveString = ((ReceiveMessageSocket)socketMessage).ReceiveString;
 
             //解析收到的数据
             string[] receiveResult = MsgMarkDefine.GetReceiveString(receiveString);
 
             switch (receiveResult[0])
             {
-                case "a843e16f-5d00-47aa-bad7-b4e56be0be1a":
-                case "f833e17f-5d00-47aa-bcd7-b4e56be0ee1a":
-                case "862f2aa4-c944-4df1-9942-d2680943efe1":
-                case "2e28f843-56cd-59e6-84b1-f4732debdf1f":
+                case MsgMarkDefine.DOWNLINEMESSAGE:
+                case MsgMarkDefine.CHATMESSAGE:
+                case MsgMarkDefine.RECEIVEFILE:
+                case MsgMarkDefine.SENDIMAGE:
                     //发送消息给主form
                     SendMsgToForm(receiveResult, receiveString);
                     break;
-                case "f3c6b6fa-9291-4936-9336-752e85a2e0da":
+                case MsgMarkDefine.UPDATEPWDBACK:
                     #region 修改密码返回  1.Boolean 2.NotCorrect/Error
                     if (receiveResult[1] == "true")
                         MessageBox.Show("修改密码成功!");
@@ -1094,11 +1087,9 @@ namespace Soldetia.Calvitec.IM
                 fontcolor = receiveString[20];
             }
 
-            string[] splitPID = pids.Split(',');
-            Form formChat = null;
             // Chat windows are looked up by Form.Name, which ShowNewChatMsgForm sets from [10].
             // Later messages with the same name therefore reach the same window.
-            formChat = Application.OpenForms[formName];
+            Form formChat = Application.OpenForms[formName];
             if (formChat == null)
             {
                 // This runs on a pool thread from ProcessingReceiveMessage, so the window work is
@@ -1166,7 +1157,7 @@ namespace Soldetia.Calvitec.IM
             DataSet ds = new DataSet();
             ds.ReadXml(LoginHelper.UserPath + USERXML);
             string groupPerson = "";
-            string block;
+            string pid;
             ListFriendItem child;
             DataRow[] rows;
             string instance_CID, instance_GroupCode;
@@ -1175,24 +1166,24 @@ namespace Soldetia.Calvitec.IM
             string[] splitPID = pids.Split(',');
             for (int i = 0; i < splitPID.Length; i++)
             {
-                block = splitPID[i];
-                rows = ds.Tables[0].Select("UserPID='" + EscapeFilterValue(block) + "'");
+                pid = splitPID[i];
+                rows = ds.Tables[0].Select("UserPID='" + EscapeFilterValue(pid) + "'");
                 if (rows.Length == 0)
                 {
                     child = new ListFriendItem();
-                    child.FriendID = block;
+                    child.FriendID = pid;
                     child.FriendName = "游客";
                     child.FriendSex = 0;
                     child.Online = true;
                     // SortedList.Add throws on a repeated key, so pids must not list a PID twice.
                     // An unknown PID becomes an online guest entry named 游客.
-                    users.Add(block, child);
+                    users.Add(pid, child);
                     groupPerson += "游客,";
                     continue;
                 }
 
                 child = new ListFriendItem();
-                child.FriendID = block;
+                child.FriendID = pid;
                 child.FriendName = rows[0]["UserName"].ToString();
                 child.FriendSex = int.Parse(rows[0]["UserSex"].ToString());
                 child.Online = bool.Parse(rows[0]["OnLine"].ToString());
@@ -1207,10 +1198,10 @@ namespace Soldetia.Calvitec.IM
                 // Online state from the live tree overrides the file value. When the user's company
                 // or group is not in tvStruct, the file value stays.
                 if (this.tvStruct.Nodes.ContainsKey(instance_CID) && this.tvStruct.Nodes[instance_CID].Nodes.ContainsKey(instance_GroupCode)
-                    && this.tvStruct.Nodes[instance_CID].Nodes[instance_GroupCode].Nodes[block] != null)
-                    child.Online = (this.tvStruct.Nodes[instance_CID].Nodes[instance_GroupCode].Nodes[block] as TreeViewItem).Online;
+                    && this.tvStruct.Nodes[instance_CID].Nodes[instance_GroupCode].Nodes[pid] != null)
+                    child.Online = (this.tvStruct.Nodes[instance_CID].Nodes[instance_GroupCode].Nodes[pid] as TreeViewItem).Online;
 
-                users.Add(block, child);
+                users.Add(pid, child);
                 groupPerson += rows[0]["UserName"].ToString() + ",";
             }
 
@@ -1262,7 +1253,7 @@ namespace Soldetia.Calvitec.IM
             ds.ReadXml(LoginHelper.UserPath + USERXML);
             string groupPerson = "";
 
-            string block;
+            string pid;
             DataRow[] rows;
 
             ListFriendItem child;
@@ -1271,14 +1262,14 @@ namespace Soldetia.Calvitec.IM
             string[] splitPID = pids.Split(',');
             for (int i = 0; i < splitPID.Length; i++)
             {
-                block = splitPID[i];
-                rows = ds.Tables[0].Select("UserPID='" + EscapeFilterValue(block) + "'");
+                pid = splitPID[i];
+                rows = ds.Tables[0].Select("UserPID='" + EscapeFilterValue(pid) + "'");
                 // Unlike a new window, unknown PIDs are left out here rather than shown as guests,
                 // and online state comes from the file alone.
                 if (rows.Length == 0) continue;
 
                 child = new ListFriendItem();
-                child.FriendID = block;
+                child.FriendID = pid;
                 child.FriendName = rows[0]["UserName"].ToString();
                 child.FriendSex = int.Parse(rows[0]["UserSex"].ToString());
                 child.Online = bool.Parse(rows[0]["OnLine"].ToString());
@@ -1287,7 +1278,7 @@ namespace Soldetia.Calvitec.IM
                 child.UserPosition = rows[0]["UserPostName"].ToString();
                 child.UserDepartment = rows[0]["UserGroupName"].ToString();
 
-                users.Add(block, child);
+                users.Add(pid, child);
                 groupPerson += rows[0]["UserName"].ToString() + ",";
             }
 
@@ -1733,7 +1724,6 @@ namespace Soldetia.Calvitec.IM
             pcw.ChangeRegion = true;
 
             //计算显示tip的位置
-            int screenWidth = Screen.PrimaryScreen.WorkingArea.Width;
             int screenHeight = Screen.PrimaryScreen.WorkingArea.Height;
             // Places the tip left of the tree when it fits, otherwise at the tree's right edge.
             // Example: a tree left edge at X 1700 with a 250 px tip gives 1450; at X 200 the tip
@@ -1802,11 +1792,10 @@ namespace Soldetia.Calvitec.IM
                     // These early returns also skip selecting the node at the end and leave the
                     // SMS fields from the previous right-click.
                     if (!FileUtil.IsExistFile(filePath)) return;
-                    if (!FileUtil.IsExistFile(filePath)) return;
-                    DataSet ds1 = new DataSet();
-                    ds1.ReadXml(filePath);
-                    if (ds1.Tables.Count == 0) return;
-                    DataRow[] rows = ds1.Tables[0].Select("UserPID='" + EscapeFilterValue(item.Name) + "'");
+                    DataSet ds = new DataSet();
+                    ds.ReadXml(filePath);
+                    if (ds.Tables.Count == 0) return;
+                    DataRow[] rows = ds.Tables[0].Select("UserPID='" + EscapeFilterValue(item.Name) + "'");
                     if (rows == null) return;
                     // Cached for SendSms, which clears both after every attempt.
                     _mobileNumber = rows[0]["UserMobile"].ToString();
@@ -1954,7 +1943,7 @@ namespace Soldetia.Calvitec.IM
         /// </summary>
         private void ManageDefineGroup()
         {
-            TreeViewItem parent = new TreeViewItem();
+            TreeViewItem parent;
             TreeViewItem child = tvContact.SelectedNode as TreeViewItem;
             if (child.ItemType == FriendItemdType.User)
             {
@@ -1980,11 +1969,11 @@ namespace Soldetia.Calvitec.IM
                 selectdFriendItem.Add(tchild.FriendID, lfchild);
             }
 
-            frmManageDfeGroup frn = new frmManageDfeGroup(parent.Text);
-            frn.Text = "管理自定义组";
-            frn.SelectedList = selectdFriendItem;
+            frmManageDfeGroup frm = new frmManageDfeGroup(parent.Text);
+            frm.Text = "管理自定义组";
+            frm.SelectedList = selectdFriendItem;
 
-            frn.ShowDialog();
+            frm.ShowDialog();
         }
 
         private void DeletetvContactData()
@@ -2034,7 +2023,7 @@ namespace Soldetia.Calvitec.IM
             foreach (XmlNode n in list)
             {
                 // Duplicates are detected by the id attribute against the node Name.
-                if (n.Attributes["id"].Value.ToString() == ti.Name)
+                if (n.Attributes["id"].Value == ti.Name)
                 {
                     MessageBox.Show(ti.FriendName + "已在常用部门中,不能重复添加");
                     return;
@@ -2059,7 +2048,7 @@ namespace Soldetia.Calvitec.IM
             XmlNodeList list = xml.GetNodeList("user");
             foreach (XmlNode n in list)
             {
-                if (n.Attributes["UserPID"].Value.ToString() == ti.FriendID)
+                if (n.Attributes["UserPID"].Value == ti.FriendID)
                 {
                     MessageBox.Show(ti.FriendName + "已在常用联系人中,不能重复添加");
                     return;
